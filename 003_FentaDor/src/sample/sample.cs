@@ -1,0 +1,13 @@
+using FentaDor;
+
+namespace sample
+{
+    public enum TDelayedCmd
+    {
+        dcCmdMove
+    }
+    /// <summary>
+    /// Handler invoked with the base register when a queued command is processed.
+    /// </summary>
+    public delegate void Command(INCT_BaseReg BR);
+}

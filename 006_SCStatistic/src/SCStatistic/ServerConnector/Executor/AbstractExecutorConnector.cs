@@ -1,0 +1,32 @@
+using Newtonsoft.Json;
+using SCStatistic.Controller.Log;
+using System;
+
+namespace SCStatistic.ServerConnector.Executor
+{
+    public abstract class AbstractExecutorConnector
+    {
+        /// <summary>
+        /// Serializes the request, posts it and parses the reply; on any failure returns null and
+        /// sets ErrorMessage.
+        /// </summary>
+        protected object SendRequest(string Url, object Request, int TimeOutSec, ref string ErrorMessage)
+        {
+            try
+            {
+                string Json = JsonConvert.SerializeObject((dynamic)Request);
+                var _Result = HttpUtils.Post(Url, Json, TimeOutSec);
+                // Deserializing to object yields a JToken tree, or null for an empty reply.
+                var _ResultObject= JsonConvert.DeserializeObject<object>(_Result);
+                return _ResultObject;
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+                Logger.Log(ex.StackTrace, LogMessageLevel.Error);
+                ErrorMessage = ex.Message;
+                return null;
+            }
+        }
+    }
+}

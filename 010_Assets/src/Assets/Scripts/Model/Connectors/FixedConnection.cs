@@ -1,0 +1,18 @@
+using System.Runtime.Serialization;
+using Assets.Scripts.Model.MachineNodeType;
+using Assets.Scripts.Model.Sim;
+using Assets.Scripts.VirtualMachineData;
+using Assets.Scripts.VirtualMachineData.CastingData;
+
+namespace Assets.Scripts.Model.Connectors;
+
+/// <summary>
+/// Joint with no motion settings. GetConnectionType reports it as Fixed.
+/// </summary>
+[DataContract(IsReference = true)]
+public class FixedConnection : Connection
+{
+    public FixedConnection(ConnectionPlace parent, ConnectionPlace child) : base(parent, child)
+    {
+    }
+}
