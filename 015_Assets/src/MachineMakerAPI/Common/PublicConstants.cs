@@ -14,7 +14,7 @@ namespace MachineMakerAPI.Common
         /// <summary>
         /// The host is expected in this helper's own folder.
         /// </summary>
-        public static readonly string HostApplication = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + "\\MachineMaker.exe";
+        public static readonly string HostApplication = Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), "MachineMaker.exe");
         public static readonly string ArgumentsDelimiter = "[_MM" + VERSION + "_ARG_]";
     }
 }

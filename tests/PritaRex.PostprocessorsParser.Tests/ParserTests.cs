@@ -1,0 +1,67 @@
+using System.IO;
+using System.Xml.Linq;
+using PritaRex.PostprocessorsParser;
+using Xunit;
+
+public class ParserTests
+{
+    const string Regs = @"using System;
+using PritaRex.NC;
+
+namespace PritaRex.Regs
+{
+    /// <summary>Fanuc block</summary>
+    public class NCBlockFanuc : NCBlock
+    {
+        public NumericNCWord X = new NumericNCWord(""X"", 1, 0.5);
+        public NumericNCWord G = new NumericNCWord(""G"", 2, 0.0);
+
+        public NCBlockFanuc()
+        {
+            Next = new NCBlock(this);
+            AddWord(X);
+            AddWord(G);
+        }
+    }
+}
+";
+
+    static void RunMain(params string[] args) =>
+        typeof(PostParserApplication).Assembly.EntryPoint.Invoke(null, new object[] { args });
+
+    [Fact]
+    public void CsToXmlAndBack()
+    {
+        string dir = Directory.CreateTempSubdirectory().FullName;
+        string cs = Path.Combine(dir, "Regs.cs"), xml = Path.Combine(dir, "Regs.xml"), back = Path.Combine(dir, "Back.cs");
+        File.WriteAllText(cs, Regs);
+
+        RunMain("-csfile:\"" + cs + "\"", "-xmlfile:" + xml, "?cstoxml");
+        XDocument doc = XDocument.Load(xml);
+        string text = doc.ToString();
+        Assert.Contains("NCBlockFanuc", text);
+        Assert.Contains("NumericNCWord", text);
+        Assert.Contains("AddWord", text);
+        Assert.Contains("Fanuc block", text);
+
+        RunMain("-csfile:" + back, "-xmlfile:" + xml, "?XMLtoCS");
+        string code = File.ReadAllText(back);
+        Assert.Contains("class NCBlockFanuc : NCBlock", code);
+        Assert.Contains("namespace PritaRex.Regs", code);
+        Assert.Contains("AddWord(G)", code);
+        Assert.Contains("new NumericNCWord(\"X\", 1, 0.5)", code);
+        Assert.Contains("Next = new NCBlock(", code);
+    }
+
+    [Fact]
+    public void ArgumentsTrimQuotesAndKeepLastMode()
+    {
+        var a = new Arguments();
+        a.ParseArgs(new[] { "-csfile:\"a.cs\"", "?xmltocs", "?unknown" });
+        Assert.Equal("a.cs", a.CSFile);
+        Assert.Null(a.XMLFile);
+        Assert.Equal(WorkingMode.XMLtoCS, a.Mode);
+        Assert.Equal("bc", Arguments.Copy("abc", 1, 9));
+        Assert.Equal("", Arguments.Copy("abc", 5, 1));
+    }
+}
