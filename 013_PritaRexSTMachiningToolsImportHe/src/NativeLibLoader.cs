@@ -16,7 +16,7 @@ namespace PritaRex.STMachiningToolsImportHelper
         private static extern bool FreeLibrary(System.IntPtr hModule);
 
         [DllImport("kernel32.dll",  EntryPoint = "GetProcAddress", CharSet = CharSet.Ansi)]
-        private static extern System.IntPtr GetProcAddress(System.IntPtr hModule, string lpProcName);
+        internal static extern System.IntPtr GetProcAddress(System.IntPtr hModule, string lpProcName);
 
         #endregion
 
