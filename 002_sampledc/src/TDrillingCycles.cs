@@ -107,10 +107,9 @@ namespace sample_dc
             {
                 SetInitLevel();
 
-                // The step sign follows the sign of FinalLevel. With ClearPlaneLevel 0 and
-                // FinalLevel -120, LongStep is -50, so Level goes 0, 50, 100, each step drilling
-                // toward positive Z.
-                LongStep = (Cycle.FinalLevel < 0) ? -DrillTestParams.MaxDetp : DrillTestParams.MaxDetp;
+                // The step points from the clearance plane toward FinalLevel. With ClearPlaneLevel 0
+                // and FinalLevel -120, LongStep is 50, so Level goes 0, -50, -100.
+                LongStep = (Cycle.FinalLevel < Cycle.ClearPlaneLevel) ? DrillTestParams.MaxDetp : -DrillTestParams.MaxDetp;
                 Level    = Cycle.ClearPlaneLevel;
 
                 // The loop runs only while at least one full step remains; when the gap is under

@@ -338,13 +338,14 @@ namespace sample_dc
             if (Ident != "(")
                 return Result;
 
-            // Creates the former before any parameter is read; an unsupported number throws and is
-            // caught below, leaving ProcessedChars at 0.
-            DC.SetCycleNum(CycleType);
             try
             {
                 try
                 {
+                    // Creates the former before any parameter is read; an unsupported number throws and is
+                    // caught below, leaving ProcessedChars at 0.
+                    DC.SetCycleNum(CycleType);
+
 				    #region код проверки и трансляции
 				    // Each pass reads one optional number and one separator, and ends once the
 				    // separator is ")".

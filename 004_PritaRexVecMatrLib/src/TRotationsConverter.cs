@@ -370,7 +370,7 @@ namespace PritaRex.VecMatrLib
 				else
 				{
 					Rz = Math.PI / 2;
-					Rx = STDef.ArcTan2(-m[2, 0], m[2, 2]);
+					Rx = -STDef.ArcTan2(-m[2, 0], m[2, 2]);
 					Ry = 0.0;
 				}
 			}
@@ -835,24 +835,24 @@ namespace PritaRex.VecMatrLib
 					else
 						m = FixedAxesZYZtoMatrix(angleFactor * location.N.A, angleFactor * location.N.B, angleFactor * location.N.C, location.P);
 					break;
-				// Axis-angle data goes to FromAxisAngle as given, without angleFactor, so whatever
-				// units FromAxisAngle expects have to be supplied directly.
+				// The axis-angle vector is scaled to radians like the other angle forms.
 				case TRotationConvention.AxisAngle:
-					m = T3DMatrix.FromAxisAngle(location.P, new T3DPoint(location.N.A, location.N.B, location.N.C));
+					m = T3DMatrix.FromAxisAngle(location.P, angleFactor * new T3DPoint(location.N.A, location.N.B, location.N.C));
 					break;
-				// The two-angle forms reuse the rotating-axes builders with the third angle set to
-				// 0. AB maps to X then Y, AC to X then Z, BA to Y then X, and BC to Y then Z.
+				// The two-angle forms reuse the fixed-axes builders with the unused angle set to 0,
+				// as CalcVectorAngles reads them back: A is the angle about the first named axis,
+				// B about the second. AB maps to X then Y, AC to X then Z, BA to Y then X, and BC to Y then Z.
 				case TRotationConvention.AB:
-					m = RotatingAxesXYZtoMatrix(angleFactor * location.N.A, angleFactor * location.N.B, 0.0, location.P);
+					m = FixedAxesXYZtoMatrix(angleFactor * location.N.A, angleFactor * location.N.B, 0.0, location.P);
 					break;
 				case TRotationConvention.AC:
-					m = RotatingAxesXZYtoMatrix(angleFactor * location.N.A, angleFactor * location.N.B, 0.0, location.P);
+					m = FixedAxesXZYtoMatrix(angleFactor * location.N.A, 0.0, angleFactor * location.N.B, location.P);
 					break;
 				case TRotationConvention.BA:
-					m = RotatingAxesYXZtoMatrix(angleFactor * location.N.A, angleFactor * location.N.B, 0.0, location.P);
+					m = FixedAxesYXZtoMatrix(angleFactor * location.N.B, angleFactor * location.N.A, 0.0, location.P);
 					break;
 				case TRotationConvention.BC:
-					m = RotatingAxesYZXtoMatrix(angleFactor * location.N.A, angleFactor * location.N.B, 0.0, location.P);
+					m = FixedAxesYZXtoMatrix(0.0, angleFactor * location.N.A, angleFactor * location.N.B, location.P);
 					break;
 				// The quaternion components are taken as X, Y, Z, W from A, B, C, D, and
 				// angleFactor does not apply to them.

@@ -160,7 +160,7 @@ namespace PritaRex.VecMatrLib
           }
           else
           {
-            t1 = (T3DPoint.VxV(vX, vZ)).Length;
+            t1 = -Sgn(T3DPoint.VmV(vZ, T3DPoint.UnitY)) * (T3DPoint.VxV(vX, vZ)).Length;
             t2 = T3DPoint.VmV(vX, vZ);
             ang1 = ArcTan2(t1, t2);
             vN = T3DPoint.VxV(T3DPoint.UnitZ, vX);
@@ -205,7 +205,7 @@ namespace PritaRex.VecMatrLib
           vX = ProjectVectorOnPlane(vZ, T3DPoint.UnitX);
           if (!T3DPoint.TryNorm(ref vX, 1e-6))
           {
-            if (T3DPoint.VmV(vZ, T3DPoint.UnitX) < 0)
+            if (T3DPoint.VmV(vZ, T3DPoint.UnitX) > 0)
             {
               ang1 = Math.PI / 2.0;
             }
@@ -217,7 +217,7 @@ namespace PritaRex.VecMatrLib
           }
           else
           {
-            t1 = (T3DPoint.VxV(vZ, vX)).Length;
+            t1 = Sgn(T3DPoint.VmV(vZ, T3DPoint.UnitX)) * (T3DPoint.VxV(vZ, vX)).Length;
             t2 = T3DPoint.VmV(vZ, vX);
             ang1 = ArcTan2(t1, t2);
             vN = T3DPoint.VxV(T3DPoint.UnitZ, vX);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 
+#if OWN_INTERFACE_COPY // repeat copy of the interface library, built once by 003_FentaDor/FentaDor.csproj
 namespace FentaDor
 {
     using System.Runtime.CompilerServices;
@@ -203,6 +204,7 @@ namespace FentaDor
         vatBoth = 2,
     }
 }
+#endif
 
 namespace sample_inheritance
 {

@@ -748,7 +748,7 @@ namespace PritaRex.GeWatchDNClient
         public static void Free()
         {
             ISTGeWatchClient gwc = null!;
-            if (VML.IsGeWatchAssigned(ref gwc))
+            if (VML.IsGeWatchAssigned(out gwc))
             {
                 if(gwc is STGeWatchClient gwc1)
                 {

@@ -8,6 +8,8 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using System.Windows;
+// Logger and LogMessageLevel are the ones of SCStatistic, the library this program shares its code with.
+using Controller = SCStatistic.Controller;
 
 namespace ValvoNia
 {
@@ -281,8 +283,8 @@ namespace ValvoNia
             {
                 string uploadingFileListText = File.ReadAllText(uploadingFileListPath, Encoding.UTF8);
                 // An empty queue file, as the first instance leaves it, deserializes to null and
-                // makes validation throw; callers get no list then.
-                List<UploadingTask> uploadTaskListInput = JsonConvert.DeserializeObject<List<UploadingTask>>(uploadingFileListText);
+                // counts as an empty queue.
+                List<UploadingTask> uploadTaskListInput = JsonConvert.DeserializeObject<List<UploadingTask>>(uploadingFileListText) ?? new List<UploadingTask>();
                 uploadTaskList = ValidateUploadingFileList(uploadTaskListInput);
             }
 

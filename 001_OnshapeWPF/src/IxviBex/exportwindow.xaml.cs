@@ -15,6 +15,7 @@ using OnshapeWPF.Api;
 using OnshapeWPF.Api.Client;
 using OnshapeWPF.Api.Client.Model;
 using OnshapeWPF.Api.ConsoleApp;
+using OnshapeWPF.Common;
 using IxviBex.common;
 using File = System.IO.File;
 

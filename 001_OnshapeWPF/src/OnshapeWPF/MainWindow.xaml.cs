@@ -941,7 +941,7 @@ namespace OnshapeWPF
                         Logger.writeToLog(ex);
                     }
                     //повтор проверяем
-                    if (elementsLoader.Result != null)
+                    if (elementsLoader.Status == TaskStatus.RanToCompletion && elementsLoader.Result != null)
                     {
                         documentsIsLoaded = true;
                     }

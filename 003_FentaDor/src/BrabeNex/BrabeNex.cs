@@ -20,6 +20,7 @@ namespace BrabeNex
         bool LineBeginWithNumber { get; [param: In] set; }
         INCT_Comments Comments { [return: MarshalAs(UnmanagedType.Interface)] get; }
         INCT_Brackets Brackets { [return: MarshalAs(UnmanagedType.Interface)] get; }
+        INCT_Quotes Quotes { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
     [ComImport]
@@ -44,5 +45,13 @@ namespace BrabeNex
         /// Takes UTF-16 character codes, not strings.
         /// </summary>
         int Add([In] ushort Open, [In] ushort Close);
+    }
+
+    [ComImport]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    [Guid("3AAF718D-903E-41AC-A82A-90E7D00A00F7")]
+    public interface INCT_Quotes
+    {
+        int Add([In] ushort Sym);
     }
 }

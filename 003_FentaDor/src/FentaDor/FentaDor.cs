@@ -10,6 +10,7 @@ namespace FentaDor
     {
         string Name { [return: MarshalAs(UnmanagedType.BStr)] get; }
         string Id { [return: MarshalAs(UnmanagedType.BStr)] get; }
+        int Idx { get; }
         /// <summary>
         /// Int and Flt are two views of one parsed value. G codes read Int, and coordinates and
         /// feed read Flt.
@@ -30,6 +31,8 @@ namespace FentaDor
         int Add([In] TNCExecObj ExecType, [In] System.IntPtr ExecParam);
         [return: MarshalAs(UnmanagedType.Interface)]
         INCT_BlockExecObject Get([In] int Index);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        INCT_BlockExecObject Find([In] TNCExecObj ExecType, [In] System.IntPtr ExecParam, [In] int FromIdx, out int Index);
     }
 
     [ComImport]
@@ -39,5 +42,6 @@ namespace FentaDor
     {
         TNCExecObj ExecType { get; }
         System.IntPtr ExecParam { get; }
+        bool IsOwn { get; }
     }
 }

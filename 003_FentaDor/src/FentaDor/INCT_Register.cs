@@ -10,7 +10,6 @@ namespace FentaDor
     [InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [Guid("47F76EBC-1A36-4E0E-968D-488C15BC012D")]
     [ComImport]
-    [TypeIdentifier]
     public interface INCT_Register
     {
         /// <summary>

@@ -5,7 +5,6 @@ namespace FentaDor
 {
     [Guid("B678A0BB-EF18-4EA2-A52F-55DD4C938136")]
     [InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
-    [TypeIdentifier]
     [ComImport]
     public interface INCT_RegisterList
     {

@@ -6,7 +6,6 @@ namespace FentaDor
 {
     [Guid("8353FFC7-C4AB-4C46-AE86-605A56AAC1BE")]
     [ComImport]
-    [TypeIdentifier]
     [InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     public interface INCT_RegisterValues
     {

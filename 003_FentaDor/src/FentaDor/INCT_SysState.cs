@@ -7,7 +7,6 @@ namespace FentaDor
     [Guid("E0088BD3-57DE-4163-8301-CA635434BE91")]
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    [TypeIdentifier]
     public interface INCT_SysState
     {
         /// <summary>
@@ -20,5 +19,9 @@ namespace FentaDor
         /// Upper bound for indexes passed to BR_ByIndex.
         /// </summary>
         int BR_Count { get; }
+
+        [SpecialName]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        INCT_BaseReg get_BR_ByName([In][MarshalAs(UnmanagedType.BStr)] string Name);
     }
 }

@@ -3,10 +3,9 @@ using System.Runtime.InteropServices;
 namespace FentaDor
 {
     /// <summary>
-    /// TypeIdentifier ties this enum to the interpreter's type library, so values must match it
+    /// Values are fixed by the interpreter's type library, so they must match it
     /// exactly.
     /// </summary>
-    [TypeIdentifier("80aeba1b-43b5-41a9-beb7-eae847599e9f", "FentaDor.TNCExecObj")]
     public enum TNCExecObj
     {
         exReg,

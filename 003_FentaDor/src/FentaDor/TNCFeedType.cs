@@ -5,7 +5,6 @@ namespace FentaDor
     /// <summary>
     /// Values other than ffWorking are single bits, so they can be combined as flags.
     /// </summary>
-    [TypeIdentifier("80aeba1b-43b5-41a9-beb7-eae847599e9f", "FentaDor.TNCFeedType")]
     public enum TNCFeedType
     {
         ffWorking = 0,

@@ -5,9 +5,9 @@ namespace FentaDor
     /// <summary>
     /// Numbering starts at 1, so default(TNCPlaneType) is not a valid plane.
     /// </summary>
-    [TypeIdentifier("80aeba1b-43b5-41a9-beb7-eae847599e9f", "FentaDor.TNCPlaneType")]
     public enum TNCPlaneType
     {
+        ptNone = 0,
         ptXY = 1,
         ptYZ = 2,
         ptZX = 3

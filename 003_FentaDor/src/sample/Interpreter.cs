@@ -162,11 +162,11 @@ namespace sample
             // Axes must be collected before InitLMF, or the linear former gets no axis indexes.
             this.InitAxes();
 
-            LMF = CLD.CreateLinearMotionFormer();
+            LMF = (INCT_LinearMotionFormer)CLD.CreateLinearMotionFormer();
             LMF.ClearGotoMode = true;
             this.MoveAxes.InitLMF(LMF);
 
-            CMF = CLD.CreateCircularMotionFormer();
+            CMF = (INCT_CircularMotionFormer)CLD.CreateCircularMotionFormer();
         }
 
         public void NextOperation()

@@ -522,7 +522,7 @@ namespace sample_geom
     /// </summary>
     public TNCPlaneType GetLastPlane()
     {
-      if ((LastPlane >= TNCPlaneType.ptXY) && (LastPlane <= TNCPlaneType.ptYZ))
+      if ((LastPlane >= TNCPlaneType.ptXY) && (LastPlane <= TNCPlaneType.ptZX))
         return LastPlane;
       else
         return TNCPlaneType.ptXY;

@@ -581,7 +581,7 @@ namespace sample_geom_5x
         {
             // Only XY, ZX and YZ are passed on; any other value, including the initial 0, falls
             // back to XY.
-            if ((LastPlane >= TNCPlaneType.ptXY) && (LastPlane <= TNCPlaneType.ptYZ))
+            if ((LastPlane >= TNCPlaneType.ptXY) && (LastPlane <= TNCPlaneType.ptZX))
             {
                 return LastPlane;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Collections.Concurrent;
-using Microsoft.Runtime.CompilerServices;
 
 namespace ValvoNia.Helpers
 {

@@ -24,6 +24,8 @@ namespace IxviBex.common
                 }
                 String buffer = "Ошибка '" + message.Message + "' в методе: " + message.TargetSite?.ToString() + " объект вызвавший ошибку: " + message.Source + "; >>> " + filename;
                 buffer = "[" + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "] " + buffer + Environment.NewLine;
+                // The export window can log before anything has created the temp folder.
+                Directory.CreateDirectory(Path.GetDirectoryName(logFile));
                 if(!File.Exists(logFile))
                 {
                     File.WriteAllText(logFile, buffer);

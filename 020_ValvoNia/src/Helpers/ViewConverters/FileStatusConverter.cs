@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Windows.Data;
 using ValvoNia.Model;
 using ValvoNiaLocalization.Properties;
+using Status = SCStatistic.Model.Status;
 
 namespace ValvoNia.Helpers.ViewConverters
 {

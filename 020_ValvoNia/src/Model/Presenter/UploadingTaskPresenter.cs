@@ -1,6 +1,7 @@
 using System;
 using ValvoNia.Helpers.ViewConverters;
 using System.ComponentModel;
+using Status = SCStatistic.Model.Status;
 
 namespace ValvoNia.Model.Presenter
 {

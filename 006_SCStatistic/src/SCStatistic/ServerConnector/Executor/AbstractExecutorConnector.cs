@@ -10,7 +10,7 @@ namespace SCStatistic.ServerConnector.Executor
         /// Serializes the request, posts it and parses the reply; on any failure returns null and
         /// sets ErrorMessage.
         /// </summary>
-        protected object SendRequest(string Url, object Request, int TimeOutSec, ref string ErrorMessage)
+        protected dynamic SendRequest(string Url, object Request, int TimeOutSec, ref string ErrorMessage)
         {
             try
             {

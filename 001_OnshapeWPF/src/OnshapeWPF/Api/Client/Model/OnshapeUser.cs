@@ -1,0 +1,11 @@
+namespace OnshapeWPF.Api.Client.Model
+{
+    /// <summary>
+    /// The signed-in user (session info).
+    /// </summary>
+    public class OnshapeUser
+    {
+        public string id { get; set; }
+        public string name { get; set; }
+    }
+}

@@ -1,0 +1,300 @@
+// Stand-in for the vendor's web API (not available): a small HTTP server on 127.0.0.1 that
+// answers the public JSON commands (POST .../ApiPublic, {"cmd"|"Method": name, "value": {...}})
+// and stores multipart uploads (POST .../UploadStatisticData, .../UploadSupportAttachment) with
+// their form fields under DataFolder. Callers reach it only through their own URL settings.
+// To serve another call, add an entry to Commands or Uploads.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace VendorWebApiStandIn
+{
+    public class StandInServer
+    {
+        /// <summary>One stored upload: its form fields and the file kept in DataFolder.</summary>
+        public class StoredUpload
+        {
+            public long Id { get; set; }
+            public string Endpoint { get; set; }
+            public Dictionary<string, string> Fields { get; set; }
+            public string FileName { get; set; }
+            public string StoredPath { get; set; }
+            public long Size { get; set; }
+            public string Hash { get; set; }
+        }
+
+        private readonly object sync = new object();
+        private HttpListener listener;
+        private long lastId;
+
+        public string DataFolder { get; private set; }
+        public string BaseUrl { get; private set; }
+        public TextWriter Log { get; set; }
+        public List<StoredUpload> StoredUploads { get; } = new List<StoredUpload>();
+
+        /// <summary>ApiPublic commands by name; the handler gets "value" and returns the reply.</summary>
+        public Dictionary<string, Func<JToken, JObject>> Commands { get; }
+
+        /// <summary>Upload endpoints by the last segment of the path; the handler gets the stored upload.</summary>
+        public Dictionary<string, Func<StoredUpload, JObject>> Uploads { get; }
+
+        public StandInServer(string dataFolder)
+        {
+            DataFolder = dataFolder;
+            Commands = new Dictionary<string, Func<JToken, JObject>>(StringComparer.OrdinalIgnoreCase)
+            {
+                { "IsOnline", v => Reply(true, true) },
+                { "GetStatisticData", GetStatisticData },
+                { "sendSupportMessagePublic_v2", v => Reply(true, StoreMessage("sendSupportMessagePublic_v2", "SUP-", v)) },
+                { "SendPostprocessorRequestPublic", v => Reply(true, StoreMessage("SendPostprocessorRequestPublic", "PP-", v)) },
+            };
+            Uploads = new Dictionary<string, Func<StoredUpload, JObject>>(StringComparer.OrdinalIgnoreCase)
+            {
+                { "UploadStatisticData", u => Reply(true, u.Id) },
+                { "UploadSupportAttachment", u => Reply(true, u.Id) },
+            };
+        }
+
+        public static JObject Reply(bool success, object value, string message = null)
+        {
+            var reply = new JObject { { "success", success }, { "value", value == null ? JValue.CreateNull() : JToken.FromObject(value) } };
+            if (message != null) reply.Add("message", message);
+            return reply;
+        }
+
+        /// <summary>A port that was free on 127.0.0.1 a moment ago.</summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Start(int port)
+        {
+            Directory.CreateDirectory(DataFolder);
+            LoadStoredUploads();
+            BaseUrl = "http://127.0.0.1:" + port + "/";
+            listener = new HttpListener();
+            listener.Prefixes.Add(BaseUrl);
+            listener.Start();
+            var thread = new Thread(Listen) { IsBackground = true, Name = "VendorWebApiStandIn" };
+            thread.Start(listener);
+        }
+
+        public void Stop()
+        {
+            var l = listener;
+            listener = null;
+            if (l != null) l.Close();
+        }
+
+        private void Listen(object state)
+        {
+            var l = (HttpListener)state;
+            while (l.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = l.GetContext(); }
+                catch (Exception) { break; }
+                ThreadPool.QueueUserWorkItem(_ => Handle(context));
+            }
+        }
+
+        private void Handle(HttpListenerContext context)
+        {
+            var request = context.Request;
+            var endpoint = request.Url.AbsolutePath.TrimEnd('/').Split('/').Last();
+            JObject reply;
+            int statusCode = 200;
+            try
+            {
+                if (request.HttpMethod != "POST")
+                {
+                    statusCode = 405;
+                    reply = Reply(false, null, "POST only");
+                }
+                else if (endpoint.Equals("ApiPublic", StringComparison.OrdinalIgnoreCase))
+                {
+                    string body;
+                    using (var reader = new StreamReader(request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
+                    var json = JObject.Parse(body);
+                    var command = (string)(json["cmd"] ?? json["Method"]);
+                    Func<JToken, JObject> handler;
+                    if (command != null && command.IndexOf("licen", StringComparison.OrdinalIgnoreCase) >= 0)
+                        reply = Reply(false, null, "Licence refused");
+                    else if (command != null && Commands.TryGetValue(command, out handler))
+                        reply = handler(json["value"]);
+                    else
+                        reply = Reply(false, null, "Unknown command: " + command);
+                    WriteLog("POST " + request.Url.AbsolutePath + " " + command + " -> " + reply.ToString(Formatting.None));
+                }
+                else if (Uploads.ContainsKey(endpoint))
+                {
+                    var upload = StoreUpload(endpoint, request);
+                    reply = Uploads[endpoint](upload);
+                    WriteLog("POST " + request.Url.AbsolutePath + " stored " + upload.FileName + " (" + upload.Size + " bytes, fields " + string.Join(",", upload.Fields.Keys) + ")");
+                }
+                else
+                {
+                    statusCode = 404;
+                    reply = Reply(false, null, "Not found");
+                }
+            }
+            catch (Exception e)
+            {
+                statusCode = 400;
+                reply = Reply(false, null, e.GetBaseException().Message);
+                WriteLog("POST " + request.Url.AbsolutePath + " failed: " + e.GetBaseException().Message);
+            }
+
+            try
+            {
+                var bytes = Encoding.UTF8.GetBytes(reply.ToString(Formatting.None));
+                context.Response.StatusCode = statusCode;
+                context.Response.ContentType = "application/json; charset=utf-8";
+                context.Response.ContentLength64 = bytes.Length;
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+            catch (Exception)
+            {
+                // The client went away.
+            }
+        }
+
+        private void WriteLog(string line)
+        {
+            var log = Log;
+            if (log != null) lock (sync) log.WriteLine(line);
+        }
+
+        private long NextId()
+        {
+            return Interlocked.Increment(ref lastId);
+        }
+
+        private string StoreMessage(string command, string keyPrefix, JToken value)
+        {
+            long id = NextId();
+            var folder = Path.Combine(DataFolder, command);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, id + ".json"), (value ?? new JObject()).ToString(), Encoding.UTF8);
+            return keyPrefix + id;
+        }
+
+        /// <summary>Reads the multipart form: text parts become fields, the part with a file name is stored.</summary>
+        private StoredUpload StoreUpload(string endpoint, HttpListenerRequest request)
+        {
+            var content = new StreamContent(request.InputStream);
+            content.Headers.ContentType = MediaTypeHeaderValue.Parse(request.ContentType);
+            var parts = content.ReadAsMultipartAsync().Result;
+
+            var upload = new StoredUpload { Id = NextId(), Endpoint = endpoint, Fields = new Dictionary<string, string>() };
+            var folder = Path.Combine(DataFolder, endpoint, upload.Id.ToString());
+            Directory.CreateDirectory(folder);
+            foreach (var part in parts.Contents)
+            {
+                var disposition = part.Headers.ContentDisposition;
+                var name = disposition != null && disposition.Name != null ? disposition.Name.Trim('"') : "";
+                var fileName = disposition != null && disposition.FileName != null ? disposition.FileName.Trim('"') : null;
+                if (fileName == null)
+                {
+                    upload.Fields[name] = part.ReadAsStringAsync().Result;
+                    continue;
+                }
+                upload.FileName = Path.GetFileName(fileName);
+                upload.StoredPath = Path.Combine(folder, upload.FileName);
+                File.WriteAllBytes(upload.StoredPath, part.ReadAsByteArrayAsync().Result);
+            }
+            if (upload.StoredPath == null)
+                throw new InvalidDataException("The form holds no file");
+
+            upload.Fields["apikey"] = request.Headers["apikey"];
+            File.WriteAllText(Path.Combine(folder, "fields.json"), JsonConvert.SerializeObject(upload.Fields), Encoding.UTF8);
+            Describe(upload);
+            lock (sync) StoredUploads.Add(upload);
+            return upload;
+        }
+
+        private static void Describe(StoredUpload upload)
+        {
+            upload.Size = new FileInfo(upload.StoredPath).Length;
+            using (var md5 = MD5.Create())
+            using (var stream = File.OpenRead(upload.StoredPath))
+                upload.Hash = BitConverter.ToString(md5.ComputeHash(stream)).Replace("-", "").ToLowerInvariant();
+        }
+
+        /// <summary>Uploads kept in DataFolder by an earlier run.</summary>
+        private void LoadStoredUploads()
+        {
+            lock (sync)
+            {
+                StoredUploads.Clear();
+                foreach (var fieldsFile in Directory.GetFiles(DataFolder, "fields.json", SearchOption.AllDirectories))
+                {
+                    var folder = Path.GetDirectoryName(fieldsFile);
+                    long id;
+                    var file = Directory.GetFiles(folder).FirstOrDefault(f => Path.GetFileName(f) != "fields.json");
+                    if (!long.TryParse(Path.GetFileName(folder), out id) || file == null) continue;
+                    var upload = new StoredUpload
+                    {
+                        Id = id,
+                        Endpoint = Path.GetFileName(Path.GetDirectoryName(folder)),
+                        Fields = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(fieldsFile, Encoding.UTF8)),
+                        FileName = Path.GetFileName(file),
+                        StoredPath = file
+                    };
+                    Describe(upload);
+                    StoredUploads.Add(upload);
+                }
+                lastId = Math.Max(lastId, StoredUploads.Select(u => u.Id).DefaultIfEmpty(0).Max());
+                foreach (var json in Directory.GetFiles(DataFolder, "*.json", SearchOption.AllDirectories))
+                {
+                    long id;
+                    if (long.TryParse(Path.GetFileNameWithoutExtension(json), out id)) lastId = Math.Max(lastId, id);
+                }
+            }
+        }
+
+        /// <summary>
+        /// value {apiKey, licId, startAt, size}: the stored statistic uploads of that licence
+        /// (all when it sent no licId field) as records {id, parentId, name, path, size, hash}.
+        /// </summary>
+        private JObject GetStatisticData(JToken value)
+        {
+            var licId = value == null ? null : (string)value["licId"];
+            int startAt = value == null || value["startAt"] == null ? 0 : (int)value["startAt"];
+            int size = value == null || value["size"] == null ? int.MaxValue : (int)value["size"];
+            List<StoredUpload> uploads;
+            lock (sync) uploads = StoredUploads.Where(u => u.Endpoint.Equals("UploadStatisticData", StringComparison.OrdinalIgnoreCase)).OrderBy(u => u.Id).ToList();
+
+            string field;
+            var records = uploads
+                .Where(u => licId == null || !u.Fields.TryGetValue("licId", out field) || field == licId)
+                .Skip(startAt).Take(size)
+                .Select(u => new JObject
+                {
+                    { "id", u.Id },
+                    { "parentId", u.Fields.TryGetValue("parentId", out field) && long.TryParse(field, out var parent) ? parent : 0 },
+                    { "name", u.FileName },
+                    { "path", u.Fields.TryGetValue("path", out field) ? field : u.FileName },
+                    { "size", u.Size },
+                    { "hash", u.Hash },
+                });
+            return Reply(true, new JArray(records));
+        }
+    }
+}
