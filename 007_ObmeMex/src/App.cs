@@ -4,7 +4,7 @@ using Microsoft;
 using Newtonsoft.Json;
 using ObmeMex.Controller;
 using ObmeMex.Model;
-using SCSendSupportMessage.Utils;
+using ObmeMex.Utils;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -251,7 +251,7 @@ namespace ObmeMex
             System.Threading.Thread.CurrentThread.CurrentCulture = AppCultureInfo;
             System.Threading.Thread.CurrentThread.CurrentUICulture = AppCultureInfo;
 
-            SCSendSupportMessageLocalization.Localization.SetLocalizationCulture(AppCultureInfo);
+            ObmeMexLocalization.Localization.SetLocalizationCulture(AppCultureInfo);
         }
 
         /// <summary>

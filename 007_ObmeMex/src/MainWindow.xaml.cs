@@ -70,7 +70,7 @@ namespace ObmeMex
             // inputParameters must not be null here, or this line throws.
             if (inputParameters.SelectSupportRequestType)
             {
-                RequestTypePresenter.ChangeRequestTypeSupportHeader(SCSendSupportMessageLocalization.Properties.Strings.Feedback);
+                RequestTypePresenter.ChangeRequestTypeSupportHeader(ObmeMexLocalization.Properties.Strings.Feedback);
                 CbRequestType.SelectedIndex = 0;
                 CbRequestType.IsEnabled = false;
             }
@@ -150,12 +150,14 @@ namespace ObmeMex
                 }
                 else if(type == RequestType.BugInfo && applicationMode == App.AppMode.CrashReport)
                 {
-                    Title = SCSendSupportMessageLocalization.Properties.Strings.WindowTittleCrashReport;
+                    ReportCrashPage.SupportRequestPresener.SupportRequest.Type = type;
+                    Title = ObmeMexLocalization.Properties.Strings.WindowTittleCrashReport;
                     FrameMain.Navigate(ReportCrashPage);
                     DataContext = ReportCrashPage.SupportRequestPresener;
                 }
                 else
                 {
+                    DefaultRequestPage.SupportRequestPresener.SupportRequest.Type = type;
                     FrameMain.Navigate(DefaultRequestPage);
                     DataContext = DefaultRequestPage.SupportRequestPresener;
                 }

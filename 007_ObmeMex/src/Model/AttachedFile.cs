@@ -1,4 +1,4 @@
-using SCSendSupportMessage.Utils;
+using ObmeMex.Utils;
 using System;
 using System.ComponentModel;
 using System.IO;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using ObmeMex.Controller;
-using SCSendSupportMessageLocalization.Properties;
+using ObmeMexLocalization.Properties;
 namespace ObmeMex.Model
 {
 	/// <summary>
@@ -260,17 +260,17 @@ namespace ObmeMex.Model
 				{
 					case "MachineName":
 						if (this.MachineNameValidationEnabled && !IsValidMachineName())
-							result = SCSendSupportMessageLocalization.Properties.Strings.MsgIncorrectMachineName;
+							result = ObmeMexLocalization.Properties.Strings.MsgIncorrectMachineName;
 						break;
 					case "CncName":
 						if (this.CncNameValidationEnabled && !IsValidCncName())
-							result = SCSendSupportMessageLocalization.Properties.Strings.MsgIncorrectCNCName;
+							result = ObmeMexLocalization.Properties.Strings.MsgIncorrectCNCName;
 						break;
 					case "MTypePresenter":
 						// The check is made on MTypePresenter, not MType, because MType always
 						// holds some enum value.
 						if (this.MTypeValidationEnabled && this.MTypePresenter == null)
-							result = SCSendSupportMessageLocalization.Properties.Strings.MsgValueIsNotSelected;
+							result = ObmeMexLocalization.Properties.Strings.MsgValueIsNotSelected;
 						break;
 				}
 				return result;

@@ -1,8 +1,7 @@
 using Newtonsoft.Json.Linq;
 using ObmeMex.Model.Presenters.EnumPresenters;
-using ObmeMex.View.PopupControls;
 using System.Collections.Generic;
-using SCSendSupportMessage.Utils;
+using ObmeMex.Utils;
 using System;
 
 namespace ObmeMex.Model
@@ -23,7 +22,7 @@ namespace ObmeMex.Model
 			// Throws if DoPost returns null.
 			if (answer.Length == 0)
 			{
-				throw new Exception(SCSendSupportMessageLocalization.Properties.Strings.MsgConnectionError);
+				throw new Exception(ObmeMexLocalization.Properties.Strings.MsgConnectionError);
 			}
 			else
 			{

@@ -2,7 +2,7 @@ using ObmeMex.Controller;
 using Newtonsoft.Json;
 using System;
 using System.Text.RegularExpressions;
-using SCSendSupportMessage.Utils;
+using ObmeMex.Utils;
 
 namespace ObmeMex.Model
 {

@@ -1,5 +1,5 @@
 using ObmeMex.Controller;
-using SCSendSupportMessage.Utils;
+using ObmeMex.Utils;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -51,7 +51,7 @@ namespace ObmeMex.Model
             Logger.Log("server answer: " + answer, LogMessageLevel.Info);
             if (answer.Length == 0)
             {
-                throw new Exception(SCSendSupportMessageLocalization.Properties.Strings.MsgConnectionError);
+                throw new Exception(ObmeMexLocalization.Properties.Strings.MsgConnectionError);
             }
 
             //"Y-1698" - номер заявки в jira, пришел с сервера
@@ -60,7 +60,7 @@ namespace ObmeMex.Model
 
             // An issue number of four characters or fewer counts as a server error; for example,
             // "Y-1698" is accepted.
-            if (createdJiraissue == null || createdJiraissue.Length <= 4) throw new Exception(SCSendSupportMessageLocalization.Properties.Strings.MsgServerError);
+            if (createdJiraissue == null || createdJiraissue.Length <= 4) throw new Exception(ObmeMexLocalization.Properties.Strings.MsgServerError);
 
             #region заполнение структуры для сериализации и передачи инструкции ValvoNia.exe
 

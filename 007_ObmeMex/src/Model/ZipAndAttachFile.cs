@@ -18,10 +18,10 @@ namespace ObmeMex.Model
     }
     public class ZipAndAttachFile
     {
-        [JsonProperty("zipFilePath")]
+        [JsonProperty("fileNameWithPath")]
         public string ZipFilePath { get; internal set; }
 
-        [JsonProperty("content")]
+        [JsonProperty("folderList")]
         public List<ZipContent> content { get; internal set; }
 
         /// <summary>
@@ -40,13 +40,13 @@ namespace ObmeMex.Model
 
     public class ZipContent 
     {
-        [JsonProperty("filename")]
+        [JsonProperty("path")]
         public string Filename { get; internal set; }
 
         [JsonProperty("type")]
         public string Type { get; internal set; }
 
-        [JsonProperty("extfilter")]
+        [JsonProperty("fileMask")]
         public string ExtFilter { get; internal set; }
 
     }

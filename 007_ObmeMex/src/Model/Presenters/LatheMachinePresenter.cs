@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using ObmeMex.Model.Presenters.EnumPresenters;
-using SCSendSupportMessageLocalization.Properties;
+using ObmeMexLocalization.Properties;
 
 namespace ObmeMex.Model.Presenters
 {
@@ -52,19 +52,19 @@ namespace ObmeMex.Model.Presenters
 				{
 					case "DriveUnitsPresenter":
 						if (this.ValidationEnabled && this.DriveUnitsPresenter == null)
-							result = SCSendSupportMessageLocalization.Properties.Strings.MsgValueIsNotSelected;
+							result = ObmeMexLocalization.Properties.Strings.MsgValueIsNotSelected;
 						break;
 					case "AxisYPresenter":
 						if (this.ValidationEnabled && this.AxisYPresenter == null)
-							result = SCSendSupportMessageLocalization.Properties.Strings.MsgValueIsNotSelected;
+							result = ObmeMexLocalization.Properties.Strings.MsgValueIsNotSelected;
 						break;
 					case "CounterSpindlePresenter":
 						if (this.ValidationEnabled && this.CounterSpindlePresenter == null)
-							result = SCSendSupportMessageLocalization.Properties.Strings.MsgValueIsNotSelected;
+							result = ObmeMexLocalization.Properties.Strings.MsgValueIsNotSelected;
 						break;
 					case "RevolversInstalledPresenter":
 						if (this.ValidationEnabled && this.RevolversInstalledPresenter == null)
-							result = SCSendSupportMessageLocalization.Properties.Strings.MsgValueIsNotSelected;
+							result = ObmeMexLocalization.Properties.Strings.MsgValueIsNotSelected;
 						break;
 				}
 				return result;

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using ObmeMex.Model.Presenters.EnumPresenters;
-using ObmeMex.View.ChildPages.MillingMachine;
-using SCSendSupportMessageLocalization.Properties;
+using static ObmeMex.View.ChildPages.MillingMachine;
+using ObmeMexLocalization.Properties;
 
 namespace ObmeMex.Model.Presenters
 {
@@ -46,7 +46,7 @@ namespace ObmeMex.Model.Presenters
 				{
 					case "MillingAxesPresenter":
 						if (this.MillingAxesValidationEnabled && this.MillingAxesPresenter == null)
-							result = SCSendSupportMessageLocalization.Properties.Strings.MsgValueIsNotSelected;
+							result = ObmeMexLocalization.Properties.Strings.MsgValueIsNotSelected;
 						break;
 				}
 				return result;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using SCSendSupportMessageLocalization.Properties;
+using ObmeMexLocalization.Properties;
 
 namespace ObmeMex.Model.Presenters
 {
@@ -54,7 +54,7 @@ namespace ObmeMex.Model.Presenters
 				{
 					case "Email":
 						if (this.EmailValidationEnabled && !this.PostprocessorRequest.IsValidEmail())
-							result = SCSendSupportMessageLocalization.Properties.Strings.MsgIncorrectEmail;
+							result = ObmeMexLocalization.Properties.Strings.MsgIncorrectEmail;
 						break;
 				}
 				return result;

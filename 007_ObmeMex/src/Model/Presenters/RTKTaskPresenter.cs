@@ -1,5 +1,5 @@
-using ObmeMex.View.ChildPages.RobotMachine;
-using SCSendSupportMessageLocalization.Properties;
+using static ObmeMex.View.ChildPages.RobotMachine;
+using ObmeMexLocalization.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,16 +14,16 @@ namespace ObmeMex.Model.Presenters
 		 /// </summary>
 		 private static readonly List<String> RTKTaskDescriptions = new List<String>
 		{
-			SCSendSupportMessageLocalization.Properties.Strings.RTKTaskMilling,
-			SCSendSupportMessageLocalization.Properties.Strings.RTKTaskCutting,
-			SCSendSupportMessageLocalization.Properties.Strings.RTKTaskPolishing,
-			SCSendSupportMessageLocalization.Properties.Strings.RTKTaskWelding,
-			SCSendSupportMessageLocalization.Properties.Strings.RTKTaskCladding,
-			SCSendSupportMessageLocalization.Properties.Strings.RTKTaskHeatTreatment,
-			SCSendSupportMessageLocalization.Properties.Strings.RTKTaskJetCutting,
-			SCSendSupportMessageLocalization.Properties.Strings.RTKTaskPainting,
-			SCSendSupportMessageLocalization.Properties.Strings.RTKTaskKnifeCutting,
-			SCSendSupportMessageLocalization.Properties.Strings.RTKTaskSawCutting
+			ObmeMexLocalization.Properties.Strings.RTKTaskMilling,
+			ObmeMexLocalization.Properties.Strings.RTKTaskCutting,
+			ObmeMexLocalization.Properties.Strings.RTKTaskPolishing,
+			ObmeMexLocalization.Properties.Strings.RTKTaskWelding,
+			ObmeMexLocalization.Properties.Strings.RTKTaskCladding,
+			ObmeMexLocalization.Properties.Strings.RTKTaskHeatTreatment,
+			ObmeMexLocalization.Properties.Strings.RTKTaskJetCutting,
+			ObmeMexLocalization.Properties.Strings.RTKTaskPainting,
+			ObmeMexLocalization.Properties.Strings.RTKTaskKnifeCutting,
+			ObmeMexLocalization.Properties.Strings.RTKTaskSawCutting
 		};
 
 		public String Description

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using ObmeMex.Model.Presenters.EnumPresenters;
-using ObmeMex.View.ChildPages.RobotMachine;
+using static ObmeMex.View.ChildPages.RobotMachine;
 using ObmeMexLocalization.Properties;
 
 namespace ObmeMex.Model.Presenters

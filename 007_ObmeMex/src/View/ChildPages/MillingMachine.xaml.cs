@@ -2,11 +2,10 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using ObmeMex.Model.Presenters;
-using ObmeMex.Model.Machine;
+using static ObmeMex.Model.Machine;
 using ObmeMex.Controller;
 using ObmeMex.Model.Presenters.EnumPresenters;
 using ObmeMex.Model;
-using ObmeMex.Model.InputMachineInfo;
 
 namespace ObmeMex.View.ChildPages
 {

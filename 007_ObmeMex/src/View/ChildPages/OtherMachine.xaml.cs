@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using ObmeMex.Model.Machine;
+using static ObmeMex.Model.Machine;
 using ObmeMex.Model.Presenters;
 
 namespace ObmeMex.View.ChildPages

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using ObmeMex.View.ChildPages;
-using SCSendSupportMessageLocalization.Properties;
+using ObmeMexLocalization.Properties;
 using ObmeMex.Model;
 using ObmeMex.Controller;
 using ObmeMex.Model.Presenters.EnumPresenters;
@@ -244,7 +244,7 @@ namespace ObmeMex.View.ParentPages
             // An empty machine list only brings up a message and nothing is sent.
             if (PostprocessorRequestPresenter.MachineList.Count == 0)
             {
-                await App.ShowMetroMessageBox(SCSendSupportMessageLocalization.Properties.Strings.MsgCheckInformation, SCSendSupportMessageLocalization.Properties.Strings.MsgCheckAttachedMachineList, MessageDialogStyle.Affirmative, Strings.DialogAffermative);
+                await App.ShowMetroMessageBox(ObmeMexLocalization.Properties.Strings.MsgCheckInformation, ObmeMexLocalization.Properties.Strings.MsgCheckAttachedMachineList, MessageDialogStyle.Affirmative, Strings.DialogAffermative);
             }
             else
             {
@@ -257,7 +257,7 @@ namespace ObmeMex.View.ParentPages
                     // and the user confirms the address. If IsTelberaDomain is false, the method
                     // returns without a dialog because of short-circuit evaluation. A Negative
                     // answer also returns.
-                    if (!PostprocessorRequestPresenter.PostprocessorRequest.IsTelberaDomain() || await App.ShowMetroMessageBox(SCSendSupportMessageLocalization.Properties.Strings.MsgCheckInformation, $"{SCSendSupportMessageLocalization.Properties.Strings.MsgcCheckReplyToEmail} {PostprocessorRequestPresenter.Email}. {SCSendSupportMessageLocalization.Properties.Strings.MsgIsCorrect}", MessageDialogStyle.AffirmativeAndNegative, SCSendSupportMessageLocalization.Properties.Strings.BtnYesSend, SCSendSupportMessageLocalization.Properties.Strings.BtnNoChange) == MessageDialogResult.Negative)
+                    if (!PostprocessorRequestPresenter.PostprocessorRequest.IsTelberaDomain() || await App.ShowMetroMessageBox(ObmeMexLocalization.Properties.Strings.MsgCheckInformation, $"{ObmeMexLocalization.Properties.Strings.MsgcCheckReplyToEmail} {PostprocessorRequestPresenter.Email}. {ObmeMexLocalization.Properties.Strings.MsgIsCorrect}", MessageDialogStyle.AffirmativeAndNegative, ObmeMexLocalization.Properties.Strings.BtnYesSend, ObmeMexLocalization.Properties.Strings.BtnNoChange) == MessageDialogResult.Negative)
                     {
                         return;
                     }
@@ -271,7 +271,7 @@ namespace ObmeMex.View.ParentPages
                 }
                 catch(Exception ex)
                 {
-                    await App.ShowMetroMessageBox(SCSendSupportMessageLocalization.Properties.Strings.DialogErrorHeader, ex.Message, MessageDialogStyle.Affirmative, SCSendSupportMessageLocalization.Properties.Strings.DialogAffermative);
+                    await App.ShowMetroMessageBox(ObmeMexLocalization.Properties.Strings.DialogErrorHeader, ex.Message, MessageDialogStyle.Affirmative, ObmeMexLocalization.Properties.Strings.DialogAffermative);
                 }
             }
         }

@@ -12,8 +12,8 @@ using ObmeMex.Controller;
 using ObmeMex.Model.Presenters;
 using Newtonsoft.Json;
 using System.Threading;
+using System.Threading.Tasks;
 using ObmeMex.Model;
-using ObmeMex.Model.Parameters;
 
 namespace ObmeMex.View.ParentPages
 {

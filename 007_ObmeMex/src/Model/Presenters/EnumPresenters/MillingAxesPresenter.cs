@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ObmeMex.View.ChildPages.MillingMachine;
+using static ObmeMex.View.ChildPages.MillingMachine;
 
 namespace ObmeMex.Model.Presenters.EnumPresenters
 {

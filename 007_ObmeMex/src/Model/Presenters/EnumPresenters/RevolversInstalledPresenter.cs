@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ObmeMex.View.ChildPages.LatheMachine;
+using static ObmeMex.View.ChildPages.LatheMachine;
 
 namespace ObmeMex.Model.Presenters.EnumPresenters
 {

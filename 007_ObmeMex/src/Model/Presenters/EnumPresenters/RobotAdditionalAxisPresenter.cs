@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ObmeMexLocalization.Properties;
-using ObmeMex.View.ChildPages.RobotMachine;
+using static ObmeMex.View.ChildPages.RobotMachine;
 
 namespace ObmeMex.Model.Presenters.EnumPresenters
 {
