@@ -18,6 +18,9 @@ namespace PritaRex.SCPostprocessor
         /// code fits in int. Unknown (0) is also the default value of the type.
         /// </summary>
         Unknown = 0,
+        /// <summary> Start and end of the project, sent by the interpreter around the commands </summary>
+        FirstCommand = 1,
+        LastCommand = 2,
         AxesBrake = 2012,
         /// <summary>
         /// Codes are not contiguous, so enumerate members with Enum.GetValues rather than a numeric
@@ -27,12 +30,14 @@ namespace PritaRex.SCPostprocessor
         Clamp = 1074,
         Comment = 1065,
         Coolnt = 1030,
+        Coolant = 1030,
         CutCom = 1007,
         Cycle = 1054,
         Delay = 1010,
         EDMMove = 16001,
         ExtCycle = 1053,
         Fedrat = 1009,
+        Feedrate = 1009,
         Fini = 14000,
         From = 5003,
         GoHome = 17,
@@ -40,6 +45,7 @@ namespace PritaRex.SCPostprocessor
         Insert = 1046,
         Interpolation = 1047,
         LoadTl = 1055,
+        LoadTool = 1055,
         MultiArc = 9014,
         MultiGoto = 9010,
         OpStop = 2003,
@@ -53,7 +59,9 @@ namespace PritaRex.SCPostprocessor
         Rapid = 2005,
         SelWorkpiece = 2011,
         SingleThread = 1037,
+        SinglePassThread = 1037,
         Spindl = 1031,
+        SpindleControl = 1031,
         Stop = 2002,
         Structure = 2015,
         TLContact = 2017,
@@ -235,7 +243,9 @@ namespace PritaRex.SCPostprocessor
         /// <summary> Стоп </summary>
         Off = 1,
         /// <summary> Ориентация </summary>
-        Orient = 2
+        Orient = 2,
+        Start = On,
+        Stop = Off
     };
 
     /// <summary>
@@ -351,7 +361,12 @@ namespace PritaRex.SCPostprocessor
         /// <summary> Multi profile 4D </summary>
         MultiProf4D,
         /// <summary> Cuts only 4D </summary>
-        CutsOnly4D
+        CutsOnly4D,
+        RapidTraverse = Rapid,
+        Plain2DMove = Plain2D,
+        Taper2DMove = Taper2D,
+        MultiProf4DMove = MultiProf4D,
+        CutsOnly4DMove = CutsOnly4D
     }
 
     // ----------------------------------------------------------------
@@ -366,7 +381,9 @@ namespace PritaRex.SCPostprocessor
         /// <summary> Нарезание внутренней резьбы </summary>
         ID,
         /// <summary> Нарезание торцовой резьбы </summary>
-        Face
+        Face,
+        OutsideDiameter = OD,
+        InsideDiameter = ID
     }
 
     // ----------------------------------------------------------------

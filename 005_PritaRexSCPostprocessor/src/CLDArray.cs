@@ -2,6 +2,9 @@ using System;
 
 namespace PritaRex.SCPostprocessor
 {
+    /// <summary> Fills the parameter names of a CLDArray on first lookup by name </summary>
+    public delegate void InitNamesProc();
+
     /// <summary>
     /// Named parameter array using 1-based indexing: slot 0 of Values is unused, so Count is
     /// Values.Length - 1.

@@ -30,7 +30,7 @@ namespace PritaRex.SCPostprocessor
         /// </summary>
         public static bool IsMoveVelocity(this CLDCmdType cmdType)
         {
-            if ((cmdType == CLDCmdType.Fedrat) || (cmdType == CLDCmdType.Rapid))
+            if ((cmdType == CLDCmdType.Feedrate) || (cmdType == CLDCmdType.Rapid))
                 return true;
             else
                 return false;

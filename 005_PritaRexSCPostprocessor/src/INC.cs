@@ -88,6 +88,12 @@ namespace PritaRex.SCPostprocessor
         /// <summary> Родитель </summary>
         INamedProperty Parent { get; }
 
+        /// <summary> Direct child by name, or null </summary>
+        INamedProperty FindChild(string Name);
+
+        /// <summary> Child after ChildParam (the first one for null), or null at the end </summary>
+        INamedProperty GetNextChild(INamedProperty ChildParam);
+
         /// <summary> 
         /// Упрощенный тип свойства
         /// </summary>

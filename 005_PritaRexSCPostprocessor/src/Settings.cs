@@ -22,7 +22,10 @@ namespace PritaRex.SCPostprocessor
         /// <summary> Halfs </summary>
         Halfs = 2,
         /// <summary> Quaters </summary>
-        Quaters = 3
+        Quaters = 3,
+        NotBreak = No,
+        ByHalf = Halfs,
+        ByQuarter = Quaters
     }
 
     // ----------------------------------------------------------------
@@ -73,7 +76,7 @@ namespace PritaRex.SCPostprocessor
         public PostprocessorSettings()
         {
             fDecimalSeperator = ".";
-            fArcs.BreakMode = ArcBreakMode.No;
+            fArcs.BreakMode = ArcBreakMode.NotBreak;
             fArcs.BreakHelix = false;
             fArcs.Tolerance = 0.01;
         }
@@ -150,15 +153,15 @@ namespace PritaRex.SCPostprocessor
                 xnode = doc.XPathSelectElement("Settings/Common/BreakArcs");
                 if (xnode != null)
                 {
-                    // The four names mirror the ArcBreakMode members, spelling included.
+                    // The four names mirror the older ArcBreakMode member names, spelling included.
                     if (xnode.Value.SameText("No"))
-                        fArcs.BreakMode = ArcBreakMode.No;
+                        fArcs.BreakMode = ArcBreakMode.NotBreak;
                     else if (xnode.Value.SameText("Cuts"))
                         fArcs.BreakMode = ArcBreakMode.Cuts;
                     else if (xnode.Value.SameText("Halfs"))
-                        fArcs.BreakMode = ArcBreakMode.Halfs;
+                        fArcs.BreakMode = ArcBreakMode.ByHalf;
                     else if (xnode.Value.SameText("Quaters"))
-                        fArcs.BreakMode = ArcBreakMode.Quaters;
+                        fArcs.BreakMode = ArcBreakMode.ByQuarter;
                 }
 
                 // Only True or False change the flag, and any other text leaves it unchanged.
@@ -372,7 +375,7 @@ namespace PritaRex.SCPostprocessor
         }
 
         /// <summary>
-        /// A missing or unrecognised Type gives ptComplexType, and filename and foldername are
+        /// A missing or unrecognised Type gives nptComplex, and filename and foldername are
         /// reported as plain strings.
         /// </summary>
         public NamedParamType SimpleType
@@ -380,35 +383,35 @@ namespace PritaRex.SCPostprocessor
             get
             {
                 //complex, double, integer, boolean, string, filename, foldername
-                NamedParamType res = NamedParamType.ptComplexType;
+                NamedParamType res = NamedParamType.nptComplex;
                 switch (ParamType)
                 {
                     case "complex":
-                        res = NamedParamType.ptComplexType;
+                        res = NamedParamType.nptComplex;
                         break;
 
                     case "double":
-                        res = NamedParamType.ptDouble;
+                        res = NamedParamType.nptFloat;
                         break;
 
                     case "integer":
-                        res = NamedParamType.ptInteger;
+                        res = NamedParamType.nptInteger;
                         break;
 
                     case "boolean":
-                        res = NamedParamType.ptBoolean;
+                        res = NamedParamType.nptBoolean;
                         break;
 
                     case "string":
-                        res = NamedParamType.ptString;
+                        res = NamedParamType.nptString;
                         break;
 
                     case "filename":
-                        res = NamedParamType.ptString;
+                        res = NamedParamType.nptString;
                         break;
 
                     case "foldername":
-                        res = NamedParamType.ptString;
+                        res = NamedParamType.nptString;
                         break;
                 }
 
@@ -446,11 +449,11 @@ namespace PritaRex.SCPostprocessor
                 {
                     switch (SimpleType)
                     {
-                        case NamedParamType.ptComplexType:
-                        case NamedParamType.ptDouble:
-                        case NamedParamType.ptInteger:
-                        case NamedParamType.ptBoolean:
-                        case NamedParamType.ptString:
+                        case NamedParamType.nptComplex:
+                        case NamedParamType.nptFloat:
+                        case NamedParamType.nptInteger:
+                        case NamedParamType.nptBoolean:
+                        case NamedParamType.nptString:
                             res = fXnd.Value;
                             break;
 
@@ -469,7 +472,7 @@ namespace PritaRex.SCPostprocessor
         } // ValueAsString: string
 
         /// <summary>
-        /// ptString and ptComplexType give 0, as does text that STTryStrToFloat rejects. A boolean
+        /// nptString and nptComplex give 0, as does text that STTryStrToFloat rejects. A boolean
         /// gives 1 or 0.
         /// </summary>
         public double ValueAsDouble
@@ -479,13 +482,13 @@ namespace PritaRex.SCPostprocessor
                 double res = 0;
                 switch (SimpleType)
                 {
-                    case NamedParamType.ptDouble:
-                    case NamedParamType.ptInteger:
+                    case NamedParamType.nptFloat:
+                    case NamedParamType.nptInteger:
                         if (!ValueAsString.STTryStrToFloat(out res))
                             res = 0;
                         break;
 
-                    case NamedParamType.ptBoolean:
+                    case NamedParamType.nptBoolean:
                         if (ValueAsBoolean)
                             res = 1;
                         else
@@ -513,16 +516,16 @@ namespace PritaRex.SCPostprocessor
                 int res = 0;
                 switch (SimpleType)
                 {
-                    case NamedParamType.ptInteger:
+                    case NamedParamType.nptInteger:
                         if (!int.TryParse(ValueAsString, out res))
                             res = 0;
                         break;
 
-                    case NamedParamType.ptDouble:
+                    case NamedParamType.nptFloat:
                         res = (int)Math.Round(ValueAsDouble);
                         break;
 
-                    case NamedParamType.ptBoolean:
+                    case NamedParamType.nptBoolean:
                         if (ValueAsBoolean)
                             res = 1;
                         else
@@ -552,12 +555,12 @@ namespace PritaRex.SCPostprocessor
 
                 switch (SimpleType)
                 {
-                    case NamedParamType.ptBoolean:
+                    case NamedParamType.nptBoolean:
                         res = ValueAsString.SameText("true");
                         break;
 
-                    case NamedParamType.ptInteger:
-                    case NamedParamType.ptDouble:
+                    case NamedParamType.nptInteger:
+                    case NamedParamType.nptFloat:
                         res = ValueAsDouble != 0.0;
                         break;
                 }

@@ -160,7 +160,7 @@ namespace PritaRex.SCPostprocessor
         }
 
         /// <summary>
-        /// Applies pairs in table order, each in lower, upper and capitalized form, with those
+        /// Applies pairs in table order, each in lower, capitalized and upper form, with those
         /// three replacements made in that order. The output of one pair is input to the next, so a
         /// Replacing that contains a later Original is converted again. An empty Original makes
         /// String.Replace throw ArgumentException, and an empty Replacing deletes the letter.
@@ -194,8 +194,8 @@ namespace PritaRex.SCPostprocessor
 
 
                 res = res.Replace(tpl.Original, tpl.Replacing);
-                res = res.Replace(tpu.Original, tpu.Replacing);
                 res = res.Replace(tpc.Original, tpc.Replacing);
+                res = res.Replace(tpu.Original, tpu.Replacing);
             }
 
             return res;
