@@ -85,7 +85,7 @@ namespace GalnoRex.Helpers
             string INSTALLPATH = ExtractNsisParam(NsisInstallCmd, "D", false);
             // DealerID is used both as a property and as the transform name after the colon.
             string Res = "STARTMENUGROUP=\"" + StartMenuGroup + "\" LANG=" + LANG + " COMPANYNAME=\"" + CompanyName + "\" PRODUCTNAME=\"" +
-                    ProductName + "\" VERSION=" + Version + " EXENAME=\"" + EXEName + "\" DealerID=\"" + DealerID + "\" INSTALLPATH=\"" + INSTALLPATH + "\" /quietMSINEWINSTANCE=1 TRANSFORMS=\":" + DealerID + "\" REINSTALLMODE=maus";
+                    ProductName + "\" VERSION=\"" + Version + "\" EXENAME=\"" + EXEName + "\" DealerID=\"" + DealerID + "\" INSTALLPATH=\"" + INSTALLPATH + "\" /quiet MSINEWINSTANCE=1 TRANSFORMS=\":" + DealerID + "\" REINSTALLMODE=maus";
 
             return Res;
         }

@@ -1,6 +1,4 @@
 namespace GalnoRex.LicenceService {
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
 	public partial class LicenseServicePortTypeClient : System.ServiceModel.ClientBase<LicenseServicePortType>, LicenseServicePortType {
 		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
 		markProductUnPaid_AdminSideResponse LicenseServicePortType.markProductUnPaid_AdminSide(markProductUnPaid_AdminSideRequest request) {

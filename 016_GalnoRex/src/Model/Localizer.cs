@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GalnoRex.InstallerService;
+using IxviBex.ServiceReference;
 using System.ServiceModel;
 using System;
 

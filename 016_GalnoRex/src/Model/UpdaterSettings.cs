@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using GalnoRex.Model.Logger;
+using SCStatistic.Model.Ini;
 
 namespace GalnoRex.Model
 {

@@ -108,7 +108,7 @@ namespace GalnoRex.Model.Local
             set { productCode = value; }
         }
 
-        public GalnoRex.InstallerTechnologies.InstallerTechnology InstallerTechnology
+        public GalnoRex.Model.InstallerTechnologies.InstallerTechnology InstallerTechnology
         {
             get { return installerTechnology; }
             set { installerTechnology = value; }

@@ -5,7 +5,8 @@ using System.IO;
 
 using GalnoRex.Model.Local;
 using GalnoRex.Model.Logger;
-using GalnoRex.InstallerService;
+using IxviBex.ServiceReference;
+using SCStatistic.Model.Ini;
 using GalnoRex.Helpers;
 
 namespace GalnoRex.Model.Remote

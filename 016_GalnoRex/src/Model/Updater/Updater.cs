@@ -12,6 +12,7 @@ using System.Xml.Serialization;
 using GalnoRex.Model.Local;
 using GalnoRex.Model.Remote;
 using GalnoRex.Model.Logger;
+using InstallerService = IxviBex.ServiceReference;
 
 namespace GalnoRex.Model.Updater
 {
@@ -183,7 +184,7 @@ namespace GalnoRex.Model.Updater
                     };
 
 
-                    String tempPath = tempFolder + "\\" + curM.RemoteModule.Name;
+                    String tempPath = Path.Combine(tempFolder, curM.RemoteModule.Name);
 
                     if (System.IO.Directory.Exists(tempPath))
                     {
@@ -206,7 +207,7 @@ namespace GalnoRex.Model.Updater
                         defExt = ".msi";
                     }
 
-                    String filename = tempPath + "\\" + curM.RemoteModule.Name + defExt;
+                    String filename = Path.Combine(tempPath, curM.RemoteModule.Name + defExt);
                     bool found = false;
                     bool downloaded = false;
                     try
