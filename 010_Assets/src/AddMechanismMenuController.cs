@@ -13,6 +13,7 @@ using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Assembly;
 using Assets.Scripts.Common;
 using Assets.Scripts.Common.Utils;
+using Assets.Scripts.Controller.Component.UI.Tooltip;
 
 /// <summary>
 /// Toolbar entry that adds mechanisms; its popup content and enabled items are rebuilt on every

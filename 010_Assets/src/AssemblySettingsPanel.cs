@@ -844,7 +844,7 @@ public class AssemblySettingsPanel : MonoBehaviour
             NameInputField.text = AssemblyContext.Assembly.Name;
             SimulationResolution.SetLocalizableDropDownValue(AssemblyContext.Assembly.AssemblySettings.GetSimulationResolution());
 
-            if (AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.Default)
+            if (AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding)
             {
                 SnapBaseToPositioner.gameObject.SetActive(true);
                 MoveCSWithRobotBase.gameObject.SetActive(true);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Assets.Scripts.Common;
 using Assets.Scripts.Extensions;
-using Assets.Scripts.Gizmos;
 using Assets.Scripts.Helper.Axis;
 using Assets.Scripts.Helper.Data;
 using Assets.Scripts.Model;

@@ -11,6 +11,7 @@ using Assets.Scripts.Model.Presenters;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using Context = Assets.Scripts.Controller.Context;
 
 public class CollisionPanel : MonoBehaviour
 {

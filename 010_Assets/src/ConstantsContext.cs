@@ -1,5 +1,5 @@
 using Assets.Scripts.Common;
-using Assets.Scripts.Model.Mechanisms.SwissTypeMachine;
+using static Assets.Scripts.Model.Mechanisms.SwissTypeMachine;
 using System;
 using UnityEngine;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Scripts.Controller.Context.UI;
+using Assets.Scripts.Controller.Component.UI.Tooltip;
 
 /// <summary>
 /// Shows a nested menu from a tree of items; every popup, root and submenus, is built up front and

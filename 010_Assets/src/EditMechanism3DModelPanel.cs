@@ -9,7 +9,6 @@ using Assets.Scripts.Converters;
 using Assets.Scripts.Extensions;
 using Assets.Scripts.Helper;
 using Assets.Scripts.Helper.Data;
-using Assets.Scripts.Helper.Extensions.Structures;
 using Assets.Scripts.Helper.Material;
 using Assets.Scripts.Helper.Transformations;
 using Assets.Scripts.Model;

@@ -25,6 +25,8 @@ using static Assets.Scripts.Controller.Context.Localization.Localization;
 using static Assets.Scripts.Model.Assembly.Assembly;
 using static Assets.Scripts.Model.Connectors.Connection;
 using static Assets.Scripts.Model.Node;
+using Assets.Scripts.Common;
+using Assets.Scripts.Model;
 
 /// <summary>
 /// Панель для редактирования такого свойства механизма, как "Кинематика"

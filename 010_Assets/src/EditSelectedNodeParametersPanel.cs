@@ -3,7 +3,7 @@ using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Helper.Data;
 using Assets.Scripts.Model;
-using Assets.Scripts.Model.AxisParameters;
+using static Assets.Scripts.Model.AxisParameters;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.Mechanisms;
 using System;

@@ -2,7 +2,6 @@ using Assets.Scripts.Common;
 using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Context;
-using Assets.Scripts.Controller.MachineBuilding;
 using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Controller.Context.UI;
 using Assets.Scripts.Controller.ServerConnectors.Executor;
@@ -121,7 +120,7 @@ public class EditTCPPanel : MonoBehaviour
     {
         TCPBase = new GameObject("TCPBase");
         RobotType = RobotType.Kuka;
-        CBFix3DModel.gameObject.SetActive(AssemblyContext.Assembly.Mode == AssemblyMode.MachineBuilding
+        CBFix3DModel.gameObject.SetActive(AssemblyContext.Assembly.Mode == AssemblyMode.MillingMachineBuilding
                                           && !(endEffPresenter.Mechanism is CompositeEndEffector));
         // The cast assumes the panel is always opened with a TempMechanismPresenter; any other
         // presenter throws here.

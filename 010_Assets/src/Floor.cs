@@ -2,6 +2,7 @@ using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller.Context;
 using System;
 using UnityEngine;
+using Assets.Scripts.Model.Assembly;
 
 public class Floor : MonoBehaviour
 {
@@ -62,7 +63,7 @@ public class Floor : MonoBehaviour
     /// </summary>
     public bool UpdateFloorVisibility()
     {
-        var showFloor = AssemblyContext.Assembly.Mode == Assembly.AssemblingMode.Default && !IsForceDisabling;
+        var showFloor = AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding && !IsForceDisabling;
 
         if (showFloor)
         {
@@ -85,7 +86,7 @@ public class Floor : MonoBehaviour
     {
         // The mode and force checks are repeated so that a direct call to Show follows the same
         // rules.
-        var showFloor = SettingsContext.Instance.Settings.FloorVisibility && AssemblyContext.Assembly.Mode == Assembly.AssemblingMode.Default && !IsForceDisabling;
+        var showFloor = SettingsContext.Instance.Settings.FloorVisibility && AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding && !IsForceDisabling;
 
         if (!showFloor)
         {

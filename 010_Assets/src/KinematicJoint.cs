@@ -1,10 +1,7 @@
 using Assets.Scripts.Common;
 using Assets.Scripts.Common.Utils;
-using Assets.Scripts.DTO;
-using Assets.Scripts.InputService.APIs;
 using UnityEngine;
 using static Assets.Scripts.Common.PublicConstants;
-using static Constants;
 
 /// <summary>
 /// Joint marker that tints its images when selected and restores their own colors when deselected.

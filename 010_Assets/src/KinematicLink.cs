@@ -1,5 +1,4 @@
 using Assets.Scripts.Common;
-using Assets.Scripts.Helper.Settings;
 using System;
 using UnityEngine;
 using static Assets.Scripts.Common.Utils.MathUtils;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Assets.Scripts.Common;
 using Assets.Scripts.Controller.Context;
-using Assets.Scripts.Controller.Context.AssemblyContexts;
 using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Assembly;

@@ -12,6 +12,7 @@ using Assets.Scripts.Common.Utils;
 using System.IO;
 using Assets.Scripts.Extensions;
 using UnityEngine.EventSystems;
+using Assets.Scripts.Controller.Component.UI.Tooltip;
 
 /// <summary>
 /// Load button; hovering it for more than 0.6 s shows a popup of recently opened schemes, and

@@ -6,7 +6,7 @@ using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Model.Connectors;
-using Assets.Scripts.Model.Node;
+using static Assets.Scripts.Model.Node;
 using Assets.Scripts.Model.Presenters;
 using TMPro;
 using UnityEngine;

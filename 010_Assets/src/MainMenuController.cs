@@ -11,8 +11,9 @@ using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Common;
 using Assets.Scripts.Model.Assembly;
-using Assets.Scripts.Controller.Menus;
 using UnityEngine.EventSystems;
+using Assets.Scripts.Controller.Component.UI.Tooltip;
+using Assets.Scripts.Extensions;
 
 /// <summary>
 /// Main menu button with cascading File, Open Recent and Settings popups; any left click outside

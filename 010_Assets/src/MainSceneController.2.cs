@@ -18,6 +18,7 @@ using Assets.Scripts.Model.Presenters;
 using Assets.Scripts.Serialization.MachineScheme;
 using static Assets.Scripts.Model.Assembly.Assembly;
 using Localization = Assets.Scripts.Controller.Context.Localization.Localization;
+using MachineSchemeData = Assets.Scripts.Serialization.MachineScheme.MachineSchemeData;
 
 public partial class MainSceneController : MonoBehaviour
 {
@@ -383,13 +384,13 @@ success:
                 switch (AssemblyContext.Assembly.Mode)
                 {
                     case AssemblyMode.RobotCellBuilding:
-                        saveWasSuccess = await SaveRobotAssembly(saveAsToFolder);
+                        saveWasSuccess = await SaveRobotCellAssembly(saveAsToFolder, needCheckForEndEffectors);
                         break;
                     case AssemblyMode.MillingMachineBuilding:
-                        saveWasSuccess = await SaveMillingMachineAssembly(saveAsToFolder);
+                        saveWasSuccess = await SaveMillMachineAssembly(saveAsToFolder);
                         break;
                     case AssemblyMode.SwissTypeMachineBuilding:
-                        saveWasSuccess = await SaveSTMAssembly(saveAsToFolder);
+                        saveWasSuccess = await SaveSwissType2FBMachineAssembly(saveAsToFolder);
                         break;
                 }
                 

@@ -577,9 +577,9 @@ public partial class MainSceneController : MonoBehaviour
           // For an end tool on a robot, the offset kept in the parent place's matrix is moved onto
           // the tool base, then the place is reset to identity, so the combined pose is the same
           // but the offset now belongs to the tool.
-          SetTransformFromLocalMatrix(targetMechPresenter.Base.NodeGO.transform, parentConPlacePresenter.ConnectionPlace.Location.Matrix);
+          MathUtils.SetTransformFromLocalMatrix(targetMechPresenter.Base.NodeGO.transform, parentConPlacePresenter.ConnectionPlace.Location.Matrix);
           parentConPlacePresenter.ConnectionPlace.Location.Matrix = Matrix4x4.identity;
-          SetTransformFromLocalMatrix(parentConPlacePresenter.GameObject.transform, parentConPlacePresenter.ConnectionPlace.Location.Matrix);
+          MathUtils.SetTransformFromLocalMatrix(parentConPlacePresenter.GameObject.transform, parentConPlacePresenter.ConnectionPlace.Location.Matrix);
         }
         else
         {

@@ -1,17 +1,13 @@
 using Assets.Scripts.Common;
-using Assets.Scripts.Common.Attributes;
 using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Controller.Context.UI;
-using Assets.Scripts.Exceptions;
 using Assets.Scripts.Extensions;
-using Assets.Scripts.Helper.Mechanisms;
 using Assets.Scripts.Helper.Scene;
 using Assets.Scripts.Model.Assembly;
-using Assets.Scripts.Model.DataObjects;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;
 using Assets.Scripts.Serialization.MachineScheme;
@@ -25,7 +21,6 @@ using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Assets.Scripts.Serialization.Settings;
 
 public partial class MainSceneController : MonoBehaviour {
 

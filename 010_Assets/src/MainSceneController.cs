@@ -9,7 +9,6 @@ using Assets.Scripts.Extensions;
 using Assets.Scripts.Helper.Data;
 using Assets.Scripts.Helper.Scene;
 using Assets.Scripts.Model.Presenters;
-using Assets.Scripts.Model.Views;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -47,7 +46,6 @@ public partial class MainSceneController : MonoBehaviour
 
     public Transform HierarhyMechanismsTransform { get; private set; }
     public Transform HierarhySTMEndEffectorsTransform { get; private set; }
-    public List<MechanismPresenter> Mechanisms;
     public MechanismPresenter SelectedMechanism { get; private set; }
     public GameObject AssemblyRootGO;
 

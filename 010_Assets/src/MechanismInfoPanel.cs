@@ -97,7 +97,7 @@ public class MechanismInfoPanel : MonoBehaviour
         // robot.
         if (Mechanism.TryConvertToMechanismType(MechanismInfo.Type, out Type type) && (type.IsSubclassOf(typeof(EndEffector)) || type == typeof(EndEffector)) &&
             !AssemblyContext.Assembly.ContainsRobotMechanisms() &&
-            AssemblyContext.Assembly.Mode == AssemblyMode.Editor)
+            AssemblyContext.Assembly.Mode == Assets.Scripts.Model.Assembly.Assembly.AssemblyMode.RobotCellBuilding)
         {
             BtnAdd.gameObject.SetActive(false);
             BtnAddEndEffector.gameObject.SetActive(true);

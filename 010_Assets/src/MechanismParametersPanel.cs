@@ -6,13 +6,11 @@ using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Controller.Context.UI;
 using Assets.Scripts.Extensions;
 using Assets.Scripts.Helper.Axis;
-using Assets.Scripts.Helper.MillingUtils;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Assembly;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;
-using Assets.Scripts.Model.VirtualTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +19,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Assets.Scripts.Controller.Context.Data;
-using Scripts.Model.Velocities;
 public class MechanismParametersPanel : ParametersPanel
 {
     public enum MechanismParametersPage

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using TMPro;
 using System.Threading.Tasks;
 
-using UnityEngine.Localization.SmartFormat.PersistentVariables;
 using Assets.Scripts.Controller.Common;
 using UnityEngine.Events;
 

@@ -1,4 +1,3 @@
-using Ookii.Dialogs;
 using System;
 using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Extensions;
@@ -12,7 +11,6 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using Assets.Scripts.Model.Presenters;
 using UnityEngine.UI;
-using Assets.Scripts.UI.Windows.CollisionMatrix;
 using Assets.Scripts.Controller.Context.Localization;
 
 /// <summary>

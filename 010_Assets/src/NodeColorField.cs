@@ -5,7 +5,6 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using System;
 using System.Collections;
-using Assets.Scripts.Showcase;
 using Assets.Scripts.Common.Utils;
 using static Assets.Scripts.Extensions.StructuresExtensions;
 

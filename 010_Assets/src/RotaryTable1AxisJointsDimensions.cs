@@ -1,5 +1,4 @@
 using TMPro;
-using UI.Common;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using static Assets.Scripts.Common.Utils.MathUtils;
-using static Assets.Scripts.Helper.Strings.StringTools;
 
 /// <summary>
 /// Dimension helper for a rotary table with two axes, joints in order base, first table node,

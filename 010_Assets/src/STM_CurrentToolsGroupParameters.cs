@@ -1,5 +1,4 @@
 using Assets.Scripts.Controller.Common;
-using Assets.Scripts.Model.Graph;
 using Assets.Scripts.Model.MachineNodeType;
 using System;
 using TMPro;

@@ -14,8 +14,6 @@ using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.MachineNodeType;
 using Assets.Scripts.Model.Presenters;
-using Assets.Scripts.Model.RobotTypeModel;
-using Assets.Scripts.Model.Serializable;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

@@ -4,7 +4,6 @@ using Assets.Scripts.Model;
 using Assets.Scripts.Model.MachineNodeType;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;
-using Assets.Scripts.UI.UIPanels.CommandParams;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,16 +1,13 @@
 using Assets.Scripts.Common;
-using Assets.Scripts.Common.Managers;
 using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Controller.Context.UI;
-using Assets.Scripts.Controller.Context.UI.UIPanels.MechanismParamsPanels.EditTransformPanel;
 using Assets.Scripts.Extensions;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.MachineNodeType;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;
-using Assets.Scripts.View;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -18,7 +15,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using EditConnectionsPanel = Assets.Scripts.Controller.Context.UI.UIPanels.MechanismParamsPanels.EditConnectionsPanel.EditConnectionsPanel;
 
 /// <summary>
 /// Edits the tool centre points of an end effector: one marker per outgoing connection place of the

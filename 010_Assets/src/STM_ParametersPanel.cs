@@ -15,7 +15,6 @@ using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.MachineNodeType;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;
-using Assets.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-using Assets.Scripts.Model.Mechanisms.SwissTypeMachine;
+using static Assets.Scripts.Model.Mechanisms.SwissTypeMachine;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using Assets.Scripts.Common;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Controller.Context.Localization;
-using Assets.Scripts.Controller.Context.Settings;
 using Assets.Scripts.Controller.Context.UI;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;

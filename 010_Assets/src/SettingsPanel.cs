@@ -4,7 +4,6 @@ using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Component.UI.DropDown.Extensions;
 using Assets.Scripts.Model.Application;
-using Assets.Scripts.View.PopUp.Loading;
 using SFB;
 using System;
 using System.IO;

@@ -3,27 +3,20 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Assets.Scripts.Common;
-using Assets.Scripts.Common.DesignAssembly;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Context;
-using Assets.Scripts.Controller.Context.Assembly;
 using Assets.Scripts.Controller.Context.Localization;
-using Assets.Scripts.Controller.Graphic;
 using Assets.Scripts.Controller.KinematicSolvers;
 using Assets.Scripts.Extensions;
-using Assets.Scripts.Extensions.Types;
-using Assets.Scripts.FileManager;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Assembly;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;
-using Ookii.Dialogs;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Vectrosity;
 using Object = UnityEngine.Object;
 
 public class SimulationPanel : MonoBehaviour

@@ -1,6 +1,5 @@
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Extensions;
-using Assets.Scripts.Model.Managers;
 using Assets.Scripts.Model.SnapObjects;
 using TMPro;
 using Unity.VectorGraphics;

@@ -11,15 +11,15 @@ using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Controller.Context.Localization;
 using System.Threading.Tasks;
 using UnityEngine.Localization.Settings;
-using Assets.Scripts.Controller.NativeConnectors.LicenseManager;
+using static Assets.Scripts.Controller.NativeConnectors.LicenseManager;
 using Assets.Scripts.Helper.Data;
 using System.Diagnostics;
 using System.IO;
 using Assets.Scripts.Model.FilesDragAndDrop;
 using System.Collections.Generic;
 using Assets.Scripts.Model.Mechanisms;
-using Assets.Scripts.Controller.Context.Settings;
 using Assets.Scripts.Common.Utils;
+using Assets.Scripts.Controller.Tools;
 
 /// <summary>
 /// Represents main menu and tool-bar panel functionality
@@ -165,7 +165,7 @@ public class ToolBarPanel : MonoBehaviour
         AssemblyContext.Assembly.OnAssemblyNameChanged += () => AssemblyName.Text.text = AssemblyContext.Assembly.Name;
         AssemblyContext.Assembly.OnAssemblyModeChanged += async (Assembly.AssemblyMode mode) =>
         {
-            if (mode == Assembly.AssemblyMode.Normal)
+            if (mode == Assembly.AssemblyMode.RobotCellBuilding)
             {
                 UIContext.MainScene.WorldAxes.HideCaption();
                 UIContext.MainScene.WorldAxes.CSCaptionEnabled = false;

@@ -66,6 +66,8 @@ namespace LicenseManagerGUI
             return await DornezoServerAPI.UnlinkSocialFromUser(User, oAuthUser);
         }
 
+        // Second copy of StartSocialAuthorization: the build uses the one in App.5.xaml.cs.
+#if APP_SECOND_COPY
         public async System.Threading.Tasks.Task StartSocialAuthorization(OAUthProvider provider, CancellationTokenSource cts)
         {
             // A null user means the authorization did not finish, for example when it was
@@ -104,6 +106,7 @@ namespace LicenseManagerGUI
                 });
             }
         }
+#endif
 
         private void LoadSavedUser()
         {
@@ -136,6 +139,8 @@ namespace LicenseManagerGUI
                 User = new User();
             }
         }
+        // Second copy of SaveUser: the build uses the one in App.xaml.cs.
+#if APP_SECOND_COPY
         private void SaveUser()
         {
             if (!SCKernelConnector.SaveUser(User))
@@ -143,6 +148,7 @@ namespace LicenseManagerGUI
                 Logger.Log("Failed to save user", LogMessageLevel.Error);
             }
         }
+#endif
         private void SignOutOnServer()
         {
             DornezoServerAPI.SignOut(User, 2);

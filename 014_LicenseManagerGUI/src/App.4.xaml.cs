@@ -101,6 +101,8 @@ namespace LicenseManagerGUI
         Logger.Log("Failed to find subId in lics", LogMessageLevel.Error);
     }
 
+    // Second copy of Authorize: the build uses the one in App.xaml.cs.
+#if APP_SECOND_COPY
     public async Task<AuthorizeResponse> Authorize()
     {
       // Distributions that support subscriptions get a 60-second timeout instead of 10.
@@ -117,11 +119,15 @@ namespace LicenseManagerGUI
       }), true);
       return await TaskEx.FromResult<AuthorizeResponse>(response);
     }
+#endif
 
+    // Left out of the build: SignIn calls a member no file holds, and nothing calls it.
+#if APP_SECOND_COPY
     public async Task SignIn()
     {
       await RunLongTask(new App.LongProc(this.SignInProc), true);
     }
+#endif
 
     public async Task InitProg()
     {
@@ -181,6 +187,8 @@ namespace LicenseManagerGUI
       return await TaskEx.FromResult<AuthorizeSocialResponse>(response);
     }
 
+    // Second copy of GetSubUpdatedLicenses: the build uses the one in App.xaml.cs.
+#if APP_SECOND_COPY
     public async Task<List<RemoteLicense>> GetSubUpdatedLicenses(int subscriptionId, CancellationTokenSource cts)
     {
       List<RemoteLicense> remoteLicenses = null;
@@ -190,10 +198,14 @@ namespace LicenseManagerGUI
       }), Strings.MsgGetSubUpdatedLicenses, cts);
       return await TaskEx.FromResult<List<RemoteLicense>>(remoteLicenses);
     }
+#endif
 
+    // Left out of the build: RunFirstTimeAuthWithMachines calls a member no file holds, and nothing calls it.
+#if APP_SECOND_COPY
     public async Task RunFirstTimeAuthWithMachines()
     {
       await RunLongTask(new App.LongProc(this.FirstTimeAuthWithMachinesProc), true);
     }
+#endif
   }
 }

@@ -125,6 +125,8 @@ namespace LicenseManagerGUI
         }
 
 
+        // Second copy of ResetPassword: the build uses the one in App.xaml.cs.
+#if APP_SECOND_COPY
         public async Task<ResetPasswordResponse> ResetPassword(ResetPasswordInfo resetPassRequest)
         {
             // Pre-filled so that callers get an empty response rather than null if the call does
@@ -138,7 +140,10 @@ namespace LicenseManagerGUI
 
             return response;
         }
+#endif
 
+        // Second copy of LinkSocialToUser: the build uses the one in App.2.xaml.cs.
+#if APP_SECOND_COPY
         public async Task<Response> LinkSocialToUser(OAuthUser oAuthUser)
         {
             Response response = new Response();
@@ -150,7 +155,10 @@ namespace LicenseManagerGUI
 
             return response;
         }
+#endif
 
+        // Second copy of UnLinkSocialFromUser: the build uses the one in App.2.xaml.cs.
+#if APP_SECOND_COPY
         public async Task<Response> UnLinkSocialFromUser(OAuthUser oAuthUser)
         {
             Response response = new Response();
@@ -162,6 +170,7 @@ namespace LicenseManagerGUI
 
             return response;
         }
+#endif
 
         public async Task StartSocialAuthorization(OAUthProvider provider, CancellationTokenSource cts)
         {

@@ -12,6 +12,8 @@ namespace LicenseManagerGUI
 {
 	public partial class App : System.Windows.Application
 	{
+		// Second copy of LoadLocalLicenses: the build uses the one in App.2.xaml.cs.
+#if APP_SECOND_COPY
 		/// <summary>
 		/// Rebuilds the licence list from licences found on this machine; entries whose Id is 0 are
 		/// skipped, so only local licences with a non-zero Id appear.
@@ -33,18 +35,25 @@ namespace LicenseManagerGUI
 				}
 			}), true);
 		}
+#endif
 
+		// Second copy of CheckDeletedOnServer: the build uses the one in App.2.xaml.cs.
+#if APP_SECOND_COPY
 		private async Task CheckDeletedOnServer()
 		{
 			Logger.Log("CheckDeletedOnServer", LogMessageLevel.Info);
 			await App.RunLongTask(new App.LongProc(this.CheckDeletedOnServerProc), true);
 		}
+#endif
 
+		// Second copy of ScanLocalFiles: the build uses the one in App.2.xaml.cs.
+#if APP_SECOND_COPY
 		private async Task ScanLocalFiles()
 		{
 			Logger.Log("ScanLocalFiles", LogMessageLevel.Info);
 			await App.RunLongTask(new App.LongProc(this.ScanLocalFilesProc), true);
 		}
+#endif
 
 		/// <summary>
 		/// Order matters: the local prescan runs first, then the server deletion check, then the
@@ -113,6 +122,8 @@ namespace LicenseManagerGUI
 			return await TaskEx.FromResult<List<License>>(licenses);
 		}
 
+		// Second copy of LoadRemoteLicenses: the build uses the one in App.2.xaml.cs.
+#if APP_SECOND_COPY
 		private async Task LoadRemoteLicenses(bool needRefreshAfterLoadLics = false)
 		{
 			if (this.User.IsAuthorized)
@@ -127,7 +138,10 @@ namespace LicenseManagerGUI
 				}
 			}
 		}
+#endif
 
+		// Second copy of LoadRemoteLicensesAndActivateOptimal: the build uses the one in App.2.xaml.cs.
+#if APP_SECOND_COPY
 		private async Task LoadRemoteLicensesAndActivateOptimal()
 		{
 			if (this.User.IsAuthorized)
@@ -139,6 +153,7 @@ namespace LicenseManagerGUI
 				}), Strings.MsgPleaseAwait, Strings.MsgSearchLic);
 			}
 		}
+#endif
 
 		public async Task<RemoteLicense> GetLicenseTask(long licId)
 		{

@@ -31,6 +31,8 @@ namespace LicenseManagerGUI
         public delegate void LongProc();
         public delegate void LongProcWithProgress();
 
+        // Second copy of ActivateLicense: the build uses the one in App.2.xaml.cs.
+#if APP_SECOND_COPY
         public async Task<bool> ActivateLicense(License license)
         {
             if (license == null) return false;
@@ -142,6 +144,7 @@ namespace LicenseManagerGUI
             }
             return result;
         }
+#endif
 
         public async Task<Response> GetTrialInLocalMode(RequestTrialInfo requestTrialInfo)
         {

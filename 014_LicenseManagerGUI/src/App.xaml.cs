@@ -646,6 +646,8 @@ namespace LicenseManagerGUI
             }
             return subscriptionId;
         }
+        // Second copy of ProcessSubcriptionUpdatedLicenses: the build uses the one in App.4.xaml.cs.
+#if APP_SECOND_COPY
         private async Task ProcessSubcriptionUpdatedLicenses() {
             Log.Logger.Log("[ShowSubUpdates] Start", LogMessageLevel.Info);
             string message = "";
@@ -667,6 +669,7 @@ namespace LicenseManagerGUI
             
             Log.Logger.Log("Load SubLic Done", LogMessageLevel.Info);
         }
+#endif
 
         /// <summary>
         /// Rebuilds User from the saved credentials. When nothing is saved, it uses an empty user
@@ -757,6 +760,8 @@ namespace LicenseManagerGUI
             }
         }
 
+        // Second copy of SignOut: the build uses the one in App.4.xaml.cs.
+#if APP_SECOND_COPY
         ///// <summary>
         ///// Выходит из учетной записи пользователя, закрывает необходимые подключения
         ///// </summary>
@@ -769,6 +774,7 @@ namespace LicenseManagerGUI
             LicensesPage.InvalidateAuthorization();
             LicensesPage.ShowNoLicenseState();
         }
+#endif
 
 #region Social Auth
 

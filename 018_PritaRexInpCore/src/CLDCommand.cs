@@ -156,7 +156,7 @@ namespace PritaRex.InpCore
       get
       {
         ICLDTechOperation result = null;
-        if (fFile.FileType == CLDFileType.FileTypeTechOperation)
+        if (fFile.FileType == CLDFileType.TechOperation)
           result = fFile.Project.Operations.GetOperationByFileIndex(fFile.Index);
         return result;
       }
@@ -169,7 +169,7 @@ namespace PritaRex.InpCore
       get
       {
         ICLDSub result = null;
-        if (fFile.FileType == CLDFileType.FileTypeSub)
+        if (fFile.FileType == CLDFileType.NCSub)
           result = fFile.Project.CLDSub.GetSubByCLDFileIndex(fFile.Index);
         return result;
       }

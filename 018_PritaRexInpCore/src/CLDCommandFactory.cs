@@ -19,7 +19,7 @@ internal static class CLDCommandFactory
 
   internal static CLDCommand CreateCmd(uint NodeType, CLDFile ACLDFile, int ANodeIndex)
   {
-    CLDCmdType cmdType = CLDCmdType.CLDAbstract;
+    CLDCmdType cmdType = CLDCmdType.Unknown;
     // A cast from uint to an enum does not throw, so this catch never runs and any number passes
     // to the switch.
     try
@@ -34,121 +34,121 @@ internal static class CLDCommandFactory
     // shorter than a class expects fails there.
     switch (cmdType)
     {
-      case CLDCmdType.CLDAxesBrake:
+      case CLDCmdType.AxesBrake:
           return new CLDAxesBrakeCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDCircle:
+      case CLDCmdType.Circle:
           return new CLDCircleCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDClamp:
+      case CLDCmdType.Clamp:
           return new CLDClampCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDComment:
+      case CLDCmdType.Comment:
           return new CLDCommentCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDCoolant:
+      case CLDCmdType.Coolant:
           return new CLDCoolantCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDCutCom:
+      case CLDCmdType.CutCom:
           return new CLDCutComCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDCycle:
+      case CLDCmdType.Cycle:
           return new CLDCycleCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDDelay:
+      case CLDCmdType.Delay:
           return new CLDDelayCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDEDMMove:
+      case CLDCmdType.EDMMove:
         return new CLDEDMMoveCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDExtCycle:
+      case CLDCmdType.ExtCycle:
           return new CLDExtCycleCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDFeedrate:
+      case CLDCmdType.Feedrate:
           return new CLDFeedrateCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDFini:
+      case CLDCmdType.Fini:
           return new CLDFiniCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDFrom:
+      case CLDCmdType.From:
           return new CLDFromCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDGoHome:
+      case CLDCmdType.GoHome:
           return new CLDGoHomeCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDGoto:
+      case CLDCmdType.Goto:
           return new CLDGotoCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDInsert:
+      case CLDCmdType.Insert:
           return new CLDInsertCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDInterpolation:
+      case CLDCmdType.Interpolation:
           return new CLDInterpolationCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDLoadTool:
+      case CLDCmdType.LoadTool:
           return new CLDLoadToolCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDMultiArc:
+      case CLDCmdType.MultiArc:
           return new CLDMultiArcCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDMultiGoto:
+      case CLDCmdType.MultiGoto:
           return new CLDMultiGotoCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDOpStop:
+      case CLDCmdType.OpStop:
           return new CLDOpStopCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDOrigin:
+      case CLDCmdType.Origin:
           return new CLDOriginCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDPPFun:
+      case CLDCmdType.PPFun:
           return new CLDPPFunCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDPrint:
+      case CLDCmdType.PPrint:
           return new CLDPrintCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDPartNo:
+      case CLDCmdType.PartNo:
           return new CLDPartNoCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDPhysicGoto:
+      case CLDCmdType.PhysicGoto:
           return new CLDPhysicGotoCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDPlane:
+      case CLDCmdType.Plane:
           return new CLDPlaneCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDPower:
+      case CLDCmdType.Power:
           return new CLDPowerCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDRapid:
+      case CLDCmdType.Rapid:
           return new CLDRapidCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDSelWorkpiece:
+      case CLDCmdType.SelWorkpiece:
           return new CLDSelWorkpieceCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDSinglePassThread:
+      case CLDCmdType.SinglePassThread:
           return new CLDSinglePassThreadCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDSpindle:
+      case CLDCmdType.SpindleControl:
           return new CLDSpindleCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDStop:
+      case CLDCmdType.Stop:
           return new CLDStopCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDStructure:
+      case CLDCmdType.Structure:
           return new CLDStructureCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDTLContact:
+      case CLDCmdType.TLContact:
           return new CLDTLContactCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDTakeover:
+      case CLDCmdType.Takeover:
           return new CLDTakeoverCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDSyncWait:
+      case CLDCmdType.WaitSyncPoint:
           return new CLDSyncWaitCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDSyncAxes:
+      case CLDCmdType.SyncAxes:
           return new CLDSyncAxesCommand(ACLDFile, NodeType, ANodeIndex);
 
-      case CLDCmdType.CLDEffector:
+      case CLDCmdType.Effector:
           return new CLDEffectorCommand(ACLDFile, NodeType, ANodeIndex);
 
       // Unknown codes are logged and still produce a plain CLDCommand, so reading the file goes on

@@ -50,10 +50,10 @@ namespace PritaRex.InpCore
     public CLDCmdType GetCommandType(int Index)
     {
       int NodeIndex = Index + fInpCLDFile.StartCommandNodeIndex;
-      // Out-of-range indices give CLDCmdType.NONE instead of throwing.
+      // Out-of-range indices give CLDCmdType.Unknown instead of throwing.
       if (NodeIndex >= fInpCLDFile.StartCommandNodeIndex && NodeIndex <= fInpCLDFile.EndCommandNodeIndex)
         return (CLDCmdType)fInpCLDFile.get_NodeRec(NodeIndex).NodeType;
-      return CLDCmdType.NONE;
+      return CLDCmdType.Unknown;
     }
     public int IndexOfCmd(CLDCmdType CommandType, int SearchFrom, int SearchTo)
     {
@@ -95,14 +95,14 @@ namespace PritaRex.InpCore
         switch (fInpCLDFile.FileType)
         {
           case TST_InpCLDFileType.fttMain:
-            return CLDFileType.FileTypeMainProgram;
+            return CLDFileType.CAMProject;
           case TST_InpCLDFileType.fttSubprogram:
-            return CLDFileType.FileTypeSub;          
+            return CLDFileType.NCSub;          
           case TST_InpCLDFileType.fttOperation:
-            return CLDFileType.FileTypeTechOperation;            
+            return CLDFileType.TechOperation;            
         }
         // File types with no mapping are reported as None.
-        return CLDFileType.None;
+        return CLDFileType.Unknown;
       }
     }
     public ICLDProject Project { get => fProject; }

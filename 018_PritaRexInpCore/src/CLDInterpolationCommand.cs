@@ -30,11 +30,11 @@ namespace PritaRex.InpCore
         switch ((int)CLD[2])
         {
           case 9021:
-            return CLDInterpMode.Linear;
+            return CLDInterpMode.Polar;
           case 9022:
-            return CLDInterpMode.Circular;
-          case 9023:
             return CLDInterpMode.Cylindrical;
+          case 9023:
+            return CLDInterpMode.MultiAxis;
           default:
             return default(CLDInterpMode);
         }

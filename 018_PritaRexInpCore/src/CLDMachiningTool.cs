@@ -53,7 +53,7 @@ namespace PritaRex.InpCore
                 for (int i = 0; i < fl.CmdCount; i++)
                 {
                     ICLDCommand cld = fl.Cmd[i];
-                    if (cld.CmdType == CLDCmdType.cmdComment)
+                    if (cld.CmdType == CLDCmdType.Comment)
                     {
                         ICLDCommentCommand comment_cmd = cld as ICLDCommentCommand;
                         if (comment_cmd.CLDataS.StartsWith("@"))
@@ -125,7 +125,7 @@ namespace PritaRex.InpCore
                     for (int i = 0; i < fl.CmdCount; i++)
                     {
                         ICLDCommand cld = fl.Cmd[i];
-                        if (cld.CmdType == CLDCmdType.cmdLoadTool)
+                        if (cld.CmdType == CLDCmdType.LoadTool)
                         {
                             fToolCmd = cld as ICLDLoadToolCommand;
                             break;

@@ -55,7 +55,7 @@ namespace PritaRex.InpCore
       {
         // Any nonzero origin type code in CLD[4] counts as a local system; only zero means the
         // workpiece origin.
-        return CLD[4] == 0 ? CLDOriginType.cotWorkpiece : CLDOriginType.cotLocal;
+        return CLD[4] == 0 ? CLDOriginType.WorkpieceCS : CLDOriginType.LocalCS;
       }
     }
 
@@ -63,7 +63,7 @@ namespace PritaRex.InpCore
     {
       get
       {
-        return (OriginType == CLDOriginType.cotWorkpiece) && (CLD[5] != 0);
+        return (OriginType == CLDOriginType.WorkpieceCS) && (CLD[5] != 0);
       }
     }
 
@@ -73,7 +73,7 @@ namespace PritaRex.InpCore
       {
         // True for every local origin, and also for a workpiece origin whose number CLD[5] is
         // zero.
-        return (OriginType == CLDOriginType.cotLocal) || (CLD[5] == 0);
+        return (OriginType == CLDOriginType.LocalCS) || (CLD[5] == 0);
       }
     }
 
@@ -83,7 +83,7 @@ namespace PritaRex.InpCore
       {
         // A local origin is always on; a workpiece origin is on only while its number CLD[5] is
         // nonzero.
-        return (OriginType == CLDOriginType.cotLocal) || (CLD[5] != 0);
+        return (OriginType == CLDOriginType.LocalCS) || (CLD[5] != 0);
       }
     }
 
@@ -93,7 +93,7 @@ namespace PritaRex.InpCore
       {
         // Exact negation of IsOn: a workpiece origin with number zero switches the coordinate
         // system off.
-        return (OriginType != CLDOriginType.cotLocal) && (CLD[5] == 0);
+        return (OriginType != CLDOriginType.LocalCS) && (CLD[5] == 0);
       }
     }
 

@@ -50,7 +50,7 @@ public class CLDSinglePassThreadCommand
 
   public bool   StepIsTPU
   { get
-    { return Units == CLDThreadUnits.TPU;
+    { return Units == CLDThreadUnits.ThreadsPerUnit;
     }
   }
 

@@ -79,7 +79,7 @@ namespace PritaRex.InpCore
 
       for (int i = 0; i < fProject.FileCount; i++)
       {
-        if (fProject[i].FileType == CLDFileType.cftSub)
+        if (fProject[i].FileType == CLDFileType.NCSub)
         {
           CLDSub item = new CLDSub(this, i);
           fSubs.Add(item);

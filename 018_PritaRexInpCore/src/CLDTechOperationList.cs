@@ -37,7 +37,7 @@ namespace PritaRex.InpCore
         for (int i = 0; i < cldFile.CmdCount; i++)
         {
           ICLDCommand cmd = cldFile.Cmd[i];
-          if (cmd.CmdType == eCLDCommandType.cctPPFun)
+          if (cmd.CmdType == CLDCmdType.PPFun)
           {
             var ppFunCmd = cmd as ICLDPPFunCommand;
             if (ppFunCmd.CLD[1] == 58)
@@ -64,7 +64,7 @@ namespace PritaRex.InpCore
 				{
 					ICLDCommand cmd = cldFile.Cmd[i];
 					
-					if (cmd.CmdType == eCLDCommandType.cctComment)
+					if (cmd.CmdType == CLDCmdType.Comment)
 					{
 						fCommentCmd = cmd as ICLDCommentCommand;
 						break;
@@ -186,7 +186,7 @@ namespace PritaRex.InpCore
 					for (int i=0; i < cldFile.CmdCount; i++)
 					{
 						ICLDCommand cmd = cldFile.Cmd[i];
-						if (cmd.CmdType == eCLDCommandType.cctSpindle)
+						if (cmd.CmdType == CLDCmdType.SpindleControl)
 						{
               if (cmd is ICLDSpindleCommand spindleCmd && spindleCmd.IsOn)
 							{
@@ -212,7 +212,7 @@ namespace PritaRex.InpCore
           for (int i = 0; i < cldFile.CmdCount; i++)
           {
             ICLDCommand cmd = cldFile.Cmd[i];
-            if (cmd.CmdType == eCLDCommandType.cctOrigin)
+            if (cmd.CmdType == CLDCmdType.Origin)
             {
               if (cmd is ICLDOriginCommand originCmd && originCmd.IsWorkpieceCS)
               {
@@ -238,7 +238,7 @@ namespace PritaRex.InpCore
           for (int i = 0; i < cldFile.CmdCount; i++)
           {
             ICLDCommand cmd = cldFile.Cmd[i];
-            if (cmd.CmdType == eCLDCommandType.cctOrigin)
+            if (cmd.CmdType == CLDCmdType.Origin)
             {
               if (cmd is ICLDOriginCommand originCmd && originCmd.IsLocalCS)
               {
@@ -263,7 +263,7 @@ namespace PritaRex.InpCore
           for (int i = 0; i < cldFile.CmdCount; i++)
           {
             ICLDCommand cmd = cldFile.Cmd[i];
-            if (cmd.CmdType == eCLDCommandType.cctOrigin)
+            if (cmd.CmdType == CLDCmdType.Origin)
             {
               fPlaneCmd = cmd as ICLDPlaneCommand;
               break;
@@ -325,7 +325,7 @@ namespace PritaRex.InpCore
 
       for (int i = 0; i < fProject.FileCount; i++)
       {
-        if (fProject[i].FileType == CLDFileType.cftTechOperation)
+        if (fProject[i].FileType == CLDFileType.TechOperation)
         {
           CLDTechOperation item = new CLDTechOperation(this, i);
           fOperations.Add(item);

@@ -66,7 +66,7 @@ namespace PritaRex.InpCore
                     int maxCount = Math.Min(inpProject.FileCount, CheckedFiles.Length);
                     for (int i = 0; i < maxCount; i++)
                     {
-                        STInpCLDataInterface.IInpCLDFile projectFile = inpProject.Files[i];
+                        STInpCLDataInterface.IInpCLDFile projectFile = inpProject.get_Files(i);
                         if (projectFile.FileType == STInpCLDataInterface.TST_InpCLDFileType.ifNC)
                             projectFile.Enabled = CheckedFiles[i];
                     }

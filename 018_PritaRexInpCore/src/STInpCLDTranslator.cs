@@ -588,7 +588,7 @@ namespace PritaRex.InpCore
                                 break;
                         }
                         break;
-                    case CLDCmdType.Print:
+                    case CLDCmdType.PPrint:
                         Post.OnPrint(fCMD as ICLDPrintCommand, fCLD);
                         break;
                     case CLDCmdType.PartNo:
@@ -628,7 +628,7 @@ namespace PritaRex.InpCore
                     case CLDCmdType.Takeover:
                         Post.OnTakeover(fCMD as ICLDTakeoverCommand, fCLD);
                         break;
-                    case CLDCmdType.SyncWait:
+                    case CLDCmdType.WaitSyncPoint:
                         Post.OnSyncWait(fCMD as ICLDSyncWaitCommand, fCLD);
                         break;
                     case CLDCmdType.SyncAxes:
@@ -728,7 +728,7 @@ namespace PritaRex.InpCore
                 {
                     ProjectContext.CurrentFile = CLDFileIndex;
                     sharedData.TranslatingCLDFile = CLDFileIndex;
-                    if (aCLDFile != null && aCLDFile.FileType == CLDFileType.Operation)
+                    if (aCLDFile != null && aCLDFile.FileType == CLDFileType.TechOperation)
                         fCurrentOperation = (CLDTechOperation)ProjectContext.DotNetProjectWrapper.Operations.GetOperationByFileIndex(aCLDFile.Index);
                 }
                 ProjectContext.CurrentCmd = CmdIndex;

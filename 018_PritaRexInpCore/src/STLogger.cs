@@ -1,5 +1,5 @@
 using PritaRex.STLoggingInterface;
-using STDefLib;
+using PritaRex.STDefLib;
 using System.Runtime.InteropServices;
 
 namespace PritaRex.InpCore

@@ -31,11 +31,60 @@ namespace PritaRex.InpCore
       if (Shell != null)
       {
         STLogger logger = new STLogger();
+        fLogger = logger;
         Shell.SetExternalLogger(logger);
       }
 
       return (Shell != null);
     }
+
+    private STLogger fLogger;
+
+    /// <summary>
+    /// Starts or stops the logger handed to the shell, so the shell's log events reach InpLog
+    /// only while this is true.
+    /// </summary>
+    public bool EnableLogs
+    {
+      get { return fEnableLogs; }
+      set
+      {
+        fEnableLogs = value;
+        if (value)
+          fLogger?.Start();
+        else
+          fLogger?.Stop();
+      }
+    }
+    private bool fEnableLogs = true;
+
+    #region Project
+
+    /// <summary>
+    /// Reads a project file through the shell; null when the library cannot read it.
+    /// </summary>
+    public IInpCLDProject BeginReadProject(string ProjectFileName)
+    {
+      if (Shell == null) return null;
+
+      IntPtr projectPtr = CLDImport.BeginReadTelbeRaProject(Marshal.GetIUnknownForObject(Shell), ProjectFileName);
+      if (projectPtr == IntPtr.Zero) return null;
+
+      return (IInpCLDProject)Marshal.GetTypedObjectForIUnknown(projectPtr, typeof(IInpCLDProject));
+    }
+
+    /// <summary>
+    /// Releases a project got from BeginReadProject and clears the caller's reference.
+    /// </summary>
+    public void EndReadProject(ref IInpCLDProject Project)
+    {
+      if (Project == null) return;
+
+      CLDImport.EndReadTelbeRaProject(Marshal.GetIUnknownForObject(Project));
+      Project = null;
+    }
+
+    #endregion
 
     public void Detach()
     {

@@ -2,6 +2,7 @@ using LicenseManagerGUI.Helpers;
 using LicenseManagerLib.Model.Common;
 using LicenseManagerLib.Model.Container;
 using LicenseManagerLib.Model.License;
+using License = LicenseManagerLib.Model.License.License;
 using Operation.CommunicationAgent;
 using System;
 using System.Collections.Generic;

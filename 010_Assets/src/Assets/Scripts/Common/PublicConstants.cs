@@ -5,7 +5,6 @@ using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Controller.NativeConnectors;
-using Assets.Scripts.Helper.File.FileEnumerators;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.Mechanisms;
 using SFB;

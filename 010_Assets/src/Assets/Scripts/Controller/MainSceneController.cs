@@ -1,35 +1,12 @@
 using Assets.Scripts.Common;
-using Assets.Scripts.Common.Command;
-using Assets.Scripts.Common.Hotkey;
-using Assets.Scripts.Common.Hotkey.Interfaces;
-using Assets.Scripts.Controller.Behaviors;
-using Assets.Scripts.Controller.Behaviors.MechanismPresenterBehaviors;
-using Assets.Scripts.Controller.Behaviors.RenderTextureCameraBehaviors;
-using Assets.Scripts.Controller.Behaviors.RobotBehaviors;
-using Assets.Scripts.Controller.Behaviors.UIAnimator;
-using Assets.Scripts.Controller.Behaviors.UISceneControllerBehaviors;
-using Assets.Scripts.Controller.Behaviors.UISceneControllerBehaviors.UI_Settings;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Context;
-using Assets.Scripts.Controller.Interfaces;
-using Assets.Scripts.Controller.Interfaces.AssemblyElements;
-using Assets.Scripts.Controller.Presenters;
-using Assets.Scripts.Controller.Types;
 using Assets.Scripts.Model;
-using Assets.Scripts.Model.Interfaces;
 using Assets.Scripts.Model.MachineScheme;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;
-using Assets.Scripts.Model.XMLHelpers;
 using Assets.Scripts.Serialization;
 using Assets.Scripts.Serialization.MachineScheme;
-using Assets.Scripts.Utils;
-using Assets.Scripts.UI.Forms.Additional;
-using Assets.Scripts.UI.Forms.Model.Algorithms;
-using Assets.Scripts.UI.Presenters;
-using Assets.Scripts.UI.Presenters.Interfaces;
-using Assets.Scripts.UI.Types;
-using Ookii.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.IO.Compression;
@@ -41,12 +18,8 @@ using UnityEngine.UI;
 using UnityEngine.Localization;
 using UnityEngine.Localization.Settings;
 using Assets.Scripts;
-using Assets.Scripts.Model.Robot;
-using Assets.Scripts.Model.Common;
 using System.Reflection;
 
-namespace Assets.Scripts.Controller
-{
     public partial class MainSceneController : MonoBehaviour
     {
         #region Public Structs
@@ -91,7 +64,7 @@ namespace Assets.Scripts.Controller
         /// Saves an assembly that contains a SwissType2FBMachine into a folder the user picks.
         /// Returns false if the dialog is cancelled or the base collection does not load.
         /// </summary>
-        public async Task<bool> SaveSwissType2FBMachineAssembly()
+        public async Task<bool> SaveSwissType2FBMachineAssembly(bool saveAsToFolder)
         {
             MechanismPresenter swiss2FbMachine = null;
             //sets current configuration values
@@ -108,7 +81,7 @@ namespace Assets.Scripts.Controller
             // user cancels.
             SetHomeDesignTimeLocationKinematicsValues(swiss2FbMachine.Mechanism);
 
-            (bool, string) saveResult = await ShowSaveFromDialog();
+            (bool, string) saveResult = await ShowSaveFromDialog(saveAsToFolder);
             // Item1 is false when no folder was chosen. Item2 is the folder that becomes the
             // scheme main folder.
             if (!saveResult.Item1)
@@ -169,7 +142,7 @@ namespace Assets.Scripts.Controller
         /// Saves a robot cell built around the selected main robot. Any failed check or load
         /// returns false before the collections are saved.
         /// </summary>
-        public async Task<bool> SaveRobotCellAssembly()
+        public async Task<bool> SaveRobotCellAssembly(bool saveAsToFolder, bool needCheckForEndEffectors)
         {
             // The end-effector check runs only when needCheckForEndEffectors is set. A false
             // result cancels the save.
@@ -209,7 +182,7 @@ namespace Assets.Scripts.Controller
 
             SetHomeDesignTimeLocationKinematicsValues(mainRobotPresenter.Mechanism);
 
-            (bool, string) saveResult = await ShowSaveFromDialog();
+            (bool, string) saveResult = await ShowSaveFromDialog(saveAsToFolder);
             if (!saveResult.Item1)
                 return false;
 
@@ -324,7 +297,7 @@ namespace Assets.Scripts.Controller
         /// Saves an assembly built on a MillingMachine, with the same steps and failure exits as
         /// the Swiss-type save.
         /// </summary>
-        public async Task<bool> SaveMillMachineAssembly()
+        public async Task<bool> SaveMillMachineAssembly(bool saveAsToFolder)
         {
             MechanismPresenter derCusomType = null;
 
@@ -339,7 +312,7 @@ namespace Assets.Scripts.Controller
 
             SetHomeDesignTimeLocationKinematicsValues(derCusomType.Mechanism);
 
-            (bool, string) saveResult = await ShowSaveFromDialog();
+            (bool, string) saveResult = await ShowSaveFromDialog(saveAsToFolder);
             if (!saveResult.Item1)
                 return false;
 
@@ -402,4 +375,3 @@ namespace Assets.Scripts.Controller
         }
         #endregion methods
     }
-}

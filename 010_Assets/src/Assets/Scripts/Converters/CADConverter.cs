@@ -3,7 +3,6 @@ using Assets.Scripts.Controller.Builder;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Controller.Context.Localization;
-using Assets.Scripts.Local;
 using Assets.Scripts.Model.OSD;
 using Assets.Scripts.Model.VisualModels;
 using Newtonsoft.Json;

@@ -1,5 +1,4 @@
 using Assets.Scripts.Controller.Context;
-using Assets.Scripts.Local;
 using System.Collections.Generic;
 
 namespace Assets.Scripts.Converters

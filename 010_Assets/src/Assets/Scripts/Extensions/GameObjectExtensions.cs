@@ -87,7 +87,7 @@ namespace Assets.Scripts.Extensions
             return null;
         }
 
-        public static GameObject GetObjectByName(GameObject[] objs, string name)
+        public static GameObject GetObjectByName(this GameObject[] objs, string name)
         {
             foreach (var obj in objs)
             {

@@ -1,5 +1,4 @@
 using Assets.Scripts.Controller;
-using Anima2D;
 using System.Collections;
 using System.Collections.Generic;
 using TMPro;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Assets.Scripts.Common.Utils
 {
-	public class ColorUtils
+	public static class ColorUtils
 	{
 		/// <summary>
 		/// Each channel maps 0 to 0.2 and 1 to 1.19; values are not clamped.
@@ -20,7 +20,7 @@ namespace Assets.Scripts.Common.Utils
 			};
 		}
 
-		public static Color ChangeAlpha(Color color, float alpha)
+		public static Color ChangeAlpha(this Color color, float alpha)
 		{
 			color.a = alpha;
 			return color;

@@ -17,7 +17,7 @@ namespace Assets.Scripts.Common.Utils
     /// с целью упрощения перевода в ЛДСК и UDSK трансформ, аналоги
     /// объектов unity находятся в скрипте TransformManager
     /// </summary>
-    public class MathUtils
+    public static class MathUtils
     {
         public static bool ParseStrToFloat(string value, out float parsedVal)
         {
@@ -80,7 +80,7 @@ namespace Assets.Scripts.Common.Utils
             return Convert.ToString(RoundFloat(value));
         }
 
-        public static string FloatToString(float value)
+        public static string FloatToString(this float value)
         {
             return Convert.ToString(value);
         }
@@ -135,12 +135,12 @@ namespace Assets.Scripts.Common.Utils
             return qX * qY * qZ;
         }
 
-        public static Vector3 ConvertAnglesRightCS2LeftCS(Vector3 input)
+        public static Vector3 ConvertAnglesRightCS2LeftCS(this Vector3 input)
         {
             return ConvertAnglesRightCS2LeftCS(input.x, input.y, input.z);
         }
 
-        public static Vector3 ConvertAnglesLeftCS2RightCS(Vector3 input)
+        public static Vector3 ConvertAnglesLeftCS2RightCS(this Vector3 input)
         {
             return ConvertAnglesLeftCS2RightCS(input.x, input.y, input.z);
         }
@@ -199,7 +199,7 @@ namespace Assets.Scripts.Common.Utils
         /// </summary>
         /// <param name="pos"></param>
         /// <returns></returns>
-        public static Vector3 ConvertPositionLH2RH(Vector3 pos)
+        public static Vector3 ConvertPositionLH2RH(this Vector3 pos)
         {
             return new Vector3(-pos.z, pos.x, pos.y);
         }
@@ -210,7 +210,7 @@ namespace Assets.Scripts.Common.Utils
         /// </summary>
         /// <param name="pos"></param>
         /// <returns></returns>
-        public static Vector3 ConvertPositionRH2LH(Vector3 pos)
+        public static Vector3 ConvertPositionRH2LH(this Vector3 pos)
         {
             return new Vector3(pos.y, pos.z, -pos.x);
         }
@@ -230,7 +230,7 @@ namespace Assets.Scripts.Common.Utils
         /// </summary>
         /// <param name="leftM4"></param>
         /// <returns></returns>
-        public static Matrix4x4 Convert_Matrix_LeftToRight(Matrix4x4 leftM4)
+        public static Matrix4x4 Convert_Matrix_LeftToRight(this Matrix4x4 leftM4)
         {
             Matrix4x4 convertValues = new Matrix4x4();
             convertValues.SetRow(0, new Vector4(0, 0, -1, 0));
@@ -252,7 +252,7 @@ namespace Assets.Scripts.Common.Utils
         /// </summary>
         /// <param name="leftM4"></param>
         /// <returns></returns>
-        public static Matrix4x4 Convert_Matrix_RightToLeft(Matrix4x4 leftM4)
+        public static Matrix4x4 Convert_Matrix_RightToLeft(this Matrix4x4 leftM4)
         {
             Matrix4x4 convertValues = new Matrix4x4();
             convertValues.SetRow(0, new Vector4(0, 1, 0, 0));
@@ -268,7 +268,7 @@ namespace Assets.Scripts.Common.Utils
         /// </summary>
         /// <param name="array"></param>
         /// <returns></returns>
-        public static Matrix4x4 DoubleArray16ToMatrix(double[] array)
+        public static Matrix4x4 DoubleArray16ToMatrix(this double[] array)
         {
             Vector4 GetV4FromValues(double v0, double v1, double v2, double v3)
             {
@@ -287,7 +287,7 @@ namespace Assets.Scripts.Common.Utils
             return result;
         }
 
-        public static void SetTransformFromLocalMatrix(Transform transform, Matrix4x4 matrix,
+        public static void SetTransformFromLocalMatrix(this Transform transform, Matrix4x4 matrix,
             bool setScale = true)
         {
             transform.localPosition = ExtractTranslationFromMatrix(matrix);
@@ -298,7 +298,7 @@ namespace Assets.Scripts.Common.Utils
             }
         }
 
-        public static void SetTransformFromWorldMatrix(Transform transform, Matrix4x4 worldMatrix,
+        public static void SetTransformFromWorldMatrix(this Transform transform, Matrix4x4 worldMatrix,
             bool setScale = true)
         {
             transform.position = ExtractTranslationFromMatrix(worldMatrix);
@@ -309,7 +309,7 @@ namespace Assets.Scripts.Common.Utils
             }
         }
 
-        public static Vector3 ExtractTranslationFromMatrix(Matrix4x4 matrix)
+        public static Vector3 ExtractTranslationFromMatrix(this Matrix4x4 matrix)
         {
             Vector3 translate;
             translate.x = matrix.m03;
@@ -325,7 +325,7 @@ namespace Assets.Scripts.Common.Utils
         /// </summary>
         /// <param name="matrix"></param>
         /// <returns></returns>
-        public static Quaternion ExtractRotationFromMatrix(Matrix4x4 matrix)
+        public static Quaternion ExtractRotationFromMatrix(this Matrix4x4 matrix)
         {
             var res = Matrix4x4ToQuaternion(matrix);
             res.Normalize();
@@ -337,7 +337,7 @@ namespace Assets.Scripts.Common.Utils
         /// </summary>
         /// <param name="matrix"></param>
         /// <returns></returns>
-        public static Vector3 ExtractScaleFromMatrix(Matrix4x4 matrix)
+        public static Vector3 ExtractScaleFromMatrix(this Matrix4x4 matrix)
         {
             Vector3 scale;
             scale.x = new Vector4(matrix.m00, matrix.m10, matrix.m20, matrix.m30).magnitude;
@@ -1080,7 +1080,7 @@ namespace Assets.Scripts.Common.Utils
         /// <param name="a"></param>
         /// <param name="b"></param>
         /// <returns></returns>
-        public static bool V3Equal(Vector3 a, Vector3 b)
+        public static bool V3Equal(this Vector3 a, Vector3 b)
         {
             return (Vector3.SqrMagnitude(a - b) < 1000);
         }
@@ -1092,7 +1092,7 @@ namespace Assets.Scripts.Common.Utils
         /// <param name="b"></param>
         /// <param name="tolerance"></param>
         /// <returns></returns>
-        public static bool V3Equal(Vector3 a, Vector3 b, float tolerance)
+        public static bool V3Equal(this Vector3 a, Vector3 b, float tolerance)
         {
             if (Math.Abs(a.x - b.x) < tolerance && Math.Abs(a.y - b.y) < tolerance && Math.Abs(a.z - b.z) < tolerance)
             {
@@ -1191,7 +1191,7 @@ namespace Assets.Scripts.Common.Utils
             return false;
         }
 
-        public static Vector3 RoundVector3(Vector3 v3, int decimals = 3)
+        public static Vector3 RoundVector3(this Vector3 v3, int decimals = 3)
         {
             return new Vector3(
                 RoundFloat(v3.x, decimals), 
@@ -1200,7 +1200,7 @@ namespace Assets.Scripts.Common.Utils
                 );
         }
         
-        public static Vector3 GetRoundedVector3(Vector3 v3)
+        public static Vector3 GetRoundedVector3(this Vector3 v3)
         {
             return new Vector3(
                 CheckIfNeedRoundValue(v3.x),
@@ -1272,7 +1272,7 @@ namespace Assets.Scripts.Common.Utils
             return res;
         }
 
-        public static Bounds GetMaxBounds(GameObject g, bool useChildsBounds = true)
+        public static Bounds GetMaxBounds(this GameObject g, bool useChildsBounds = true)
         {
             var rends = g.GetComponentsInChildren<Renderer>();
             if (rends.Length == 0)
@@ -1292,7 +1292,7 @@ namespace Assets.Scripts.Common.Utils
             return b;
         }
         
-        public static void SetProportionalScale(GameObject source, GameObject target,
+        public static void SetProportionalScale(this GameObject source, GameObject target,
             float scaleParam = 3f, bool useChildsBounds = true)
         {
             if (!source || !target)
@@ -1324,7 +1324,7 @@ namespace Assets.Scripts.Common.Utils
             return res + pivotPointPosition;
         }
         
-        public static Vector3 QuaternionToEuler(Quaternion q, bool roundValues = false)
+        public static Vector3 QuaternionToEuler(this Quaternion q, bool roundValues = false)
         {
             Vector3 euler;
             float singularityTest = 0.49999994f;
@@ -1384,7 +1384,7 @@ namespace Assets.Scripts.Common.Utils
             return EulerToQuaternion(new Vector3(x, y, z));
         }
 
-        public static Quaternion EulerToQuaternion(Vector3 euler, bool roundValues = false)
+        public static Quaternion EulerToQuaternion(this Vector3 euler, bool roundValues = false)
         {
             float roll = euler.x * Mathf.Deg2Rad * 0.5f;
             float pitch = euler.y * Mathf.Deg2Rad * 0.5f;

@@ -1,6 +1,5 @@
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Converters;
-using Assets.Scripts.Controller.UI;
 using Assets.Scripts.Model.OSD;
 using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Model.VisualModels;
@@ -9,6 +8,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using UnityEngine;
+using Assets.Scripts.Common;
 
 namespace Assets.Scripts.Controller.Builder
 {

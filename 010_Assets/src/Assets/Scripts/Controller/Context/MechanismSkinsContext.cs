@@ -1,7 +1,6 @@
 using Assets.Scripts.Common;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Mechanisms;
-using Assets.Scripts.Model.Mechanisms.Managers;
 using Assets.Scripts.Model.Skins;
 using UnityEngine;
 

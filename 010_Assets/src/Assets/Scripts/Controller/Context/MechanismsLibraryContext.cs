@@ -8,7 +8,6 @@ using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.ServerConnectors.Executor;
 using Newtonsoft.Json;
 using UnityEngine;
-using Assets.Scripts.UI.Events;
 
 namespace Assets.Scripts.Controller.Context
 {

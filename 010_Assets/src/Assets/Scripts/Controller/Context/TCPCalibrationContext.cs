@@ -1,5 +1,4 @@
 using Assets.Scripts.Common;
-using Assets.Scripts.Common.Interface;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.ServerConnectors.Executor;
 using Assets.Scripts.Model.Calibration;

@@ -3,7 +3,6 @@ using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Controller.Context.UI;
 using Assets.Scripts.Model.Assembly;
-using Assets.Scripts.Utils.Ui.Helpers;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

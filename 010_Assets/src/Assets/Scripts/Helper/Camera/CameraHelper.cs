@@ -1,5 +1,3 @@
-using Assets.Scripts.GUI;
-using Assets.Scripts.GUI.Panels.Tables;
 using Assets.Scripts.Model.MachineScheme;
 using UnityEngine;
 

@@ -1,27 +1,20 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using JetBrains.Annotations;
-using Ookii.Dialogs;
 using UnityEngine;
 using Assets.Scripts.Common;
-using Assets.Scripts.Common.Messages;
 using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller.Builder;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Controller.Context.UI;
-using Assets.Scripts.Controller.Input;
-using Assets.Scripts.Controller.Math;
 using Assets.Scripts.Extensions;
 using Assets.Scripts.Helper.Data;
 using Assets.Scripts.Helper.Transformations;
-using Assets.Scripts.Model.Areas;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;
-using Assets.Scripts.Model.Views;
-using Assets.Scripts.Model.Views.UI;
 
 namespace Assets.Scripts.Helper.Scene
 {
@@ -201,8 +194,8 @@ namespace Assets.Scripts.Helper.Scene
 
             if (firstConnPlace.GameObject && secondConnPlace.GameObject)
             {
-                var firstPos = Camera.main.WorldToScreenPoint(firstConnPlace.GameObject.transform.position);
-                var secondPos = Camera.main.WorldToScreenPoint(secondConnPlace.GameObject.transform.position);
+                var firstPos = UnityEngine.Camera.main.WorldToScreenPoint(firstConnPlace.GameObject.transform.position);
+                var secondPos = UnityEngine.Camera.main.WorldToScreenPoint(secondConnPlace.GameObject.transform.position);
                 dist = Vector2.Distance(new Vector2(firstPos.x, firstPos.y), new Vector2(secondPos.x, secondPos.y));
             }
 

@@ -27,7 +27,7 @@ namespace Assets.Scripts.Model.Assembly
             {
                 // Only the mode's own mechanism type is required. Modes not listed here pass this
                 // stage.
-                if (assembly.Mode == Assembly.AssemblyMode.RoboticManipulatorBuilding)
+                if (assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding)
                 {
                     if (assembly.SelectedMainRobot == null)
                     {
@@ -97,7 +97,7 @@ namespace Assets.Scripts.Model.Assembly
 
                 // In robot mode, at least one tool-capable output is needed. It can come from a
                 // non-robot mechanism or from a robot's active end effector.
-                if (assembly.Mode == Assembly.AssemblyMode.RoboticManipulatorBuilding)
+                if (assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding)
                 {
                     var numberOutcomingEP = 0;
                     foreach (var mech in assembly.Mechanisms)

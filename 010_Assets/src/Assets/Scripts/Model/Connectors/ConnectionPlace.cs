@@ -3,10 +3,6 @@ using System.Runtime.Serialization;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Model.MachineNodeType;
 using Assets.Scripts.Model.Mechanisms;
-using Assets.Scripts.Model.Processors;
-using Assets.Scripts.Model.Sim;
-using Assets.Scripts.VirtualMachineData;
-using Assets.Scripts.VirtualMachineData.CastingData;
 using UnityEngine;
 
 namespace Assets.Scripts.Model.Connectors;

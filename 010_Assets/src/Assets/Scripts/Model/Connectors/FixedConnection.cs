@@ -1,8 +1,5 @@
 using System.Runtime.Serialization;
 using Assets.Scripts.Model.MachineNodeType;
-using Assets.Scripts.Model.Sim;
-using Assets.Scripts.VirtualMachineData;
-using Assets.Scripts.VirtualMachineData.CastingData;
 
 namespace Assets.Scripts.Model.Connectors;
 

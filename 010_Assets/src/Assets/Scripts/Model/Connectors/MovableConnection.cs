@@ -3,9 +3,6 @@ using System.Runtime.Serialization;
 using Assets.Scripts.Common;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Model.MachineNodeType;
-using Assets.Scripts.Model.Sim;
-using Assets.Scripts.VirtualMachineData;
-using Assets.Scripts.VirtualMachineData.CastingData;
 using UnityEngine;
 
 namespace Assets.Scripts.Model.Connectors;

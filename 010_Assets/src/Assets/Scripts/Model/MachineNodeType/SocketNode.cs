@@ -2,9 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.Mechanisms;
-using Assets.Scripts.Model.Sim;
-using Assets.Scripts.VirtualMachineData;
-using Assets.Scripts.VirtualMachineData.CastingData;
 using UnityEngine;
 
 namespace Assets.Scripts.Model.MachineNodeType;

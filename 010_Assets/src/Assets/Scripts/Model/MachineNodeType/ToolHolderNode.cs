@@ -1,7 +1,5 @@
 using System.Runtime.Serialization;
 using Assets.Scripts.Model.Mechanisms;
-using Assets.Scripts.Model.Sim;
-using Assets.Scripts.VirtualMachineData;
 
 namespace Assets.Scripts.Model.MachineNodeType;
 

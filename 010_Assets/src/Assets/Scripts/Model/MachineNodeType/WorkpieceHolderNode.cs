@@ -1,9 +1,6 @@
 using System.Runtime.Serialization;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.Mechanisms;
-using Assets.Scripts.Model.Sim;
-using Assets.Scripts.VirtualMachineData;
-using Assets.Scripts.VirtualMachineData.CastingData;
 
 namespace Assets.Scripts.Model.MachineNodeType;
 

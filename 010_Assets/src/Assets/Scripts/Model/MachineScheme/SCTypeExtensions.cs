@@ -9,15 +9,10 @@ using Assets.Scripts.Extensions;
 using System.Collections.Generic;
 using System.IO;
 using System;
-using Assets.Scripts.Model.UI;
 using UnityEngine;
-using Assets.Scripts.Model.Machines;
-using Assets.Scripts.Model.MachineTools;
 using Assets.Scripts.Helper.Axis;
 using Assets.Scripts.Helper;
-using Assets.Scripts.Helper.BestPositions;
 using Assets.Scripts.Helper.Transformations;
-using Assets.Scripts.Helper.Localization;
 
 namespace Assets.Scripts.Model.MachineScheme
 {
@@ -1530,7 +1525,7 @@ namespace Assets.Scripts.Model.MachineScheme
 		/// Magnitudes below 0.001 (but not zero) become "0", or "" when returnZeroIfTiny is false,
 		/// to avoid exponent notation such as "1E-05".
 		/// </summary>
-		public static string FloatToStr(float val, bool returnZeroIfTiny = true)
+		public static string FloatToStr(this float val, bool returnZeroIfTiny = true)
 		{
 			if (Mathf.Abs(val) > 0 && Mathf.Abs(val) < 0.001f)
 				return returnZeroIfTiny ? "0" : "";

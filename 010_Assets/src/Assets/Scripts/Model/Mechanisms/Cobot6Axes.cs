@@ -1,8 +1,6 @@
 using System.Runtime.Serialization;
 using Assets.Scripts.Common.Utils;
-using Assets.Scripts.Controller.Utils;
 using Assets.Scripts.Model.Connectors;
-using Assets.Scripts.Model.Scene;
 using UnityEngine;
 
 namespace Assets.Scripts.Model.Mechanisms

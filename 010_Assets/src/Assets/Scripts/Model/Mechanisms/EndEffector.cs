@@ -3,7 +3,6 @@ using System.Linq;
 using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Helper.Transformations;
-using Assets.Scripts.View.UI.Editors.TCPCalibrationEditor;
 using UnityEngine;
 using Assets.Scripts.Model.Connectors;
 using System.Runtime.Serialization;

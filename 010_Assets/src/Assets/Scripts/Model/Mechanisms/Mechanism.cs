@@ -6,7 +6,6 @@ using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Model.Connectors;
 using UnityEngine;
-using UnityEngine.Animations;
 
 namespace Assets.Scripts.Model.Mechanisms
 {

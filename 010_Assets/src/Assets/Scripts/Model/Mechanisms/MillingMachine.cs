@@ -1,6 +1,5 @@
 using Assets.Scripts.Extensions;
 using Assets.Scripts.Model.Connectors;
-using Assets.Scripts.Serialization.Helpers;
 using System.Runtime.Serialization;
 using UnityEngine;
 using Assets.Scripts.Common.Utils;

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using UnityEngine;
 using Assets.Scripts.Serialization.MachineScheme;
-using Assets.Scripts.Serialization.Helpers;
 using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Controller.Context.Localization;

@@ -4,7 +4,6 @@ using Assets.Scripts.Model.Connectors;
 using System.Runtime.Serialization;
 using Assets.Scripts.Common.Utils;
 using UnityEngine;
-using Assets.Scripts.Model.Assembling;
 
 namespace Assets.Scripts.Model.Mechanisms
 {

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using UnityEngine;
+using MachineSchemeData = Assets.Scripts.Serialization.MachineScheme.MachineSchemeData;
 
 namespace Assets.Scripts.Model.Mechanisms
 {

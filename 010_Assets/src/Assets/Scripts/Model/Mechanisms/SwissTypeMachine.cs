@@ -5,6 +5,7 @@ using Assets.Scripts.Model.MachineScheme;
 using Assets.Scripts.Serialization.MachineScheme;
 
 using System.Runtime.Serialization;
+using MachineSchemeData = Assets.Scripts.Serialization.MachineScheme.MachineSchemeData;
 
 namespace Assets.Scripts.Model.Mechanisms
 {

@@ -15,6 +15,7 @@ using Assets.Scripts.Model.Assembly;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Model.Mechanisms;
 using UnityEngine;
+using Context = Assets.Scripts.Controller.Context;
 
 namespace Assets.Scripts.Model.Presenters
 {

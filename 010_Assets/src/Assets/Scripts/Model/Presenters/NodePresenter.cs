@@ -5,8 +5,6 @@ using Assets.Scripts.Controller.Builder;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Extensions;
 using Assets.Scripts.Model.Connectors;
-using Assets.Scripts.Model.GlobalElements;
-using Assets.Scripts.Model.Links;
 using UnityEngine;
 
 namespace Assets.Scripts.Model.Presenters

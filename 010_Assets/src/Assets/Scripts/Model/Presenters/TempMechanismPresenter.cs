@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using Assets.Scripts.Common;
 using Assets.Scripts.Controller.Builder;
 using Assets.Scripts.Controller.Common;
-using Assets.Scripts.Controller.Managers;
 using Assets.Scripts.Model.Assembly;
 using Assets.Scripts.Model.Connectors;
-using Assets.Scripts.Model.Controllers;
 using Assets.Scripts.Model.Mechanisms;
 using UnityEngine;
 

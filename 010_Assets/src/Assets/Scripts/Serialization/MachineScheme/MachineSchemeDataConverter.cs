@@ -690,7 +690,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
 
             mainScheme.AddChildObject("ToolChange").AddChildObject("OutputMode", assemblySettings.ToolChangeOutputMode);
 
-            if (AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.FullRobotSetup)
+            if (AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding)
             {
                 var indexed5AxisCompensationMode = controlData.GetChildByType("Indexed5AxisCompensationMode");
                 if (!indexed5AxisCompensationMode)
@@ -928,7 +928,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
                 LoadLeads(leads);
             }
 
-            if (AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.FullRobotSetup)
+            if (AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding)
             {
                 if (controlData)
                 {

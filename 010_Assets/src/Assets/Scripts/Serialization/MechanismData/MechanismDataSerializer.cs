@@ -19,6 +19,7 @@ using Assets.Scripts.Serialization.MachineScheme;
 using Newtonsoft.Json;
 using UnityEngine;
 using Path = System.IO.Path;
+using MachineSchemeData = Assets.Scripts.Serialization.MachineScheme.MachineSchemeData;
 
 namespace Assets.Scripts.Serialization.MechanismData
 {

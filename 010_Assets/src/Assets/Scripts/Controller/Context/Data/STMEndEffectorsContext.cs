@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Assets.Scripts.Controller.Common.Utils;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;
-using Assets.Scripts.Model.ToolsBase;
 using Assets.Scripts.Model;
 using UnityEngine;
 using Assets.Scripts.Controller.Context.UI;
@@ -13,8 +11,6 @@ using Assets.Scripts.Model.MachineNodeType;
 using Assets.Scripts.Model.Connectors;
 using Assets.Scripts.Common.Utils;
 using static UnityEngine.UI.ScrollRect;
-using Assets.Scripts.Model.Visualizations;
-using Assets.Scripts.Controller.OSDEmulator;
 
 namespace Assets.Scripts.Controller.Context.Data
 {

@@ -1,19 +1,10 @@
 using Assets.Scripts.Common;
-using Assets.Scripts.Common.Things;
-using Assets.Scripts.Controller.Backend.APIProvider;
-using Assets.Scripts.Controller.Backend.Providers;
 using Assets.Scripts.Controller.Common;
-using Assets.Scripts.Controller.Controllers.Common;
-using Assets.Scripts.Controller.Controllers.ToolControllers;
 using Assets.Scripts.Model.Calibration;
-using Assets.Scripts.Model.CamSettings;
-using Assets.Scripts.Model.ConnectionSettings;
-using Assets.Scripts.Model.Pose;
 using UnityEngine;
 using System;
 using System.Threading.Tasks;
 using System.Threading;
-using Assets.Scripts.Controller.Managers;
 using UnityEngine.Events;
 using Newtonsoft.Json.Linq;
 

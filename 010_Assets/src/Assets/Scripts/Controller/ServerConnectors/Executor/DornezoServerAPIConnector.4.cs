@@ -1,7 +1,5 @@
 using Assets.Scripts.Common;
 using Assets.Scripts.Model.Calibration;
-using Assets.Scripts.Model.JJob;
-using Assets.Scripts.Model.JSON;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;

@@ -1,11 +1,6 @@
-using Assets.Scripts.Common.DataStructures.DornezoServerAdapter.Entities;
 using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Controller.Context;
-using Assets.Scripts.Controller.Databaser.Kinematics;
 using Assets.Scripts.Controller.NativeConnectors;
-using Assets.Scripts.Controller.ServerConnectors.MachineMaker;
-using Assets.Scripts.DataStructures.DornezoServerAdapter;
-using Assets.Scripts.DataStructures.DornezoServerAdapter.Entities;
 using Newtonsoft.Json.Linq;
 using System.Runtime.InteropServices.ComTypes;
 using UnityEngine;

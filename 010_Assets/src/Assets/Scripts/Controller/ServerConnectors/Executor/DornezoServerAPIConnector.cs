@@ -3,6 +3,7 @@ using Assets.Scripts.Controller.Common;
 using Assets.Scripts.Model.Calibration;
 using System;
 using System.Threading.Tasks;
+using Assets.Scripts.Controller.ServerConnectors.Secure;
 
 namespace Assets.Scripts.Controller.ServerConnectors.Executor
 {

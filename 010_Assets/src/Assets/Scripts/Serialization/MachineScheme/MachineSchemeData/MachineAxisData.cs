@@ -5,13 +5,9 @@ using UnityEngine;
 using Assets.Scripts.Helper.Transformations;
 using static Assets.Scripts.Model.MachineScheme.SCTypeExtensions;
 using Assets.Scripts.Common.Utils;
-using Assets.Scripts.Common.Interfaces;
 using static Assets.Scripts.Model.Node;
-using static Assets.Scripts.Model.Placeholders.PlaceholderStructure;
-using Assets.Scripts.Model.Placeholders;
 using System.Linq;
 using Assets.Scripts.Common;
-using Assets.Scripts.Common.Configuration;
 using Assets.Scripts.Model.VisualModels;
 
 namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
@@ -36,8 +32,8 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
             {
                 return;
             }
-            // Unknown control is the default, so it is left out rather than written.
-            if (curNode.AxisParameters.Control != NodeControl.Unknown)
+            // Continues, the default control, is left out rather than written.
+            if (curNode.AxisParameters.Control != AxisParameters.AxisControl.Continues)
             {
                 addedAxisNode.AddChildObject("AxisControl", curNode.AxisParameters.Control.ToString(), false);
             }

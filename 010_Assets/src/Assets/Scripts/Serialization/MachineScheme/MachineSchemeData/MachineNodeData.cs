@@ -6,12 +6,8 @@ using System.Collections.Generic;
 using Assets.Scripts.Helper.Transformations;
 using static Assets.Scripts.Model.MachineScheme.SCTypeExtensions;
 using Assets.Scripts.Common.Utils;
-using Assets.Scripts.Common.Interfaces;
 using static Assets.Scripts.Model.Node;
-using static Assets.Scripts.Model.Placeholders.PlaceholderStructure;
-using Assets.Scripts.Model.Placeholders;
 using Assets.Scripts.Common;
-using Assets.Scripts.Common.Configuration;
 using Assets.Scripts.Model.VisualModels;
 
 namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData

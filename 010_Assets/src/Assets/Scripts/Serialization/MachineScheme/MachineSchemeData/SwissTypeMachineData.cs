@@ -18,7 +18,7 @@ using Assets.Scripts.Controller.Context.Localization;
 using Assets.Scripts.Model.MachineNodeType;
 using Assets.Scripts.Model.Application;
 using Assets.Scripts.Controller.Common;
-using Assets.Scripts.Model.AxisParameters;
+using static Assets.Scripts.Model.AxisParameters;
 
 namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
 {

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Common.Data;
-using Assets.Scripts.Common.ErrorHandling;
-using Assets.Scripts.Common.UI.Controls;
 using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Model;
@@ -10,7 +7,6 @@ using Assets.Scripts.Model.MachineScheme;
 using Assets.Scripts.Model.Mechanisms;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 using Location = Assets.Scripts.Model.Location;
 
