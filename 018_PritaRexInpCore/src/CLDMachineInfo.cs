@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using STDef=PritaRex.STDefLib.STDef;
+using PritaRex.STDefLib;
 using PritaRex.SCPostprocessor;
 using PritaRex.STInpCLDataCommands;
 using PritaRex.STInpCLDataInterface;

@@ -263,7 +263,7 @@ namespace PritaRex.InpCore
           for (int i = 0; i < cldFile.CmdCount; i++)
           {
             ICLDCommand cmd = cldFile.Cmd[i];
-            if (cmd.CmdType == CLDCmdType.Origin)
+            if (cmd.CmdType == CLDCmdType.Plane)
             {
               fPlaneCmd = cmd as ICLDPlaneCommand;
               break;

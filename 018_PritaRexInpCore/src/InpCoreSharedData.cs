@@ -126,9 +126,10 @@ public class InpCoreSharedData : IDisposable
         Lock();
         try
         {
-            fAccessor.Dispose();
+            // Both are null when the constructor failed before mapping the file.
+            fAccessor?.Dispose();
             fAccessor = null;
-            fSharedFile.Dispose();
+            fSharedFile?.Dispose();
             fSharedFile = null;
         }
         finally { Unlock(); }

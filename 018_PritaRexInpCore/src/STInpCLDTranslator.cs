@@ -464,7 +464,7 @@ namespace PritaRex.InpCore
                         Post.OnExtCycle(fCMD as ICLDExtCycleCommand, fCLD);
                         // The extended cycle kind in index 2 picks one group handler after the
                         // generic OnExtCycle. Kinds that are not listed get only the generic call.
-                        switch ((TCLDExtCycleUniversalType)fCLD[2])
+                        switch ((TCLDExtCycleUniversalType)(int)fCLD[2])
                         {
                             case TCLDExtCycleUniversalType.ExtCycleUniversal_Rough:
                             case TCLDExtCycleUniversalType.ExtCycleUniversal_Finishing:
@@ -523,7 +523,7 @@ namespace PritaRex.InpCore
                         break;
                     case CLDCmdType.Interpolation:
                         Post.OnInterpolation(fCMD as ICLDInterpolationCommand, fCLD);
-                        switch ((TCLDiInterpolationType)fCLD[2])
+                        switch ((TCLDiInterpolationType)(int)fCLD[2])
                         {
                             case TCLDiInterpolationType.iInterpolationType_Polar:
                                 Post.OnInterpPolar(fCMD as ICLDInterpolationCommand, fCLD);
@@ -562,7 +562,7 @@ namespace PritaRex.InpCore
                         Post.OnPPFun(fCMD as ICLDPPFunCommand, fCLD);
                         // For PPFun, index 1 holds the function code. For the subprogram codes,
                         // index 2 is the index into CLDSub.
-                        switch ((CLDPPFun)fCLD[1])
+                        switch ((CLDPPFun)(int)fCLD[1])
                         {
                             case CLDPPFun.StartTechOp:
                                 // The operation is taken from the interpreter's current file

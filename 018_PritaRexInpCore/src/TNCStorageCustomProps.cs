@@ -93,10 +93,8 @@ namespace PritaRex.InpCore
 					AddItem(value.ToString(), value);
 					index = fItems.Count - 1;
 				}
+				// The SelectedItem setter calls the callback, once per assignment.
 				SelectedItem = index;
-				// The callback fires twice per assignment: once from the SelectedItem setter and
-				// again here.
-				ValueSetter?.Invoke(value);
 			}
 		}
 

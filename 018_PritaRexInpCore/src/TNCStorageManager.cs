@@ -21,9 +21,10 @@ namespace PritaRex.InpCore
 		}
 		~TNCStorageManager()
 		{
-			// Runs on finalization, so the global file manager is cleared at an unpredictable
-			// time, even if a newer manager has already set it.
-			TNCFilesManager.Singletone = null;
+			// Runs on finalization, at an unpredictable time, so the global file manager is cleared
+			// only while it is still this manager's and not one a newer manager has set.
+			if (TNCFilesManager.Singletone?.StorageManager == this)
+				TNCFilesManager.Singletone = null;
 			fStorages.Clear();
 		}
 
