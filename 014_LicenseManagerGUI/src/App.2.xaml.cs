@@ -478,6 +478,11 @@ namespace LicenseManagerGUI
                     }
                 }
             });
+
+            if (needRefreshAfterLoadLics)
+            {
+                LicensesPage.InvalidateLics(Licenses);
+            }
         }
 
         public bool ActivateOptimalLicense()
@@ -1028,7 +1033,7 @@ namespace LicenseManagerGUI
                 // manager is not closing.
                 if (Instance.ActiveLicenseChanged && !closeLicManager)
                 {
-                    await Instance.RunLongTask(() =>
+                    await RunLongTask(() =>
                     {
                         Instance.Dispatcher.BeginInvoke(new Action(() =>
                         {
@@ -1038,6 +1043,7 @@ namespace LicenseManagerGUI
                 }
             });
 
+            FinishLicenseManager(closeLicManager);
         }
 
         public List<string> LoadDonglesData()
@@ -1102,7 +1108,7 @@ namespace LicenseManagerGUI
 
                     // The device reports a connection before dongle data may be readable, so this
                     // waits and retries.
-                    if (DongleHelper.State == ConnectionState.Connected && dongleUsers.Count == 0)
+                    if (DongleHelper.State == LicenseManagerLib.Helpers.UsbPortState.Pluged && dongleUsers.Count == 0)
                     {
                         Logger.Log("[StartCheckDongles] New Device Connected, but DornezoLM returned 0 dongles", LogMessageLevel.Info);
                         dongleUsers = CheckForNewConnectedDongles();

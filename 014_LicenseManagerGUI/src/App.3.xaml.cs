@@ -133,7 +133,7 @@ namespace LicenseManagerGUI
         /// logged, not rethrown, so the finish hook always runs and callers cannot tell a failure
         /// from success.
         /// </summary>
-        public static async Task RunLongTask(LongProc Proc, bool BlockUI)
+        public static async Task RunLongTask(LongProc Proc, bool BlockUI = false)
         {
             // Proc is dereferenced here, so a null Proc throws before the null-conditional invoke
             // below is reached.
@@ -228,7 +228,7 @@ namespace LicenseManagerGUI
         /// </summary>
         public static async Task<MessageDialogResult> ShowMetroMessageBox(string title, string message,
             MessageDialogStyle messageDialogStyle, string affirmativeBtnText, string negativeBtnText,
-            string firstAuxiliaryBtnText)
+            string firstAuxiliaryBtnText = "")
         {
             var settings = new MetroDialogSettings { DefaultButtonFocus = MessageDialogResult.Affirmative };
             if (affirmativeBtnText.Length > 0)

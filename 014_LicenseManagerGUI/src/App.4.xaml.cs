@@ -8,6 +8,7 @@ using LicenseManagerLib.Model.Common;
 using LicenseManagerLib.Model.Container;
 using LicenseManagerLib.Model.Enum;
 using LicenseManagerLib.Model.License;
+using License = LicenseManagerLib.Model.License.License;
 using LicenseManagerLib.Model.Machine;
 using LicenseManagerLib.Model.Requests;
 using LicenseManagerLib.Model.Responses;

@@ -11,6 +11,8 @@ using LicenseManagerLib.Model.Requests;
 using LicenseManagerLib.Model.Responses;
 using LicenseManagerLib.Model.User;
 using LicenseManagerLocalizer;
+using Localization = LicenseManagerLocalizer.Localization;
+using Log = LicenseManagerLib.Controller.Log;
 using MahApps.Metro.Controls.Dialogs;
 using System;
 using System.Collections.Generic;
@@ -748,6 +750,7 @@ namespace LicenseManagerGUI
         }
 
         public async Task LoadAndAuthorizeUser() {
+            await LoadUser();
             // Requires that the user is not empty, or else is not marked remember-me.
             LicenseManagerLib.Controller.Guard.CheckCondition(!User.IsEmpty || !User.IsRememberMe);
             if (User.IsRememberMe) {

@@ -37,6 +37,11 @@ namespace System.Threading.Tasks
             return Task.Run(function);
         }
 
+        public static Task<TResult> Run<TResult>(Func<Task<TResult>> function, CancellationToken cancellationToken)
+        {
+            return Task.Run(function, cancellationToken);
+        }
+
         public static Task<TResult> FromResult<TResult>(TResult result)
         {
             return Task.FromResult(result);

@@ -57,6 +57,23 @@ namespace VendorWebApiStandIn
                 { "GetStatisticData", GetStatisticData },
                 { "sendSupportMessagePublic_v2", v => Reply(true, StoreMessage("sendSupportMessagePublic_v2", "SUP-", v)) },
                 { "SendPostprocessorRequestPublic", v => Reply(true, StoreMessage("SendPostprocessorRequestPublic", "PP-", v)) },
+                // The licence server calls of 014 (LicenseManagerLib's DornezoServerAPIConnector): each is
+                // refused. Those with "licen" in their name (GetRemoteLicenses, GenerateSoftLicenseFile,
+                // CheckDeletedLicenses, ...) are refused by the rule in Handle before this table is read.
+                { "Authorize", v => Reply(false, null, "Sign-in refused: the licence server stand-in has no accounts") },
+                { "OauthAuth", v => Reply(false, null, "Social sign-in refused: the licence server stand-in has no accounts") },
+                { "AuthorizeSocial", v => Reply(false, null, "Social sign-in refused: the licence server stand-in has no accounts") },
+                { "Register", v => Reply(false, null, "Registration refused: the licence server stand-in creates no accounts") },
+                { "ResetPassword", v => Reply(false, null, "Password reset refused: the licence server stand-in has no accounts") },
+                { "LinkSocialToUser", v => Reply(false, null, "Link refused: the licence server stand-in has no accounts") },
+                { "UnlinkSocialFromUser", v => Reply(false, null, "Unlink refused: the licence server stand-in has no accounts") },
+                { "SignOut", v => Reply(false, null, "Not signed in") },
+                { "GetDongleUsers", v => Reply(false, new JArray(), "Dongle users refused") },
+                { "GetSubscriptionLink", v => Reply(false, null, "Subscriptions refused") },
+                { "GetSubscriptionLastOrder", v => Reply(false, null, "Subscriptions refused") },
+                { "SyncSubscriptionLics", v => Reply(false, false, "Subscriptions refused") },
+                { "IsUpdatesDisabled", v => Reply(false, false, "Refused") },
+                { "RequestTrial", v => Reply(false, null, "Trial request refused: the licence server stand-in issues no trials") },
             };
             Uploads = new Dictionary<string, Func<StoredUpload, JObject>>(StringComparer.OrdinalIgnoreCase)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using LicenseManagerLib.Helpers;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace LicenseManagerGUI.Helpers {
     public class DongleHelper

@@ -697,7 +697,7 @@ namespace LicenseManagerGUI.View
                     // ACTIVATED status is sent to the activation page to change server info.
                     if ((activateRes) && (!selected.IsActive) && (selected.License.LocalLicense != null) &&
                          (selected.License.LocalLicense.ProtectionType == LicenseManagerLib.Model.License.ProtectionType.NetLock) &&
-                         (selected.License.LocalLicense.LocalStatus != LicenseManagerLib.Model.License.Status.ACTIVATED))
+                         (selected.License.LocalLicense.LocalStatus != LicenseManagerLib.Model.License.LocalStatus.Ok))
                     {
                         ReactivateNetlockLicense(selected.License);
                     }

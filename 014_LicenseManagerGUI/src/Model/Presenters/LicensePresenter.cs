@@ -327,7 +327,7 @@ namespace LicenseManagerGUI.Model.Presenters
                     {
                         // Only account-protected unbound licenses count down; other protection
                         // types show their total duration.
-                        if (License.RemoteLicense.ProtectionType == ProtectionType.Account)
+                        if (License.RemoteLicense.ProtectionType == LicenseManagerLib.Model.License.ProtectionType.Account)
                         {
                             if (License.RemoteLicense.IsExpired())
                                 return "0 days";
@@ -375,7 +375,7 @@ namespace LicenseManagerGUI.Model.Presenters
                     {
                         // For a bound dongle license that is accepted, the license is valid only
                         // if its key is among the dongles connected to this machine.
-                        if (License.RemoteLicense.ProtectionType == ProtectionType.Dongle && License.RemoteLicense.RemoteStatus == RemoteStatus.Accepted)
+                        if (License.RemoteLicense.ProtectionType == LicenseManagerLib.Model.License.ProtectionType.Dongle && License.RemoteLicense.RemoteStatus == RemoteStatus.Accepted)
                         {
                             // если защита "USB", и статус "Привязан" - нужно проверить, есть ли у пользователя доступ к ключу
                             if (App.Instance.ConnectedDonglesConstainsLicenseKeyId(License.RemoteLicense.KeyId) == false)
@@ -383,7 +383,7 @@ namespace LicenseManagerGUI.Model.Presenters
                             else 
                                 return "Valid";
                         }
-                        else if (License.RemoteLicense.ProtectionType == ProtectionType.NetLock)
+                        else if (License.RemoteLicense.ProtectionType == LicenseManagerLib.Model.License.ProtectionType.NetLock)
                             return "Valid";
                         else
                         {
@@ -402,7 +402,7 @@ namespace LicenseManagerGUI.Model.Presenters
                             return "Expired";
                         // An unbound dongle license cannot be used until it is bound, so it reads
                         // "Unavailable" whatever its remote status.
-                        if (License.RemoteLicense.ProtectionType == ProtectionType.Dongle)
+                        if (License.RemoteLicense.ProtectionType == LicenseManagerLib.Model.License.ProtectionType.Dongle)
                             return "Unavailable";
 
                         switch (License.RemoteLicense.RemoteStatus)
@@ -437,7 +437,7 @@ namespace LicenseManagerGUI.Model.Presenters
                         case LocalStatus.UnknownStatus:
                             // An unknown status on an account-protected license usually means no
                             // user is signed in, so the view asks for authorization.
-                            if (!App.Instance.User.IsAuthorized && License.LocalLicense.ProtectionType == ProtectionType.Account)
+                            if (!App.Instance.User.IsAuthorized && License.LocalLicense.ProtectionType == LicenseManagerLib.Model.License.ProtectionType.Account)
                                 return "Need authorize";
                             else
                                 return "unknown";
@@ -468,7 +468,7 @@ namespace LicenseManagerGUI.Model.Presenters
                     // is just a license and not an active session.
                     if (License.LocalLicense is ContainerLicense)
                         return (License.LocalLicense as ContainerLicense).IsActive &&
-                               (LicenseManagerLib.Model.License.ProtectionTypeConverter.FromString(License.ProtectionType) != ProtectionType.Unknown); // неизвестный тип - чаше всего нет хаспа - значит это не активная сессия а просто лицензия
+                               (LicenseManagerLib.Model.License.ProtectionTypeConverter.FromString(License.ProtectionType) != LicenseManagerLib.Model.License.ProtectionType.Unknown); // неизвестный тип - чаше всего нет хаспа - значит это не активная сессия а просто лицензия
                     // Other local licenses also require an Ok status, so an active flag on a
                     // failing license does not count.
                     return License.LocalLicense.LocalStatus == LocalStatus.Ok && License.LocalLicense.IsActive;

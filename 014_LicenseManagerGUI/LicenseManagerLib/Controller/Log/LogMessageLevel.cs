@@ -1,0 +1,9 @@
+namespace LicenseManagerLib.Controller.Log
+{
+    public enum LogMessageLevel
+    {
+        Info,
+        Warning,
+        Error
+    }
+}
