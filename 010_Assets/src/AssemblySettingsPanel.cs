@@ -511,7 +511,7 @@ public class AssemblySettingsPanel : MonoBehaviour
 
             // Index 0 means millimetres and any other index means inches. The stored value is
             // re-displayed in the new unit without firing the value listener.
-            AssemblyContext.Assembly.AssemblySettings.GougeDetectionTolerance.Units = value == 0 ? Assembly.Units.MilliMeter : Assembly.Units.Inch;
+            AssemblyContext.Assembly.AssemblySettings.GougeDetectionTolerance.Units = value == 0 ? Assembly.Units.MilliMeter : Assembly.Units.Inches;
             IsResetMode = true;
             ToleranceValue.text = AssemblyContext.Assembly.AssemblySettings.GougeDetectionTolerance.Value.ToString();
             IsResetMode = false;

@@ -154,7 +154,7 @@ public class CSAxes : MonoBehaviour
             CSName.gameObject.SetActive(CSCaptionEnabled);
             if (CSCaptionEnabled)
             {
-                CSName.ShowCaption(name , transform.position - new Vector3(0, CameraHelper.GetLineWidthInWorld(CaptionMargin), 0));
+                CSName.ShowCaption(name , transform.position - new Vector3(0, CameraHelper.GetLineWidthInWorld(CaptionMargin), 0), SnapAxis.None);
             }
         }
     }

@@ -1110,14 +1110,14 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                         groupResult.Lines.ToOSDLines(),
                         groupResult.Mesh);
 
-                    await CurrentMechanism.ReloadNodeVisual(Mechanism.Nodes[i], reloadLocation: true);
+                    await CurrentMechanism.ReloadNodeVisual(Mechanism.Nodes[i]);
                 }
                 else //файл не найден, или не корректный формат
                 {
                     // A missing or unreadable grouped file leaves the node with an empty visual
                     // model instead of the stale one.
                     Mechanism.Nodes[i].VisualModel = new VisualModel();//удаляем старый файл визуализации
-                    await CurrentMechanism.ReloadNodeVisual(Mechanism.Nodes[i], reloadLocation: false);
+                    await CurrentMechanism.ReloadNodeVisual(Mechanism.Nodes[i]);
                 }
             }
         }
@@ -1141,7 +1141,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                         sourceNode.VisualModel?.RemoveLinks();
                     }
                     sourceNode.VisualModel = new VisualModel();
-                    await CurrentMechanism.ReloadNodeVisual(tuple.Item1, reloadLocation: false);
+                    await CurrentMechanism.ReloadNodeVisual(tuple.Item1);
                 }
                 else if (copiedFrom && copiedFrom != image.transform.parent) //если образ копия из другого звена и принадлежит другому звену нужно подменить на копию с этим образом
                 {
@@ -1164,7 +1164,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                                 oldNodesImageFileNames.Add((connectedToNode, connectedToNode.VisualModel));
                                 connectedToNode.VisualModel = sourceNode.VisualModel;
                             }
-                            await CurrentMechanism.ReloadNodeVisual(connectedToNode, reloadLocation: false);
+                            await CurrentMechanism.ReloadNodeVisual(connectedToNode);
                             CurrentMechanism.ReloadNodeVisualModelLocation(connectedToNode, GetValidVisualModelMatrix(connectedToNode, sourceNode.VisualModel));
                         }
                     }
@@ -1178,7 +1178,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                         if (image.transform.parent.gameObject.GetImages().Count == 1)
                         {
                             connectedToNode.VisualModel = sourceNode.VisualModel;
-                            await CurrentMechanism.ReloadNodeVisual(connectedToNode, reloadLocation: false);
+                            await CurrentMechanism.ReloadNodeVisual(connectedToNode);
                             CurrentMechanism.ReloadNodeVisualModelLocation(connectedToNode, GetValidVisualModelMatrix(connectedToNode, connectedToNode.VisualModel));
                         }
                     }
@@ -1357,9 +1357,8 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                 string message = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBMillMachinesRestriction);
                 await UIContext.MessageBox.Show(message,
                     await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBWarning),
-                    textLeftBtn: null,
-                    textRightBtn: await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOk),
-                    canCloseByBackground: true, performCallbackOnCancel: false);
+                    leftBtnText: null,
+                    rightBtnText: await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOk));
                 return;
             }
             else if (AddedNodes.Count == 6)
@@ -1367,9 +1366,8 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                 string text1 = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBCannotAddMore5Axes);
                 await UIContext.MessageBox.Show(text1,
                     await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBWarning),
-                    textLeftBtn: null,
-                    textRightBtn: await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOk),
-                    canCloseByBackground: true, performCallbackOnCancel: false);
+                    leftBtnText: null,
+                    rightBtnText: await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOk));
                 return;
             }
             GameObject addedNodeGO = AddNewNodeGO();           
@@ -1608,7 +1606,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
 
         EditTransformPanel.Show();
         EditTransformPanel.AddRelativeBase(Localization.GetEnglishStringValue(Localization.StringsKeys.Text.TextDefault), BaseCS.transform, true);
-        EditTransformPanel.AddRelativeTarget("AllImages", AllImages.transform, setAsDefaultRelative: true);//ограничиваем список выбора текущим образом
+        EditTransformPanel.AddRelativeTarget("AllImages", AllImages.transform, selectAddedWorld: true);//ограничиваем список выбора текущим образом
         EditTransformPanel.Select(AllImages.transform);
         EditTransformPanel.OnTransformEdited += EditTransformPanel_OnTransformEdited;
         EditTransformPanel.OnRelativeBaseChanged += EditTransformPanel_OnRelativeBaseChanged;
@@ -1806,9 +1804,8 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                 string text1 = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOnlySameBrands);
                 await UIContext.MessageBox.Show(text1,
                     await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBWarning),
-                    textLeftBtn: null,
-                    textRightBtn: await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOk),
-                    canCloseByBackground: true, performCallbackOnCancel: false);
+                    leftBtnText: null,
+                    rightBtnText: await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOk));
                 // IsResetMode keeps the reset of the value from triggering this listener again.
                 IsResetMode = true;
                 RobotTypeDropDown.value = defaultRobotTypeValue;
@@ -2014,7 +2011,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
             image.transform.parent = imParent;
         }
 
-        OSDMaterialHelper.SetColorToAllMaterials(matrerial, PublicConstants.OSDDefaultColor, useDefaultColor: true);
+        OSDMaterialHelper.SetColorToAllMaterials(matrerial, PublicConstants.OSDDefaultColor);
         image.ChangeColorAlphaValue(1f);
     }
     private bool IsAlreadyAttachedToNode(OSDObjectPresenter image, GameObject node)

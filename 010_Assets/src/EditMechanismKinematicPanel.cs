@@ -1084,7 +1084,7 @@ public class EditMechanismKinematicPanel : MonoBehaviour
         if (CurrentMechanism && CurrentMechanism.Mechanism is Robot)
         {
             canMoveJointWithMouse = false;
-            if (CameraHelper.IsCameraOrientedAlongAnyAxis(UnityEngine.Camera.main))
+            if (CameraHelper.IsCameraOrientedAlongAnyAxis(UnityEngine.Camera.main, 1f))
             {
                 isLockZ = true;
                 canMoveJointWithMouse = true;
@@ -1269,7 +1269,7 @@ public class EditMechanismKinematicPanel : MonoBehaviour
             {
                 // Rows are created only for non-cloned, non-base nodes whose incoming connection
                 // has an engine.
-                if (!curNodePres.Node.IsClonedNode && curNodePres != mechPresenter.Base && curNodePres.Node.TryGetNodeBaseMovableConnection(out MovableConnection conn) && conn.HasEngine)
+                if (!curNodePres.Node.IsClonedNode && curNodePres != mechPresenter.Base && MovableConnection.TryGetNodeBaseMovableConnection(curNodePres.Node, out MovableConnection conn) && conn.HasEngine)
                 {
                     #region Create_UI
 
@@ -1444,7 +1444,7 @@ public class EditMechanismKinematicPanel : MonoBehaviour
                             // rebuilt against the old joint.
                             addedNodeParams.OnMultiplyCountChanged?.Invoke(1);
 
-                            if (curNodePres.Node.TryGetNodeBaseMovableConnection(out MovableConnection newConn))
+                            if (MovableConnection.TryGetNodeBaseMovableConnection(curNodePres.Node, out MovableConnection newConn))
                                 conn = newConn;
 
                             // newConn is read even when TryGetNodeBaseMovableConnection returned
@@ -2290,7 +2290,7 @@ public class EditMechanismKinematicPanel : MonoBehaviour
         if (!kinJoint || !node)
             return;
 
-        if (node.TryGetNodeBaseMovableConnection(out MovableConnection conn))
+        if (MovableConnection.TryGetNodeBaseMovableConnection(node, out MovableConnection conn))
         {
             if (conn is RotaryConnection)
             {

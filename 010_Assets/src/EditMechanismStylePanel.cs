@@ -238,7 +238,7 @@ public class EditMechanismStylePanel : MonoBehaviour
     {
         node.VisualModel.SkinColor = color;
         var nodePresenter = CurrentMechanism.GetNodePresenter(node);
-        OSDMaterialHelper.ChangeMaterial(CurrentMechanism, nodePresenter, OSDMaterialHelper.OSDMaterials.OSDDefault);
+        OSDMaterialHelper.ChangeMaterial(CurrentMechanism, nodePresenter, OSDMaterialHelper.OSDMaterials.OSDDefault, true);
         nodePresenter.SetColorAlphaFromModelToImageGO();
 
         // The recursion ends only if the clone links contain no cycle.
@@ -258,7 +258,7 @@ public class EditMechanismStylePanel : MonoBehaviour
         // Undoes the transparent view and the origin move that Init applied to the parent robot.
         if (ParentMechPresenter)
         {
-            OSDMaterialHelper.ChangeVisMode(ParentMechPresenter);
+            OSDMaterialHelper.ChangeVisMode(ParentMechPresenter, OSDMaterialHelper.OSDMaterials.OSDDefault);
             MathUtils.SetTransformFromLocalMatrix(ParentMechPresenter.Base.NodeGO.transform, ParentMechPresenter.Base.Node.Location);
             ParentMechPresenter.HideVisual();
             ParentMechPresenter = null;

@@ -339,7 +339,7 @@ public class EditTCPPanel : MonoBehaviour
             {
                 Tool.transform.localEulerAngles = new Vector3(0, 0, 0);
             }
-            MathUtils.SetProportionalScale(EndEffectorPresenter.Base.NodeGO, Tool, scaleRatio: 3);
+            MathUtils.SetProportionalScale(EndEffectorPresenter.Base.NodeGO, Tool, scaleParam: 3);
         } else Tool.SetActive(!Tool.activeSelf);
     }
     private void SetTCPConnectionPlaceLocationFromTransform(bool resetRotation = false)

@@ -441,8 +441,6 @@ public class EditTransformPanel : MonoBehaviour
                             break;
                         case RobotType.Fanuc:
                         case RobotType.Kuka:
-                        case RobotType.Yaskawa:
-                        case RobotType.Yumi:
                         case RobotType.Staubli:
                         default:
                             break;

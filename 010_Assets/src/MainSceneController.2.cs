@@ -29,7 +29,7 @@ public partial class MainSceneController : MonoBehaviour
         if (await CheckIfNeedSaveScheme())
             return;
 
-        Assets.Scripts.Controller.Context.UI.UIContext.ToolBarPanel.StopSimulation();
+        Assets.Scripts.Controller.Context.UI.UIContext.ToolBarPanel.StopSimulation(false, this);
         ResetModel();
         ResetScene();
         BlockUI();

@@ -112,7 +112,7 @@ public partial class MainSceneController : MonoBehaviour
                     string messageBoxText = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBParseMechanismSourceError);
                     string messageBoxCaption = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBError);
                     string messageBoxOKButtonText = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOk);
-                    await UIContext.MessageBox.Show(messageBoxText, messageBoxCaption, yesText: messageBoxOKButtonText);
+                    await UIContext.MessageBox.Show(messageBoxText, messageBoxCaption, null, messageBoxOKButtonText);
                     UnBlockUI();
                     return;
                 }
@@ -134,7 +134,7 @@ public partial class MainSceneController : MonoBehaviour
                             string messageBoxCaption = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBWarning);
                             string messageBoxNoButtonText = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBNo);
                             string messageBoxYesButtonText = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBYes);
-                            if (await UIContext.MessageBox.Show(messageBoxText, messageBoxCaption, noText: messageBoxNoButtonText, yesText: messageBoxYesButtonText) == MessageBoxPanel.MessageBoxResult.RightButtonClick)
+                            if (await UIContext.MessageBox.Show(messageBoxText, messageBoxCaption, messageBoxNoButtonText, messageBoxYesButtonText) == MessageBoxPanel.MessageBoxResult.RightButtonClick)
                             {
                                 // The old robot is only hidden here. Its parent, its children and
                                 // its place are moved to the new robot further down, after the new
@@ -153,7 +153,7 @@ public partial class MainSceneController : MonoBehaviour
                             string messageBoxText = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOnlySameBrands);
                             string messageBoxCaption = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBWarning);
                             string messageBoxOKButtonText = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOk);
-                            await UIContext.MessageBox.Show(messageBoxText, messageBoxCaption, yesText: messageBoxOKButtonText);
+                            await UIContext.MessageBox.Show(messageBoxText, messageBoxCaption, null, messageBoxOKButtonText);
                             UnBlockUI();
                             return;
                         }
@@ -389,7 +389,7 @@ public partial class MainSceneController : MonoBehaviour
             CompositeEndEffector addedCEE = addedMechanism as CompositeEndEffector;
             // A composite end effector ignores collisions between its own base node and itself, so
             // its cloned parts do not report collisions with each other.
-            AssemblyContext.Assembly.AddIgnoreCollision(addedCEE.BaseNode, addedCEE.BaseNode, allowEverything: true);
+            AssemblyContext.Assembly.AddIgnoreCollision(addedCEE.BaseNode, addedCEE.BaseNode, true, true);
         }
 
         // Must run after the mechanism has been added to the assembly. In STM building mode, an
@@ -552,7 +552,7 @@ public partial class MainSceneController : MonoBehaviour
             string messageBoxNoText = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBCancel);
             string messageBoxYesText = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOk);
 
-            if (await UIContext.MessageBox.Show(messageBoxText, messageBoxCaption, noText: messageBoxNoText, yesText: messageBoxYesText) == MessageBoxPanel.MessageBoxResult.RightButtonClick)
+            if (await UIContext.MessageBox.Show(messageBoxText, messageBoxCaption, messageBoxNoText, messageBoxYesText) == MessageBoxPanel.MessageBoxResult.RightButtonClick)
             {
                 STMEndEffectorsContext.Instance.RemoveEndEffectorUsages(mechanism.Mechanism.GUID);
             }
@@ -568,7 +568,7 @@ public partial class MainSceneController : MonoBehaviour
             string messageBoxNoText = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBCancel);
             string messageBoxYesText = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOk);
 
-            if (await UIContext.MessageBox.Show(messageBoxText, messageBoxCaption, noText: messageBoxNoText, yesText: messageBoxYesText) != MessageBoxPanel.MessageBoxResult.RightButtonClick)
+            if (await UIContext.MessageBox.Show(messageBoxText, messageBoxCaption, messageBoxNoText, messageBoxYesText) != MessageBoxPanel.MessageBoxResult.RightButtonClick)
             {
                 return false;
             }
@@ -644,11 +644,11 @@ public partial class MainSceneController : MonoBehaviour
             // below uses the wider SwissTypeMachine check.
             if (mechanism.Mechanism is SwissType2FBMachine)
             {
-                await STM_ParametersPanel.Edit(SelectedMechanism);
+                await STM_ParametersPanel.Edit(SelectedMechanism, false);
             }
             else
             {
-                await MechanismParametersPanel.Edit(SelectedMechanism);
+                await MechanismParametersPanel.Edit(SelectedMechanism, false);
             }
             UnBlockUI();
 
@@ -656,8 +656,8 @@ public partial class MainSceneController : MonoBehaviour
             if (SelectedMechanism.Mechanism is EndEffector)
             {
                 SwitchSceneMode(AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.SwissTypeMachineBuilding ?
-                                SceneMode.STM_SelectedEndEffector :
-                                SceneMode.SelectedEndEffector);
+                                SceneMode.STM_EditTCP :
+                                SceneMode.EditTCP);
             }
             else if (SelectedMechanism.Mechanism is FixedObject)
             {

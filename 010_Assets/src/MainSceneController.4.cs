@@ -89,7 +89,7 @@ public partial class MainSceneController : MonoBehaviour
           // visuals.
           if (!connectionPlacePresenter.VisualObject)
           {
-            connectionPlacePresenter.InitVisualObject(connectionPlacePresenter.GameObject.transform);
+            connectionPlacePresenter.InitVisualObject(connectionPlacePresenter.GameObject.transform, connectionPlacePresenter.Owner.Node.Owner.IsIncomingBaseConnectionPlace(connectionPlacePresenter.ConnectionPlace));
             connectionPlacePresenter.IsConnectionBusy = true;
           }
         }
@@ -378,7 +378,7 @@ public partial class MainSceneController : MonoBehaviour
                     else if (connection.GetType() == typeof(LinearConnection))
                       nPresenter.NodeGO.transform.localPosition = nPresenter.Node.Location.Position;
                   }
-                  else if (connPlacePosition == MainSceneController.ConnPlacePosition.HomePositionValue)
+                  else if (connPlacePosition == ConnPlacePosition.Home)
                   {
                     MechanismPresenterKinematicSolver.SetNodeHomePosition(nPresenter);
                   }
@@ -647,7 +647,7 @@ public partial class MainSceneController : MonoBehaviour
         {
           if (!parentMechanismBaseConPresenter.VisualObject)
           {
-            parentMechanismBaseConPresenter.VisualObject = MechanismPresenterBuilder.CreateConnectionPlaceVisualObject(parentMechanismBaseConPresenter.GameObject.transform);
+            parentMechanismBaseConPresenter.VisualObject = MechanismPresenterBuilder.CreateConnectionPlaceVisualObject(parentMechanismBaseConPresenter.GameObject.transform, true);
           }
 
           parentMechanismBaseConPresenter.IsConnectionBusy = false;

@@ -53,7 +53,7 @@ public partial class MainSceneController : MonoBehaviour
 						SelectedMechanism.CompensateClonedNodes(tcpPositionMatrix, newTcpPositionMatrix);
 					}
 
-					Helper.CheckMechanismAdditionalConnectorsVisualization(SelectedMechanism);
+					Helper.CheckMechanismAdditionalConnectorsVisualization(SelectedMechanism, true);
 				}
 				else if (SelectedMechanism)
 				{
@@ -72,7 +72,7 @@ public partial class MainSceneController : MonoBehaviour
 
 					// With no rotation mode, the stored calibration rotation is dropped as well.
 					// In a relative mode, only the chosen target place is marked calibrated again.
-					if (transformMode == EditTransformPanel.TransformPanelRotationMode.None)
+					if (transformMode == EditTransformPanel.TransformPanelRotationMode.DefaultEuler)
 					{
 						SelectedMechanism.Mechanism.CalibrationData.ClearRotation();
 					}
@@ -85,7 +85,7 @@ public partial class MainSceneController : MonoBehaviour
 
 					if (SelectedMechanism.Mechanism is Robot)
 					{
-						Helper.CheckMechanismAdditionalConnectorsVisualization(SelectedMechanism);
+						Helper.CheckMechanismAdditionalConnectorsVisualization(SelectedMechanism, true);
 					}
 				}
 
@@ -94,8 +94,8 @@ public partial class MainSceneController : MonoBehaviour
 				Floor.DrawFloor(AssemblyRootGO);
 				AssemblyContext.Assembly?.InvokeDataChanged();
 			};
-			SelectedMechanismPanel.EditTransformPanel.OnRelativeBaseChanged += baseTransform => DrawBaseChangedConnectionPlaces(baseTransform, true);
-			SelectedMechanismPanel.EditTransformPanel.OnRelativeTargetChanged += targetTransform => DrawBaseChangedConnectionPlaces(targetTransform, false);
+			SelectedMechanismPanel.EditTransformPanel.OnRelativeBaseChanged += baseTransform => ChangeRotationMode(baseTransform, true);
+			SelectedMechanismPanel.EditTransformPanel.OnRelativeTargetChanged += targetTransform => ChangeRotationMode(targetTransform, false);
 
 			SelectedMechanismPanel.EditTransformPanel.OnRotationModeChanged += mode =>
 			{
@@ -106,7 +106,7 @@ public partial class MainSceneController : MonoBehaviour
 				// For a relative mode, the main robot's real base is selected as the relative base
 				// so it is left out of relative moves. If the main robot cannot be found, the
 				// panel is reset and nothing else happens.
-				if (mode != EditTransformPanel.TransformPanelRotationMode.None)
+				if (mode != EditTransformPanel.TransformPanelRotationMode.DefaultEuler)
 				{
 					// we looking to base link to exclude from relative moving (for moved not first robot)
 					MechanismPresenter mainRobot = Mechanisms.Find(r => r.Mechanism == AssemblyContext.Assembly.SelectedMainRobot);
@@ -213,7 +213,7 @@ public partial class MainSceneController : MonoBehaviour
 			{
 				// Cancelling a mechanism that is still NEW removes it from the assembly entirely.
 				// Both trees are then refreshed and re-sorted before going back to Main.
-				if (mode == MechanismParametersPanel.Mode.NEW)
+				if (mode == MechanismParametersPanel.Mode.Add)
 				{
 					await RemoveMechanismFromAssembly(targetMech);
 					AssemblyContext.Assembly.InvokeDataCleared();
@@ -273,7 +273,7 @@ public partial class MainSceneController : MonoBehaviour
 			{
 				// Unlike the mechanism panel, this cancel path does not refresh or re-sort the
 				// trees.
-				if (mode == STM_ParametersPanel.Mode.NEW)
+				if (mode == STM_ParametersPanel.Mode.Add)
 				{
 					await RemoveMechanismFromAssembly(targetMech);
 					AssemblyContext.Assembly.InvokeDataCleared();
@@ -530,7 +530,7 @@ public partial class MainSceneController : MonoBehaviour
 			}
 			UnBlockUI();
 		}
-		FinishStartup();
+		OnStart();
 	}
 
 	/// <summary>

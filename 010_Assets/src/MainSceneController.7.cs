@@ -264,7 +264,7 @@ public partial class MainSceneController : MonoBehaviour {
 		ConnectionPlacePresenter connectionPlacePresenter = Helper.FindConnectionPlacePresenterByConnPlaceGameObject(connPlaceTransform.gameObject);
 		if (connectionPlacePresenter) {
 			if (!connectionPlacePresenter.VisualObject) {
-				connectionPlacePresenter.InitVisualObject(connectionPlacePresenter.GameObject.transform);
+				connectionPlacePresenter.InitVisualObject(connectionPlacePresenter.GameObject.transform, connectionPlacePresenter.Owner.Node.Owner.IsIncomingBaseConnectionPlace(connectionPlacePresenter.ConnectionPlace));
 			}
 
 			Mechanism parentMechanism = SelectedMechanism.Mechanism.GetParentMechanism();

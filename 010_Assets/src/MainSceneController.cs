@@ -249,7 +249,7 @@ public partial class MainSceneController : MonoBehaviour
         CameraOrbit.SwitchViewportRectToMainMode();
         // Zoom extents is applied after the floor and viewport are restored, so framing uses the
         // main-mode viewport.
-        CameraOrbit.ZoomExtents(isAllowZoomIn: false, rotateTarget: true);
+        CameraOrbit.ZoomExtents();
         ChangeConnectionPositions(Mechanisms, ConnPlacePosition.Home);
         UIContext.ToolBarPanel.AssemblyModeController.interactable = true;
     }

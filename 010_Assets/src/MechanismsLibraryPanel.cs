@@ -212,7 +212,7 @@ public class MechanismsLibraryPanel : MonoBehaviour
         // calling Show twice without Hide would throw on duplicate keys.
         foreach (var type in PublicConstants.MechanismTypeNames)
         {
-            LocalizedMechanismTypes.Add(type.MechType.Name, await Localization.GetLocalizedString(type.StrEntryRef));
+            LocalizedMechanismTypes.Add(type.Item2.Name, await Localization.GetLocalizedString(type.Item1));
         }
 
         // The type filter map is filled only on the first initialisation, because it is static and

@@ -359,7 +359,7 @@ public class STM_EditNodesTools : MonoBehaviour
                             STM_NodeTools latheToolsPanel = Instantiate(STM_NodeToolCountPrefab, Content);
                             latheToolsPanel.Init(await Localization.GetLocalizedString(Localization
                                     .StringsKeys.Text.TextTurnTools),
-                                swissType2FBMachine.X1TurnBlockNode.GetChilds(true).Count, swissType2FBMachine.X1TurnBlockNode, onCountChanged: OnCountChanged, onChildSelectedClicked:
+                                swissType2FBMachine.X1TurnBlockNode.GetChilds(true).Count, swissType2FBMachine.X1TurnBlockNode, isSocketsParent: false, countChangedCallback: OnCountChanged, editToolsCallback:
                                 toolsBlockNode =>
                                 {
                                     // Clicking a block with no children does nothing, since there
@@ -400,7 +400,7 @@ public class STM_EditNodesTools : MonoBehaviour
                             STM_NodeTools millToolsPanel = Instantiate(STM_NodeToolCountPrefab, Content);
                             millToolsPanel.Init(await Localization.GetLocalizedString(Localization
                                     .StringsKeys.Text.TextDriveTools),
-                                swissType2FBMachine.X1DriveBlockNode.GetChilds(true).Count, swissType2FBMachine.X1DriveBlockNode, emitColoredTools:true, onCountChanged: OnCountChanged, onChildSelectedClicked:
+                                swissType2FBMachine.X1DriveBlockNode.GetChilds(true).Count, swissType2FBMachine.X1DriveBlockNode, isSocketsParent: true, countChangedCallback: OnCountChanged, editToolsCallback:
                                 toolsBlockNode =>
                                 {
                                     if (!toolsBlockNode || toolsBlockNode.GetChilds(true).Count == 0) return;
@@ -445,7 +445,7 @@ public class STM_EditNodesTools : MonoBehaviour
 
                             tools1Panel.Init(await Localization.GetLocalizedString(Localization
                                     .StringsKeys.Text.TextMainAxialTools),
-                                swissType2FBMachine.BTools1BlockNode.GetChilds(true).Count, swissType2FBMachine.BTools1BlockNode, onCountChanged:
+                                swissType2FBMachine.BTools1BlockNode.GetChilds(true).Count, swissType2FBMachine.BTools1BlockNode, isSocketsParent: false, countChangedCallback:
                                 async (oldCount, newCount, toolBlock) =>
                                 {
                                     // Main and counter axial blocks on the B axis are mutually
@@ -465,7 +465,7 @@ public class STM_EditNodesTools : MonoBehaviour
                                         tools2Panel.SetToolsCount(0);
                                     }
                                     return await OnCountChanged(oldCount, newCount, toolBlock);
-                                }, onChildSelectedClicked:
+                                }, editToolsCallback:
                                 toolsBlockNode =>
                                 {
                                     if (!toolsBlockNode || toolsBlockNode.GetChilds(true).Count == 0) return;
@@ -493,7 +493,7 @@ public class STM_EditNodesTools : MonoBehaviour
                                 });
                             tools2Panel.Init(await Localization.GetLocalizedString(Localization
                                     .StringsKeys.Text.TextCounterAxialTools),
-                                swissType2FBMachine.BTools2BlockNode.GetChilds(true).Count, swissType2FBMachine.BTools2BlockNode, onCountChanged:
+                                swissType2FBMachine.BTools2BlockNode.GetChilds(true).Count, swissType2FBMachine.BTools2BlockNode, isSocketsParent: false, countChangedCallback:
                                 async (oldCount, newCount, toolBlock) =>
                                 {
                                     // This mirrors the main axial check: counter axial tools may
@@ -509,7 +509,7 @@ public class STM_EditNodesTools : MonoBehaviour
                                         tools1Panel.SetToolsCount(0);
                                     }
                                     return await OnCountChanged(oldCount, newCount, toolBlock);
-                                }, onChildSelectedClicked:
+                                }, editToolsCallback:
                                 toolsBlockNode =>
                                 {
                                     if (!toolsBlockNode || toolsBlockNode.GetChilds(true).Count == 0) return;
@@ -554,7 +554,7 @@ public class STM_EditNodesTools : MonoBehaviour
                         
                         STM_NodeTools toolsPanel = Instantiate(STM_NodeToolCountPrefab, Content);
                         toolsPanel.Init(caption,
-                            swissType2FBMachine.Y2SocketsBlockNode.GetChilds(true).Count, swissType2FBMachine.Y2SocketsBlockNode, emitColoredTools:true, onCountChanged: OnCountChanged,  onChildSelectedClicked:
+                            swissType2FBMachine.Y2SocketsBlockNode.GetChilds(true).Count, swissType2FBMachine.Y2SocketsBlockNode, isSocketsParent: true, countChangedCallback: OnCountChanged,  editToolsCallback:
                             toolsBlockNode =>
                             {
                                 if (!toolsBlockNode || toolsBlockNode.GetChilds(true).Count == 0) return;
@@ -595,7 +595,7 @@ public class STM_EditNodesTools : MonoBehaviour
                         
                         STM_NodeTools toolsPanel = Instantiate(STM_NodeToolCountPrefab, Content);
                         toolsPanel.Init(caption,
-                            swissType2FBMachine.Z2SocketsBlockNode.GetChilds(true).Count, swissType2FBMachine.Z2SocketsBlockNode, emitColoredTools:true, onCountChanged: OnCountChanged,  onChildSelectedClicked:
+                            swissType2FBMachine.Z2SocketsBlockNode.GetChilds(true).Count, swissType2FBMachine.Z2SocketsBlockNode, isSocketsParent: true, countChangedCallback: OnCountChanged,  editToolsCallback:
                             toolsBlockNode =>
                             {
                                 if (!toolsBlockNode || toolsBlockNode.GetChilds(true).Count == 0) return;
@@ -966,7 +966,7 @@ public class STM_EditNodesTools : MonoBehaviour
             // When the second-to-last character is a digit, the last two characters are treated as
             // the number and only the rest is localized. For example, "Tools12" becomes the
             // localized "Tools" plus "12". One-character names go to the single-digit check below.
-            if (toolTipText.Length > 1 && Int32.TryParse(toolTipText[^2].ToString() ?? "", out _))
+            if (toolTipText.Length > 1 && Int32.TryParse(toolTipText[toolTipText.Length - 2].ToString() ?? "", out _))
             {
                 toolTipText = await Localization.GetLocalizedStringByValue(toolTipText.Substring(0, toolTipText.Length - 2)) +
                               toolTipText.Substring(toolTipText.Length - 2, 2);
@@ -975,7 +975,7 @@ public class STM_EditNodesTools : MonoBehaviour
             {
                 // With only the last character numeric, one digit is split off. For "Tools3",
                 // "Tools" is localized and "3" is appended.
-                if (Int32.TryParse(toolTipText[^1].ToString() ?? "", out _))
+                if (Int32.TryParse(toolTipText[toolTipText.Length - 1].ToString() ?? "", out _))
                 {
                     toolTipText = await Localization.GetLocalizedStringByValue(toolTipText.Substring(0, toolTipText.Length - 1)) +
                                   toolTipText.Substring(toolTipText.Length - 1, 1);
@@ -990,7 +990,7 @@ public class STM_EditNodesTools : MonoBehaviour
         GameObject toolHolderGO = null;
         // Each connector type gets its own placeholder model. Mill tools and sockets are scaled to
         // 0.15 to fit the marker. An unknown type leaves the marker bare, with no placeholder.
-        if (connectorType == SwissType2FBMachine.STM_ConnectorType.Turn)
+        if (connectorType == SwissType2FBMachine.STM_ConnectorType.LatheTool)
         {
             toolHolderGO = Instantiate(PrefabsContext.Instance.CuttingToolPrefab, connPlace.transform);
         }

@@ -429,7 +429,7 @@ public class STM_EditTCPPanel : MonoBehaviour
             SelectedJoint = kinJoint;
 
             UIContext.MechanismParametersPanel.ShowEditTransformPanel();
-            UIContext.MechanismParametersPanel.EditTransformPanel.Select(gameObj.transform, null, null, flagShowArrows: false);
+            UIContext.MechanismParametersPanel.EditTransformPanel.Select(gameObj.transform, null, null);
             UIContext.MechanismParametersPanel.EditTransformPanel.SetRotationPositionClickEventHandlers(
             () =>
             {

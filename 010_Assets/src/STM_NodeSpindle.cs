@@ -63,9 +63,9 @@ public class STM_NodeSpindle : MonoBehaviour
             // shown back without re-entering this handler.
             if (value > 2)
             {
-                value = (int)ToolWorkpieceSocket.SocketHolderType.RightSpindle;
+                value = (int)ToolWorkpieceSocket.SocketHolderType.RightLatheSpindle;
                 IsResetMode = true;
-                CBHolderType.value = (int)ToolWorkpieceSocket.SocketHolderType.RightSpindle;
+                CBHolderType.value = (int)ToolWorkpieceSocket.SocketHolderType.RightLatheSpindle;
                 IsResetMode = false;
             }
             ToolWorkpieceSocket.HolderType = (ToolWorkpieceSocket.SocketHolderType)value;

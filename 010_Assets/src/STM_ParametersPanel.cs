@@ -219,7 +219,7 @@ public class STM_ParametersPanel : ParametersPanel
                     break;
                 case STM_ParametersPage.Simulation:
                     SimulationPanel.Apply();
-                    SimulationPanel.StopSimulation();
+                    SimulationPanel.StopSimulation(false);
                     break;
                 case STM_ParametersPage.Style:
                     MechanismColorsPanel.Apply();
@@ -458,7 +458,7 @@ public class STM_ParametersPanel : ParametersPanel
         BtnNext.gameObject.SetActive(false);
         BtnApply.gameObject.SetActive(true);
         // Cancel discards the clone without committing any page.
-        SimulationPanel.StopSimulation();
+        SimulationPanel.StopSimulation(false);
         MechanismColorsPanel.Clear();
         Edit3DModelPanel.Clear();
         STM_EditKinematicPanel.Clear();

@@ -105,7 +105,7 @@ public class ToolBarPanel : MonoBehaviour
         // Shared constants take the canvas scale, this toolbar's height and the mechanism
         // parameters panel width, so both rect transforms must already be laid out.
         PublicConstants.FirstInit(parentCanvas.scaleFactor, PanelRectTransform.sizeDelta.y, paramsPanelWidth);
-        MLogger.SwitchLogToFile(PublicConstants.MachineMainMakerLog);
+        MLogger.SwitchLogToFile(PublicConstants.MachineMainMakerLog, false);
         MLogger.Log("Application started", LogLevels.Info, true);
         // license manager
         ApplicationContext.LoadLicenseConfigurationCallback += (LicenseConfiguration config) =>

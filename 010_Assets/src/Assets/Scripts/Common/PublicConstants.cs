@@ -181,15 +181,15 @@ namespace Assets.Scripts.Common
 		/// RotaryTable2Axes, so a type-to-name lookup returns the first match.
 		/// </summary>
 		public static readonly List<ValueTuple<string, Type>> MechanismTypeNames = new List<ValueTuple<string, Type>> {
-		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemRobot), typeof(Robot6Axes)),
-		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemRobotHeavyDuty), typeof(Robot6AxesHeavyDuty)),
-		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemCobot), typeof(Cobot6Axes)),
+		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItem6AxesRobot), typeof(Robot6Axes)),
+		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItem6AxesRobotHeavyDuty), typeof(Robot6AxesHeavyDuty)),
+		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItem6AxesCobot), typeof(Cobot6Axes)),
 		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemRobotOnLinearAxis), typeof(RobotOnLinearAxis)),
-		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemLinearPortal1Axis), typeof(Rail1LinearAxis)),
-		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemLinearPortal2Axes), typeof(Rail2LinearAxes)),
+		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemRail), typeof(Rail1LinearAxis)),
+		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemPortal), typeof(Rail2LinearAxes)),
 		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemDeltaRobot), typeof(Delta)),
-		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemRotaryPositioner1Axis), typeof(RotaryTable1Axis)),
-		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemRotaryDeltaPositioner2Axes), typeof(RotaryTable2Axes)),
+		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItem1AxisTable), typeof(RotaryTable1Axis)),
+		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItem2AxesTable), typeof(RotaryTable2Axes)),
 		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemOppositeRotaryPositioner2Axes), typeof(OppositeRotaryTable2Axes)),
 		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemAxialRotaryPositioner2Axes), typeof(RotaryTable2Axes)),
 		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemParallelRotaryPositioner2Axes), typeof(RotaryTable2Axes)),
@@ -206,7 +206,7 @@ namespace Assets.Scripts.Common
 		/// The positioner group lists RotaryTable2Axes three times to match the three flat entries.
 		/// </summary>
 		public static readonly List<ValueTuple<string, Type[]>> GroupedMechanismTypeNames = new List<ValueTuple<string, Type[]>> {
-		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItemRobot), new Type[3]
+		(Localization.GetEnglishStringValue(Localization.StringsKeys.MechanismTypes.MItem6AxesRobot), new Type[3]
 		{
 			typeof(Robot6Axes),
 			typeof(Robot6AxesHeavyDuty),

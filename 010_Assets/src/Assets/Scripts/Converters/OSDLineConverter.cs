@@ -4,13 +4,13 @@ using System.Collections.Generic;
 
 namespace Assets.Scripts.Converters
 {
-	public class OSDLineConverter
+	public static class OSDLineConverter
 	{
 		/// <summary>
 		/// Primitives that are not line types are dropped, so the result can be shorter than the
 		/// input.
 		/// </summary>
-		public static List<OSDLine> ToOSDLines(List<Primitive> lines)
+		public static List<OSDLine> ToOSDLines(this List<Primitive> lines)
 		{
 			List<OSDLine> result = new List<OSDLine>();
 			foreach(Primitive curLine in lines)

@@ -177,7 +177,7 @@ namespace Assets.Scripts.Extensions
 
                 List<Vector3> tempVertices = new List<Vector3>();
 
-                if (line.Type == OSDLine.LineType.Lines)
+                if (line.Type == OSDLineTypes.GL_LINES)
                 {
                     tempVertices.AddRange(line.Vertices);
                     int endIndex = allLineVertices.Count;

@@ -95,7 +95,7 @@ namespace Assets.Scripts.Extensions
             }
         }
 
-        public static List<OSDFileSizeGroup> GetGroupedOSDFilesBySize(string[] files)
+        public static List<OSDFileSizeGroup> GetGroupedOSDFilesBySize(this string[] files)
         {
             List<OSDFileSizeGroup> fileSizeKeyey = new List<OSDFileSizeGroup>();
 
@@ -196,7 +196,7 @@ namespace Assets.Scripts.Extensions
             return value;
         }
 
-        public static T GetEnumFromString<T>(string typeName)
+        public static T GetEnumFromString<T>(this string typeName)
         {
             if (typeName == null || typeName.Length == 0) return default;
 

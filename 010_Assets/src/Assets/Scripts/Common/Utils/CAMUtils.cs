@@ -24,12 +24,12 @@ namespace Assets.Scripts.Common.Utils
 			{
 				return false;
 			}
-			MLogger.Log("Start export to CAM", LogLevels.Info, logInDebugLoggingMode: true);
-			MLogger.Log("CAM exe: " + CAMExeFn, LogLevels.Info, logInDebugLoggingMode: true);
-			MLogger.Log("Machine GUID: " + MachineGUID, LogLevels.Info, logInDebugLoggingMode: true);
-			MLogger.Log("XML file path: " + XMLFilePath, LogLevels.Info, logInDebugLoggingMode: true);
+			MLogger.Log("Start export to CAM", LogLevels.Info);
+			MLogger.Log("CAM exe: " + CAMExeFn, LogLevels.Info);
+			MLogger.Log("Machine GUID: " + MachineGUID, LogLevels.Info);
+			MLogger.Log("XML file path: " + XMLFilePath, LogLevels.Info);
 			System.Diagnostics.Process.Start(CAMExeFn, "-ADDMACHINE " + MachineGUID + " \"" + XMLFilePath + "\"");
-			MLogger.Log("End export to CAM", LogLevels.Info, logInDebugLoggingMode: true);
+			MLogger.Log("End export to CAM", LogLevels.Info);
 			return true;
 		}
 	}

@@ -9,7 +9,7 @@ namespace Assets.Scripts.Common.Utils
 		/// <summary>
 		/// Each channel maps 0 to 0.2 and 1 to 1.19; values are not clamped.
 		/// </summary>
-		public static Color SprutifyColor(Color color)
+		public static Color SprutifyColor(this Color color)
 		{
 			return new Color
 			{

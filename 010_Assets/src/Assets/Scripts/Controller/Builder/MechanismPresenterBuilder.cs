@@ -85,7 +85,7 @@ namespace Assets.Scripts.Controller.Builder
 					tcpBase.LocalCS.CSCaptionEnabled = true;
 					CSAxes localCS = tcpBase.LocalCS;
 					localCS.UpdateCaption(await Localization.GetLocalizedString(Localization.StringsKeys.Text.TextTCP, null), 18f);
-					ConnectionPlacePresenter item = new ConnectionPlacePresenter(presenterNode, null, tcpBase.gameObject, useSingleView: false, tcpBase, enabled: false);
+					ConnectionPlacePresenter item = new ConnectionPlacePresenter(presenterNode, null, tcpBase.gameObject, isOutcomingConnector: false, tcpBase);
 					mechanismPresenter.AditionalConnectionPlaces.Add(item);
 				}
 			}
@@ -127,7 +127,7 @@ namespace Assets.Scripts.Controller.Builder
 				// Only the Y component of the real base translation is used, so the base marker
 				// moves along Y only.
 				baseCoordSystem.transform.localPosition = new Vector3(0f, robot.ConvertToRealBaseLocation(Matrix4x4.identity).ExtractTranslationFromMatrix().y);
-				ConnectionPlacePresenter connectionPlacePresenter = new ConnectionPlacePresenter(mechanismPresenter.Base, null, baseCoordSystem.gameObject, useSingleView: false, baseCoordSystem, enabled: false);
+				ConnectionPlacePresenter connectionPlacePresenter = new ConnectionPlacePresenter(mechanismPresenter.Base, null, baseCoordSystem.gameObject, isOutcomingConnector: false, baseCoordSystem);
 				mechanismPresenter.AditionalConnectionPlaces.Add(connectionPlacePresenter);
 				return connectionPlacePresenter;
 			}
@@ -227,7 +227,7 @@ namespace Assets.Scripts.Controller.Builder
 				addedConnectionPlace.transform.parent = presenterNode.NodeGO.transform;
 				addedConnectionPlace.transform.localPosition = connectionPlace.Location.Position;
 				addedConnectionPlace.transform.localRotation = connectionPlace.Location.Rotation;
-				ConnectionPlacePresenter connectionPlacePresenter = new ConnectionPlacePresenter(presenterNode, connectionPlace, addedConnectionPlace, useSingleView, connPlaceVisualObj, enabled: false);
+				ConnectionPlacePresenter connectionPlacePresenter = new ConnectionPlacePresenter(presenterNode, connectionPlace, addedConnectionPlace, useSingleView, connPlaceVisualObj);
 				presenterNode.ConnectionPlacePresenters.Add(connectionPlacePresenter);
 				if (presenterNode.Node.Owner is EndEffector endEffector && !endEffector.IsIncomingBaseConnectionPlace(connectionPlace))
 				{
@@ -266,7 +266,7 @@ namespace Assets.Scripts.Controller.Builder
 				}
 				if (logging)
 				{
-					MLogger.Log("Cleared CachedParseResult: " + CachedParseResult.Count, LogLevels.Info, logInDebugLoggingMode: true);
+					MLogger.Log("Cleared CachedParseResult: " + CachedParseResult.Count, LogLevels.Info);
 				}
 				CachedParseResult.Clear();
 				CachedParseResult = null;

@@ -110,7 +110,7 @@ namespace Assets.Scripts.Controller.Context
                 if (!IsConnectionOpened)
                     return projects;
 
-                m_Projects = await DornezoServerAPIConnector.GetCalibrationProjects(m_Connection.Id, new CancellationTokenSource().Token, refreshAdapters: false);
+                m_Projects = await DornezoServerAPIConnector.GetCalibrationProjects(m_Connection.Id, new CancellationTokenSource().Token);
                 if (m_Projects == null)
                     m_Projects = new List<CalibrationProject>();
 

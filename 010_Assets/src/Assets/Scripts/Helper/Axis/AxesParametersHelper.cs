@@ -14,7 +14,7 @@ using UnityEngine;
 
 namespace Assets.Scripts.Helper.Axis
 {
-    public class AxesParametersHelper
+    public static class AxesParametersHelper
     {
         /// <summary>
         /// Filled once on first read and shared. Callers copy it with AddRange, so removing from it
@@ -296,7 +296,7 @@ namespace Assets.Scripts.Helper.Axis
         /// <param name="node">Узел, для которого нужно установить оси</param>
         /// <param name="setMachineAxisAdressByDirection">Нужно ли устанавливать адрес оси по умолчанию относительно направления узла</param>
         /// <param name="address">адрес, если установки по направлениям нет</param>
-        public static AxisParameters InitMachineAxisParameter(Node node, bool setMachineAxisAdressByDirection = true, string address = "")
+        public static AxisParameters InitMachineAxisParameter(this Node node, bool setMachineAxisAdressByDirection = true, string address = "")
         {
             if (!node)
             {
@@ -378,7 +378,7 @@ namespace Assets.Scripts.Helper.Axis
         /// Возвращает тип оси для станка. Например, X для станка координатного назначения. Или A для механизма станка запилочного типа
         /// </summary>
         /// <param name="node">Узел механизма станка, для которого нужно определить ось</param>
-        public static string GetMachineAxisType(Node node)
+        public static string GetMachineAxisType(this Node node)
         {
             var mech = node.Owner;
             try

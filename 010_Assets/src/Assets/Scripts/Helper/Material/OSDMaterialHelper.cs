@@ -15,7 +15,7 @@ namespace Assets.Scripts.Helper.Material
     /// Switches how the 3D models of mechanism nodes are drawn: material, colour, shadows, layer
     /// and visibility.
     /// </summary>
-    public class OSDMaterialHelper
+    public static class OSDMaterialHelper
     {
         public enum OSDMaterials
         {
@@ -90,7 +90,7 @@ namespace Assets.Scripts.Helper.Material
         /// <param name="currentMechanism">Текущий механизм</param>
         /// <param name="visMode">Тип материала</param>
         /// <param name="ignoreRaycast">Если true, то объект проходит сквозь raycast</param>
-        public static void ChangeVisMode(MechanismPresenter currentMechanism, OSDMaterials visMode, bool ignoreRaycast = false, bool defaultColor = false, float intensity = 0.3f)
+        public static void ChangeVisMode(this MechanismPresenter currentMechanism, OSDMaterials visMode, bool ignoreRaycast = false, bool defaultColor = false, float intensity = 0.3f)
         {
             if (!currentMechanism)
             {
@@ -102,7 +102,7 @@ namespace Assets.Scripts.Helper.Material
             }
         }
 
-        public static void ChangeVisMode(NodePresenter nodePresenter, OSDMaterials visMode, bool ignoreRaycast = false, bool defaultColor = false, float intensity = 0.3f)
+        public static void ChangeVisMode(this NodePresenter nodePresenter, OSDMaterials visMode, bool ignoreRaycast = false, bool defaultColor = false, float intensity = 0.3f)
         {
             if (!nodePresenter)
             {

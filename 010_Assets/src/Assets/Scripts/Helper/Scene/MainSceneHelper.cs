@@ -489,7 +489,7 @@ namespace Assets.Scripts.Helper.Scene
             Mechanism parentMech = endEffector.GetParentMechanism();
             if (parentMech)
             {
-                List<EndEffector> listOfConnEndEffectors = parentMech.GetChildMechanismsByType<EndEffector>(recursively: true);
+                List<EndEffector> listOfConnEndEffectors = parentMech.GetChildMechanismsByType<EndEffector>(checkChilds: true);
                 foreach (var buffEndEffector in listOfConnEndEffectors)
                 {
                     // Other effectors are hidden and their second tree option is turned off, but

@@ -242,7 +242,7 @@ namespace Assets.Scripts.Model.Assembly
                 return;
             }
 
-            (SCType, List<(ConnectionPlace, SCType)>) existingBaseNode = AddedMechanismsConnectors.Find(n => ReferenceEquals(n.baseNode, baseNode));
+            var existingBaseNode = AddedMechanismsConnectors.Find(n => ReferenceEquals(n.baseNode, baseNode));
             // Find returns a default tuple with both parts null when no entry matches by
             // reference, which is how a missing node is detected.
             if (existingBaseNode.Item1 == null && existingBaseNode.Item2 == null)
@@ -299,7 +299,7 @@ namespace Assets.Scripts.Model.Assembly
             // object finds nothing.
             if (baseNode && connectionPlace)
             {
-                (SCType, List<(ConnectionPlace, SCType)>) existingBaseNode = AddedMechanismsConnectors.Find(n => ReferenceEquals(n.baseNode, baseNode));
+                var existingBaseNode = AddedMechanismsConnectors.Find(n => ReferenceEquals(n.baseNode, baseNode));
                 if (existingBaseNode.Item1 != null || existingBaseNode.Item2 != null)
                 {
                     (ConnectionPlace, SCType) existingConnector = existingBaseNode.Item2.Find(c => ReferenceEquals(c.connectionPlace, connectionPlace));

@@ -80,7 +80,7 @@ namespace Assets.Scripts.Model.Assembly
 
             if (newUnit == Assembly.Units.Inches)
             {
-                if (Units == Assembly.Units.Metre)
+                if (Units == Assembly.Units.Meter)
                 {
                     return MathUtils.RoundFloat(Value * PublicConstants.MetricToInches, 5);
                 }
@@ -89,7 +89,7 @@ namespace Assets.Scripts.Model.Assembly
                     return MathUtils.RoundFloat(Value / PublicConstants.MllimeterToInches, 5);
                 }
             }
-            else if (newUnit == Assembly.Units.Metre)
+            else if (newUnit == Assembly.Units.Meter)
             {
                 if (Units == Assembly.Units.Inches)
                 {
@@ -106,7 +106,7 @@ namespace Assets.Scripts.Model.Assembly
                 {
                     return MathUtils.RoundFloat(Value * PublicConstants.MllimeterToInches, 3);
                 }
-                else if (Units == Assembly.Units.Metre)
+                else if (Units == Assembly.Units.Meter)
                 {
                     return MathUtils.RoundFloat(Value * PublicConstants.MllimeterToMetres, 3);
                 }

@@ -46,7 +46,7 @@ public class SocketNode : Node
                     if (donorMechanism is EndEffector effector)
                     {
                         var clone = (EndEffector)effector.CreateClone();
-                        clone.BaseNode.ConnectToNode(this);
+                        clone.BaseNode.ConnectToNode(this, ConnectionType.Fixed);
                     }
                 }
             }

@@ -40,12 +40,12 @@ public class ToolsBlockNode : Node
                     if (donorChild is SocketNode)
                     {
                         var socket = new SocketNode(Owner);
-                        socket.ConnectToNode(this);
+                        socket.ConnectToNode(this, ConnectionType.Fixed);
                     }
                     else if (donorChild is ToolHolderNode)
                     {
                         var toolHolder = new ToolHolderNode(Owner);
-                        toolHolder.ConnectToNode(this);
+                        toolHolder.ConnectToNode(this, ConnectionType.Fixed);
                     }
                 }
             }

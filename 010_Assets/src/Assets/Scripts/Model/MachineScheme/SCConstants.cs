@@ -7,6 +7,27 @@ namespace Assets.Scripts.Model.MachineScheme
     public static class SCConstants
     {
         /// <summary>
+        /// Node types of the machine scheme XML that the code names (the names are written as the node type).
+        /// </summary>
+        public enum ScNodeTypes
+        {
+            CalibrationData,
+            CalibrationSupportMachineNode,
+            ImageFile,
+            MachineDimensions,
+            MachineStateParameters,
+            Matrix,
+            RobotWorldLocation,
+            Rotation,
+            Schema,
+            String,
+            TComplexTransformation3d,
+            TMachineNode,
+            TMachineStateParameter,
+            Translation,
+        }
+
+        /// <summary>
         /// Maps a connection type to the group key used in templates; every type other than Linear
         /// and Rotary goes to GroupOther.
         /// </summary>

@@ -119,7 +119,7 @@ namespace Assets.Scripts.Model.MachineScheme
         /// <summary>
         /// Returns a new list, so changing it does not change this node's attributes.
         /// </summary>
-        public List<(SCTypeAttribute attr, SCTypeAttributeValue val)> GetAllAttributes()
+        public List<(SCTypeAttribute attribName, SCTypeAttributeValue attribValue)> GetAllAttributes()
         {
             List<(SCTypeAttribute attr, SCTypeAttributeValue val)> list = new List<(SCTypeAttribute attr, SCTypeAttributeValue val)>();
 

@@ -522,7 +522,7 @@ namespace Assets.Scripts.Model.MachineScheme
 		/// last node in the path; the leading MachineDimensions part is optional. Returns "" when
 		/// the address lacks brackets or any step is missing.
 		/// </summary>
-		public static string ReadValueFromMachineDimByAddress(SCType machineDim, string address)
+		public static string ReadValueFromMachineDimByAddress(this SCType machineDim, string address)
 		{
 			var value = "";
 			if (machineDim &&
@@ -699,7 +699,7 @@ namespace Assets.Scripts.Model.MachineScheme
 		/// stored Unity location in MachineDimensions, then complex transformations in Matrix, then
 		/// plain Matrix translate and rotate entries.
 		/// </summary>
-		public static void ReadBaseMatrix(Node baseNode, SCType xmlNode)
+		public static void ReadBaseMatrix(this Node baseNode, SCType xmlNode)
 		{
 			if (!baseNode || !xmlNode)
 			{
@@ -1144,7 +1144,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return defaultValueIsOk;
 		}
 
-		public static SCType GetNodeByParameterName(SCType scheme, string parameterName)
+		public static SCType GetNodeByParameterName(this SCType scheme, string parameterName)
 		{
 			if (!scheme)
 				return null;
@@ -1222,7 +1222,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			parent.Childs.Insert(0, child);
 		}
 
-		public static void SetMachineMakerSettings(SCType machine)
+		public static void SetMachineMakerSettings(this SCType machine)
 		{
 			if (AssemblyContext.Assembly.LeadsEditedManually)
 			{
@@ -1232,7 +1232,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			}
 		}
 
-		public static void SetAssemblyInfo(SCType machine, RobotType robotType, string name, string caption, string imagePath, string guid)
+		public static void SetAssemblyInfo(this SCType machine, RobotType robotType, string name, string caption, string imagePath, string guid)
 		{
 			machine.Caption = caption;
 			AddChildType(machine, "MachineMakerVersion", "", "String").DefaultValue = PublicConstants.MachineMakerVersion;
@@ -1251,7 +1251,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			SetValueToFindedType(machine, "ToolChangeMachineState", tcmsValue);
 		}
 
-		public static void SetAssemblyMachineInfo(SCType machine, string name, string caption, string imagePath, string guid)
+		public static void SetAssemblyMachineInfo(this SCType machine, string name, string caption, string imagePath, string guid)
 		{
 			machine.Caption = caption;
 			AddChildType(machine, "MachineMakerVersion", "", "String").DefaultValue = PublicConstants.MachineMakerVersion;
@@ -1264,7 +1264,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			SetValueToFindedType(machine, "Developer", "Dornezo Technology");
 		}
 
-		public static void SetAssemblyST2BMachineInfo(SCType machine, string name, string caption, string imagePath, string guid)
+		public static void SetAssemblyST2BMachineInfo(this SCType machine, string name, string caption, string imagePath, string guid)
 		{
 			machine.Caption = caption;
 			AddChildType(machine, "MachineMakerVersion", "", "String").DefaultValue = PublicConstants.MachineMakerVersion;
@@ -1275,7 +1275,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			SetValueToFindedType(machine, "ToolChangeMachineState", tcmsValue);
 		}
 
-		public static SCType AddMachineNodeWorkpiece(SCType node, string caption, Matrix4x4 matrix)
+		public static SCType AddMachineNodeWorkpiece(this SCType node, string caption, Matrix4x4 matrix)
 		{
 			var wrapper = node.AddChildType("SimpleWorkpieceWrapper", caption + " Wrapper", "TMachineNode");
 			var pos = MathUtils.ConvertPositionLH2RH(matrix.GetColumn(3));
@@ -1285,7 +1285,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return wrapper.AddChildType("Workpiece", caption, "TWorkpieceHolderNode");
 		}
 
-		public static SCType AddMachineNodeHolderNode(SCType node, string caption, Matrix4x4 matrix)
+		public static SCType AddMachineNodeHolderNode(this SCType node, string caption, Matrix4x4 matrix)
 		{
 			var el = node.AddChildType("Tool", caption, "TMillToolHolder");
 			var pos = MathUtils.ConvertPositionLH2RH(matrix.GetColumn(3));
@@ -1294,13 +1294,13 @@ namespace Assets.Scripts.Model.MachineScheme
 			return el;
 		}
 
-		public static SCType AddGlobalCSSimpleWorkpiece(SCType machine, string caption, int idx = 0)
+		public static SCType AddGlobalCSSimpleWorkpiece(this SCType machine, string caption, int idx = 0)
 		{
 			var scheme = machine.FindFirstNodeByTypeInParent(SCConstants.ScNodeTypes.Schema.ToString());
 			return scheme.AddChildType("SimpleWorkpiece" + idx, caption, "TWorkpieceHolderNode");
 		}
 
-		public static SCType AddGlobalCSSimpleWorkpiece(SCType machine, string caption, Matrix4x4 matrix)
+		public static SCType AddGlobalCSSimpleWorkpiece(this SCType machine, string caption, Matrix4x4 matrix)
 		{
 			var scheme = machine.GetChildByType(SCConstants.ScNodeTypes.Schema.ToString());
 			var wrapper = scheme.AddChildType("SimpleWorkpieceWrapper", caption + " Wrapper", "TMachineNode");
@@ -1315,7 +1315,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return robotBase.AddChildType("SimpleWorkpiece", caption, "TWorkpieceHolderNode");
 		}
 
-		public static SCType AddMechanismBaseNodeWithMatrix(Mechanism mechanism, SCType parent, string imagePath)
+		public static SCType AddMechanismBaseNodeWithMatrix(this Mechanism mechanism, SCType parent, string imagePath)
 		{
 			var baseNode = mechanism.BaseNode;
 			var node = new SCType
@@ -1339,7 +1339,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return node;
 		}
 
-		public static SCType SetMechanismInfoToXMLNode(Mechanism mechanism, SCType mechBaseXmlNode)
+		public static SCType SetMechanismInfoToXMLNode(this Mechanism mechanism, SCType mechBaseXmlNode)
 		{
 			if (!mechBaseXmlNode)
 				return mechBaseXmlNode;
@@ -1406,7 +1406,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			j1Node.SetChildAsFirst(j1Matrix);
 		}
 
-		public static SCType AddMechanismVisibilityParam(SCType node, bool visibility)
+		public static SCType AddMechanismVisibilityParam(this SCType node, bool visibility)
 		{
 			if (visibility)
 				return null;
@@ -1416,7 +1416,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return visibilityNode;
 		}
 
-		public static SCType SetVisibleToolHolderID(SCType visProps, string toolID)
+		public static SCType SetVisibleToolHolderID(this SCType visProps, string toolID)
 		{
 			var visibleNode = visProps.GetChildByType("Visible");
 			if (!visibleNode)
@@ -1430,7 +1430,7 @@ namespace Assets.Scripts.Model.MachineScheme
 		/// A value "a/b" is read as b divided by a, e.g. "2/1" gives 0.5; parse errors return
 		/// false.
 		/// </summary>
-		public static bool ParseFloatDefaultValue(SCType node, out float value)
+		public static bool ParseFloatDefaultValue(this SCType node, out float value)
 		{
 			value = 0;
 			if (!node)
@@ -1488,7 +1488,7 @@ namespace Assets.Scripts.Model.MachineScheme
 		/// <summary>
 		/// Copies template under parent, recursively; the id override applies only to the top node.
 		/// </summary>
-		public static SCType AddCloneSCTypeObject(SCType parent, SCType template, string id = null)
+		public static SCType AddCloneSCTypeObject(this SCType parent, SCType template, string id = null)
 		{
 			if (!template)
 				return null;
@@ -1508,7 +1508,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return node;
 		}
 
-		public static SCType AddTToolAxis(SCType parent, string nodeAxisId, string nodeAxisType, string imagePath, Vector3 dir, Matrix4x4 jointMatrix, Matrix4x4 imageMatrix)
+		public static SCType AddTToolAxis(this SCType parent, string nodeAxisId, string nodeAxisType, string imagePath, Vector3 dir, Matrix4x4 jointMatrix, Matrix4x4 imageMatrix)
 		{
 			var axisNode = parent.AddChildType(nodeAxisId, nodeAxisId, nodeAxisType);
 			MachineNodeData.AddImageFile(axisNode, imagePath);
@@ -1743,7 +1743,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return val > 0 ? "+" + val : val.ToString();
 		}
 
-		public static SCType AddMachineStateParameters(SCType scheme)
+		public static SCType AddMachineStateParameters(this SCType scheme)
 		{
 			var root = scheme.AddChildObject("MachineStateParameters");
 
@@ -1753,7 +1753,7 @@ namespace Assets.Scripts.Model.MachineScheme
 		/// <summary>
 		/// return new param
 		/// </summary>
-		public static SCType AddNewMachinestate_PosParam(SCType mainScheme, SCType node, string id, string address,
+		public static SCType AddNewMachinestate_PosParam(this SCType mainScheme, SCType node, string id, string address,
 			bool isLimitsEnabled, string min, string max, string home, string designTimeValue, Node.ConnectionType connectionType)
 		{
 			var machineStateParam = mainScheme.FindFirstNodeByTypeInheritedFrom(SCConstants.ScNodeTypes.MachineStateParameters.ToString(), mainScheme.XMLObjectType);
@@ -1816,7 +1816,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return paramNode;
 		}
 
-		public static SCType AddNewMachinestate_CustomPosParam(SCType mainScheme, SCType xmlNode, string paramCaption, string id, string address,
+		public static SCType AddNewMachinestate_CustomPosParam(this SCType mainScheme, SCType xmlNode, string paramCaption, string id, string address,
 			bool isLimitsEnabled, string min, string max, string home, string designTimeValue,
 			bool isInverted, float scale, Node.ConnectionType connectionType, bool isClampGroup = false, string defaultClampId = "")
 		{
@@ -1853,7 +1853,7 @@ namespace Assets.Scripts.Model.MachineScheme
 		/// Adds limits, values and group to an existing parameter; limits at ±Infinity and zero
 		/// values are left out. The scale goes on the node that carries a matching ParameterName.
 		/// </summary>
-		public static SCType AddNewMachinestate_PosParam_MillMachine(SCType machineStateParam, SCType posParam, string address,
+		public static SCType AddNewMachinestate_PosParam_MillMachine(this SCType machineStateParam, SCType posParam, string address,
 			bool limitsEnabled, float min, float max, float home, float designTimeValue, bool isInverted, float scale, Node.ConnectionType connectionType, bool addGroupPriority = true)
 		{
 			if (!machineStateParam || !posParam)
@@ -1883,7 +1883,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return posParam;
 		}
 
-		public static SCType AddNewMachinestate_PosParam_Simple(SCType machineStateParam, SCType posParam, string posParamId, 
+		public static SCType AddNewMachinestate_PosParam_Simple(this SCType machineStateParam, SCType posParam, string posParamId, 
 			bool limitsEnabled, float min, float max, float home, float designTimeValue, bool isInverted, float scale, bool setAddress, bool setTCMSvalue, Node.ConnectionType connectionType, bool restrictLimits)
 		{
 			if (!machineStateParam || !posParam)
@@ -2021,7 +2021,9 @@ namespace Assets.Scripts.Model.MachineScheme
 			return node;
 		}
 
-		public static SCType AddChildInnerText(SCType parent, string text)
+		public static SCType AddChildInnerText(this SCType parent, SCType child, string text) => AddChildInnerText(child, text);
+
+		public static SCType AddChildInnerText(this SCType parent, string text)
 		{
 			var node = new SCType
 			{
@@ -2087,7 +2089,7 @@ namespace Assets.Scripts.Model.MachineScheme
 				obj.Caption = caption;
 		}
 
-		public static string GetRobotMachineStateParameterName(Node node)
+		public static string GetRobotMachineStateParameterName(this Node node)
 		{
 			if (!node)
 				return "";
@@ -2122,7 +2124,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			}
 		}
 
-		public static string GetRobotNodeMachineAxisType(int idx)
+		public static string GetRobotNodeMachineAxisType(this int idx)
 		{
 			switch (idx)
 			{
@@ -2187,7 +2189,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return false;
 		}
 
-		public static string GetExternalNodeMachineAxisType(int idx)
+		public static string GetExternalNodeMachineAxisType(this int idx)
 		{
 			if (idx == 0)
 				return "";
@@ -2195,7 +2197,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return "AxisE" + idx;
 		}
 
-		public static string GetMachineNodeMachineAxisType(string address, int idx)
+		public static string GetMachineNodeMachineAxisType(this string address, int idx)
 		{
 			if(address == null || address.Length == 0)
 				address = idx.ToString();
@@ -2203,7 +2205,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			return "Axis" + address;
 		}
 
-		public static string GetExternalAxisExtName(int idx)
+		public static string GetExternalAxisExtName(this int idx)
 		{
 			if (idx == 0)
 				return "";
@@ -2211,17 +2213,17 @@ namespace Assets.Scripts.Model.MachineScheme
 			return "ExtAxis" + idx + "Pos";
 		}
 
-		public static string GetMachineLinearAxisType(string address)
+		public static string GetMachineLinearAxisType(this string address)
 		{
 			return "TToolAxis" + address;
 		}
 
-		public static string GetMachineAxisExtName(string address)
+		public static string GetMachineAxisExtName(this string address)
 		{
 			return "Axis" + address + "Pos";
 		}
 
-		public static string GetMachineAxisExtType(string address)
+		public static string GetMachineAxisExtType(this string address)
 		{
 			return "TAxis" + address + "Position";
 		}
@@ -2243,7 +2245,7 @@ namespace Assets.Scripts.Model.MachineScheme
 		/// <summary>
 		/// new version of captions for 820 example, does not contain 'Axis X' words
 		/// </summary>
-		public static string GetRobotAxisPosParamCaption(Node node)
+		public static string GetRobotAxisPosParamCaption(this Node node)
 		{
 			if (!node || !(node.Owner is Robot))
 				return "";

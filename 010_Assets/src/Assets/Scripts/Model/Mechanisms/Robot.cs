@@ -97,7 +97,7 @@ namespace Assets.Scripts.Model.Mechanisms
 		/// </summary>
 		public EndEffector GetActiveEndEffector() {
             EndEffector activeEndEffector = null;
-            foreach (EndEffector mechanism in GetChildMechanismsByType<EndEffector>(onlyActive: true)) {
+            foreach (EndEffector mechanism in GetChildMechanismsByType<EndEffector>()) {
                 if (activeEndEffector == null) {
                     activeEndEffector = mechanism;
                 }

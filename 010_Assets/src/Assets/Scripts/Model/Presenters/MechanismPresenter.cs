@@ -288,7 +288,7 @@ namespace Assets.Scripts.Model.Presenters
                         if (Mechanism is SwissType2FBMachine stm2fbDonor2 && temporaryMech is SwissType2FBMachine stm2fbTemp)
                         {
                             var stmNd = stm2fbDonor2.GetNodeTypeByNode(sourceNodePres.Node);
-                            if (stmNd == SwissTypeMachine.STM_NodeType.UNDEFINED)
+                            if (stmNd == SwissTypeMachine.STM_NodeType.Unknown)
                             {
                                 {
                                     if(sourceNodePres.Node == stm2fbDonor2.SubSpindle) clonedNode = stm2fbTemp.SubSpindle;

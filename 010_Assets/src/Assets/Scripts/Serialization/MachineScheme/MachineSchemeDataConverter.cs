@@ -29,7 +29,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
     /// <summary>
     /// Provides static routines for loading and saving machine schemes
     /// </summary>
-    public class MachineSchemeDataConverter
+    public static class MachineSchemeDataConverter
     {
         #region Methods
 
@@ -499,7 +499,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
         /// skipped. Nodes are identified by machine axis type, and LoadIgnoreCollisions matches
         /// them against that same type.
         /// </summary>
-        public static void SaveCollisionsNodeList(SCType mainScheme)
+        public static void SaveCollisionsNodeList(this SCType mainScheme)
         {
             // An existing Simulation node is retyped to the object type of the main scheme,
             // leaving its children as they are, so that the children added below belong to this
@@ -541,7 +541,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
         /// robot setup or milling machine building. The existing nodes are reused and retyped, and
         /// missing ones are added.
         /// </summary>
-        public static void SaveAssemblySettings(SCType mainScheme, AssemblySettings assemblySettings)
+        public static void SaveAssemblySettings(this SCType mainScheme, AssemblySettings assemblySettings)
         {
             string ConvertBoolToStr(bool val)
             {
@@ -2667,7 +2667,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
         /// <param name="robotMechanism"></param>
         /// <param name="robotIdx">Index of robot</param>
         /// <returns></returns>
-        public static (SCType, List<(SCType, Mechanism)>) SaveRobot6Axes(SCType parent, MechanismPresenter robotMechanism, int robotIdx, bool wantRestrictLimits)
+        public static (SCType Node, List<(SCType, Mechanism)> Added) SaveRobot6Axes(SCType parent, MechanismPresenter robotMechanism, int robotIdx, bool wantRestrictLimits)
         {
             // Saves a 6-axis robot as a base followed by chained joints, plus any extra heavy-duty
             // joints, and returns the end effector nodes with their mechanisms. The template's
@@ -2731,7 +2731,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
         /// <param name="parent">Root node of main scheme</param>
         /// <param name="machineMechanism"></param>
         /// <returns></returns>
-        public static (SCType, List<(SCType, Mechanism)>) SaveMillingMachine(SCType parent, MechanismPresenter machineMechanism)
+        public static (SCType Node, List<(SCType, Mechanism)> Added) SaveMillingMachine(SCType parent, MechanismPresenter machineMechanism)
         {
             var childMechanisms = new List<(SCType, Mechanism)>();
 
@@ -3065,7 +3065,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
                 // add static axis
                 if (incConnPlace.Connection is FixedConnection)
                 {
-                    retValue = MachineAxisData.AddTMachineAxis(parent, "Axis" + machine.Nodes.IndexOf(curNode), "", imagesPaths[curNode], machine.IsVisible, Node.ConnectionType.Fixed);
+                    retValue = MachineAxisData.AddTMachineAxis(parent, "Axis" + machine.Nodes.IndexOf(curNode), "", imagesPaths[curNode], machine.IsVisible, Node.ConnectionType.Fixed, 0);
                     MatrixData.SetMatrix(retValue, curNode.Location, curNode.VisualModel.Location, imagesPaths[curNode], true);
                 }
                 else

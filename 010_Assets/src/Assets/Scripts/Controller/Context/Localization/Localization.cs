@@ -212,7 +212,16 @@ namespace Assets.Scripts.Controller.Context.Localization
 				MItemFixedObject,
 				MAllItems,
 				MItemMillingMachine,
-				MItemSwissTypeMachine
+				MItemSwissTypeMachine,
+				MItemRobotOnLinearAxis,
+				MItemDeltaRobot,
+				MItemOppositeRotaryPositioner2Axes,
+				MItemAxialRotaryPositioner2Axes,
+				MItemParallelRotaryPositioner2Axes,
+				MItemPanAndTilt,
+				MItemMachineOnLinearAxis,
+				MItemLinearPortal,
+				MItemRotaryPositioner
 			}
 			
 			public enum Message

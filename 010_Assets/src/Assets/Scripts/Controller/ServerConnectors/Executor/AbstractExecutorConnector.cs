@@ -18,10 +18,10 @@ namespace Assets.Scripts.Controller.ServerConnectors.Executor
             try
             {
                 string JsonReq = JsonConvert.SerializeObject(Request);
-                if (PublicConstants.IsExtendedLog) MLogger.Log("Send data: " + JsonReq, LogLevels.Info, TabletMessages: true);
+                if (PublicConstants.IsExtendedLog) MLogger.Log("Send data: " + JsonReq, LogLevels.Info);
 
                 string StrAns = await HttpUtils.Post(Url, JsonReq, TimeOutSec);
-                if (PublicConstants.IsExtendedLog) MLogger.Log("answer: " + StrAns, LogLevels.Info, TabletMessages: true);
+                if (PublicConstants.IsExtendedLog) MLogger.Log("answer: " + StrAns, LogLevels.Info);
 
                 // The result is a generic JSON token tree, not a typed object; an empty body may
                 // come back as null.
@@ -32,9 +32,9 @@ namespace Assets.Scripts.Controller.ServerConnectors.Executor
                 // Only the message is always logged; stack trace, inner exception and HResult
                 // appear under extended logging alone.
                 MLogger.Error(e.Message);
-                if (PublicConstants.IsExtendedLog) MLogger.Log("Stack trace: " + e.StackTrace, LogLevels.Info, TabletMessages: true);
-                if (PublicConstants.IsExtendedLog) MLogger.Log($"Inner: {e.InnerException}", LogLevels.Info, TabletMessages: true);
-                if (PublicConstants.IsExtendedLog) MLogger.Log($"HResult: {e.HResult}", LogLevels.Info, TabletMessages: true);
+                if (PublicConstants.IsExtendedLog) MLogger.Log("Stack trace: " + e.StackTrace, LogLevels.Info);
+                if (PublicConstants.IsExtendedLog) MLogger.Log($"Inner: {e.InnerException}", LogLevels.Info);
+                if (PublicConstants.IsExtendedLog) MLogger.Log($"HResult: {e.HResult}", LogLevels.Info);
                 return null;
             }
         }

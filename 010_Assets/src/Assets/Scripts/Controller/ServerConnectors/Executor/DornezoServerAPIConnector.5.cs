@@ -62,7 +62,7 @@ namespace Assets.Scripts.Controller.ServerConnectors.Executor
                 }
                 else
                 {
-                    MLogger.Log(MLogger.GetResponseMsg(typeof(DornezoServerAPIConnector), response));
+                    MLogger.Log(GetResponseMsg(response));
                 }
             }
             catch (Exception e)
@@ -98,7 +98,7 @@ namespace Assets.Scripts.Controller.ServerConnectors.Executor
                 }
                 else
                 {
-                    MLogger.Log(MLogger.GetResponseMsg(typeof(DornezoServerAPIConnector), response));
+                    MLogger.Log(GetResponseMsg(response));
                 }
             }
             catch (Exception e)

@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
 {
-    public class ConnectorBlockData
+    public static class ConnectorBlockData
     {
         /// <summary>
         /// Sets connector data to a node connection place using a machineDimension and from a mainRobotType
@@ -84,7 +84,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
 
             else
             {
-                SCType workpieceNullOrNode = curXMLConnector.GetChildByType("TWorkpieceHolderNode", null);
+                SCType workpieceNullOrNode = curXMLConnector.GetChildByType("TWorkpieceHolderNode", (SCType)null);
                 if (workpieceNullOrNode && workpieceNullOrNode.Id.Equals("SimpleWorkpiece"))
                     return;
                 if (!workpieceNullOrNode)
@@ -134,7 +134,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
         /// <summary>
         /// Adds a connector block from the model into the machine scheme
         /// </summary>
-        public static SCType AddNodeConnectorBlocks(SCType baseNode, SCType nodeWithConnectors, Model.Node node)
+        public static SCType AddNodeConnectorBlocks(this SCType baseNode, SCType nodeWithConnectors, Model.Node node)
         {
             SCType lastConnector = null;
             foreach (ConnectionPlace connPlace in node.GetOutcomingConnectionPlaces(false))

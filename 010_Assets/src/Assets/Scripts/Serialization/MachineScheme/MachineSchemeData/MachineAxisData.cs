@@ -16,7 +16,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
     /// Static helpers that write axis settings into a scheme node and read direction and scale back
     /// from it.
     /// </summary>
-    public class MachineAxisData
+    public static class MachineAxisData
     {
         /// <summary>
         /// Save axis parameters in axis node
@@ -68,7 +68,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
         /// <param name="machineStateParamName">stored as the axis parameter name</param>
         /// <param name="setAxisParam">is used only in 'AddTMachineAxis'</param>
         /// <param name="channel">is used only in 'AddTMachineAxis'</param>
-        public static SCType AddTMachineAxisWithMatrix(SCType parent, string machineAxisType, string machineStateParamName, string imagePath, bool isVisible,
+        public static SCType AddTMachineAxisWithMatrix(this SCType parent, string machineAxisType, string machineStateParamName, string imagePath, bool isVisible,
             Matrix4x4 jointMatrix, Matrix4x4 imageMatrix, ConnectionType connectionType, int channel, bool setAxisParam = true,
             bool addMatrixToNode = true, bool setMatrixToOSD = true)
         {
@@ -267,7 +267,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
         /// Inversion is written as a negative sign, which ReadScaleParam reverses. For example,
         /// inverted with 2.5 is stored as "-2.5".
         /// </summary>
-        public static SCType AddScaleParam(SCType scNode, bool isInverted, float scaleValue)
+        public static SCType AddScaleParam(this SCType scNode, bool isInverted, float scaleValue)
         {
             if (!scNode)
             {
@@ -287,7 +287,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
             return scaleNode;
         }
 
-        public static SCType AddScaleParam(SCType scNode, Node node)
+        public static SCType AddScaleParam(this SCType scNode, Node node)
         {
             if (!scNode || !node)
             {

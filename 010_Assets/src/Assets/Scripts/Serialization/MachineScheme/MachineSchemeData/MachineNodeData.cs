@@ -12,7 +12,7 @@ using Assets.Scripts.Model.VisualModels;
 
 namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
 {
-    public class MachineNodeData
+    public static class MachineNodeData
     {
         /// <summary>
         /// Returns the file name together with the name of its parent folder
@@ -33,7 +33,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
         /// Add image file name. If file doesn't exist nothing will happened.
         /// </summary>
         /// <returns></returns>
-        public static SCType AddImageFile(SCType xmlNode, string imagePath)
+        public static SCType AddImageFile(this SCType xmlNode, string imagePath)
         {
             // The path is checked on the local file system, so the result depends on where this
             // runs.
@@ -101,7 +101,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
         /// Writes only values that differ from the defaults, except colour. A default colour sets
         /// an attribute, so reading it back gives the defaults too.
         /// </summary>
-        public static SCType SetVisualProperties(SCType node, VisualModel visualModel)
+        public static SCType SetVisualProperties(this SCType node, VisualModel visualModel)
         {
             if (!node)
             {

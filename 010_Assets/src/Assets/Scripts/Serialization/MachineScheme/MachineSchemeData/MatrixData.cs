@@ -14,13 +14,13 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
     /// Static helpers that write joint and image transforms into the machine scheme tree as
     /// 'Matrix' and 'TComplexTransformation3d' nodes.
     /// </summary>
-    public class MatrixData
+    public static class MatrixData
     {
         /// <summary>
         /// Sets the matrix data for a <see cref="SCType"/> node
         /// </summary>
         /// <param name="addMatrixToNode">Have the functions add the reconstructed matrix data to the node. If set to false, only set the matrix to the OSD file, located at imagePath.</param>
-        public static void SetMatrix(SCType node, Matrix4x4 jointLocalMatrix, Matrix4x4 imageMatrix, string imagePath, bool addMatrixToNode = true, bool setMatrixToOSD = true)
+        public static void SetMatrix(this SCType node, Matrix4x4 jointLocalMatrix, Matrix4x4 imageMatrix, string imagePath, bool addMatrixToNode = true, bool setMatrixToOSD = true)
         {
             // Column 3 of the joint matrix holds the translation. It and the Euler angles are
             // moved from Unity's left-handed frame to a right-handed one before they are stored.
@@ -77,7 +77,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
         /// Adds a new os type 'Matrix' as a sub node to the parent node
         /// The 'Matrix' can contain transformations
         /// </summary>
-        public static SCType AddMatrixToNode(SCType parent, Matrix4x4 matrixLCS)
+        public static SCType AddMatrixToNode(this SCType parent, Matrix4x4 matrixLCS)
         {
             return AddMatrixToNode(parent, MathUtils.ConvertAnglesLeftCS2RightCS(matrixLCS.rotation.eulerAngles), MathUtils.ConvertPositionLH2RH(MathUtils.ExtractTranslationFromMatrix(matrixLCS)));
         }
@@ -108,7 +108,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
         /// Builds a Matrix node from right-handed angles and position, adding only the non-zero
         /// steps.
         /// </summary>
-        public static SCType AddMatrixToNode(SCType parent, Vector3 eulerAngles, Vector3 position)
+        public static SCType AddMatrixToNode(this SCType parent, Vector3 eulerAngles, Vector3 position)
         {
             int TNodeId = 1;
             SCType matrix = parent.AddChildObject("Matrix");
@@ -130,7 +130,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
         /// Unlike the Vector3 overload, an all-zero input leaves an empty Matrix node in the tree.
         /// Values are written as given, with no rounding.
         /// </summary>
-        public static SCType AddMatrixToNode(SCType parent, string posX, string posY, string posZ, string rotX, string rotY, string rotZ)
+        public static SCType AddMatrixToNode(this SCType parent, string posX, string posY, string posZ, string rotX, string rotY, string rotZ)
         {
             int TNodeId = 1;
             SCType matrix = parent.AddChildObject("Matrix");

@@ -654,7 +654,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                             };
                             effectorBase = ((CompositeEndEffector)newEndEffector).SpotAxis;
                             ToolBlockData.LoadCompositeEndEffectorSpotAxisData(AssemblyContext.LoadSession.Schema, (CompositeEndEffector)newEndEffector,
-                                axisNode, AssemblyContext.LoadSession.XMLSchemeFolder);
+                                axisNode, AssemblyContext.LoadSession.XMLSchemeFolder, true, 1);
                         }
                         else
                         {
@@ -728,7 +728,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
             var assembly = AssemblyContext.LoadSession;
             var nodeType = xmlNode.IsEqualType("Schema") ?
                 SwissTypeMachine.STM_NodeType.Base : SwissType2FBMachine.GetNodeTypeByNodeName(xmlNode.Type);
-            if (nodeType == SwissTypeMachine.STM_NodeType.Undefined)
+            if (nodeType == SwissTypeMachine.STM_NodeType.Unknown)
             {
                 MLogger.Log("[ReadNodeData] Finded unknown type " + xmlNode.Id, LogLevels.Info, true);
                 return;

@@ -45,10 +45,10 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                 var externalTool = AssemblyContext.SaveSession.ExternalToolTemplate.Clone();
                 // The cloned template is retyped to the node's object type so it belongs to the
                 // same collection as the node that holds the connectors.
-                externalTool.ReplaceXMLObjectTypeFromTo(externalTool.XMLObjectType, nodeWithConnectors.XMLObjectType, convertedTypesInstance: false);
+                externalTool.ReplaceXMLObjectTypeFromTo(externalTool.XMLObjectType, nodeWithConnectors.XMLObjectType);
                 AssemblyContext.SaveSession.SetCustomCollectionItem(externalTool);
             }
-            var externalToolType = externalToolWrapper.AddChildType("ExternalTool" + itemId, xmlType: externalToolId);
+            var externalToolType = externalToolWrapper.AddChildType("ExternalTool" + itemId, "", externalToolId);
             externalToolType.AddChildObject("ExtToolNumber", itemId.ToString());
             var toolPos = externalToolType.AddChildObject("ToolPosition");
             // Motoman expects the caption inside ToolPosition; other makers expect it directly on
@@ -66,7 +66,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
 
         private static void SetCalibrationMatrix(SCType toolPos, ConnectionPlace connectionPlace, Robot mainCalibrationRobot)
         {
-            var mainBaseMatrix = Robot.GetRobotBaseMatrix(mainCalibrationRobot.BaseNode);
+            var mainBaseMatrix = Robot.GetRobotBaseMatrix(mainCalibrationRobot.BaseNode, true);
             // Expresses the connection place in the main robot's base frame, so the written pose
             // is relative to the robot base rather than the world.
             var m = mainBaseMatrix.inverse * connectionPlace.World;
@@ -158,10 +158,10 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                 var incomingConnectionType = ceePlugin.SpotAxis.GetIncomingConnectionType();
                 var axisID = "SpotAxis" + currentAxisCounter;
                 spotAxisType = endEffectorTemplateInstance.AddTMachineAxisWithMatrix("MovableAxis", axisID, endEffectorImages[ceePlugin.SpotAxis],
-                    createDirectoryURI: true,
+                    isVisible: true,
                     ceePlugin.SpotAxis.Location,
                     ceePlugin.SpotAxis.VisualModel.Location,
-                    connectionType: incomingConnectionType
+                    connectionType: incomingConnectionType, channel: 0
                 );
                 // The axis channel is bound to the template's HolderParams.Channel, so it follows
                 // whatever channel an instance sets.
@@ -196,8 +196,8 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                 // the name, -1, -2 to the ID and +1, +2 to ToolNumber, e.g. the third place gives
                 // ToolNumber [Parameters.BlockNumber]+2.
                 var holderType = spotAxisType.AddChildType("Tool" + (totalToolsCount++) + (connectionPlaceSubIndex > 0 ? "_" + connectionPlaceSubIndex : ""),
-                    numInDocAsStr: "T[Parameters.BlockNumber]" + (connectionPlaceSubIndex > 0 ? "-" + connectionPlaceSubIndex : ""),
-                    xmlType: isHolderTypeCustom ? "TToolHolderNode" : endEffector.HolderType.Id);
+                    caption: "T[Parameters.BlockNumber]" + (connectionPlaceSubIndex > 0 ? "-" + connectionPlaceSubIndex : ""),
+                    type: isHolderTypeCustom ? "TToolHolderNode" : endEffector.HolderType.Id);
                 if (isHolderTypeCustom)
                     ToolBlockData.SetSupportedToolTypes(holderType, endEffector.HolderType);
                 
