@@ -563,6 +563,13 @@ namespace UnityEngine
         public static T[] LoadAll<T>(string path) where T : Object => Assets.Where(k => k.Key.StartsWith(path)).Select(k => k.Value).OfType<T>().ToArray();
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
+    /// <summary>A text resource; like the engine's, it prints as its text.</summary>
+    public class TextAsset : Object
+    {
+        public TextAsset(string text) { this.text = text; }
+        public string text { get; }
+        public override string ToString() => text;
+    }
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone => true;

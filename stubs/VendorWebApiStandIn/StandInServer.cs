@@ -2,10 +2,12 @@
 // answers the public JSON commands (POST .../ApiPublic, {"cmd"|"Method": name, "value": {...}})
 // and stores multipart uploads (POST .../UploadStatisticData, .../UploadSupportAttachment) with
 // their form fields under DataFolder. Callers reach it only through their own URL settings.
-// To serve another call, add an entry to Commands or Uploads.
+// To serve another call, add an entry to Commands or Uploads (GET downloads: Downloads).
+// The mechanism library (010's remote library) is the packages stored as DataFolder/Mechanisms/<guid>.mmm.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -48,6 +50,12 @@ namespace VendorWebApiStandIn
         /// <summary>Upload endpoints by the last segment of the path; the handler gets the stored upload.</summary>
         public Dictionary<string, Func<StoredUpload, JObject>> Uploads { get; }
 
+        /// <summary>GET endpoints by the last segment of the path; the handler gets the query and returns the bytes (null: not found).</summary>
+        public Dictionary<string, Func<System.Collections.Specialized.NameValueCollection, byte[]>> Downloads { get; }
+
+        /// <summary>The mechanism library: one package (zip) per mechanism, named by its guid.</summary>
+        public string MechanismsFolder => Path.Combine(DataFolder, "Mechanisms");
+
         public StandInServer(string dataFolder)
         {
             DataFolder = dataFolder;
@@ -74,6 +82,13 @@ namespace VendorWebApiStandIn
                 { "SyncSubscriptionLics", v => Reply(false, false, "Subscriptions refused") },
                 { "IsUpdatesDisabled", v => Reply(false, false, "Refused") },
                 { "RequestTrial", v => Reply(false, null, "Trial request refused: the licence server stand-in issues no trials") },
+                { "GetAllMechanisms", v => Reply(true, new JArray(MechanismPackages().Select(DescribeMechanism))) },
+                { "GetMechanismParameters", GetMechanismParameters },
+            };
+            Downloads = new Dictionary<string, Func<System.Collections.Specialized.NameValueCollection, byte[]>>(StringComparer.OrdinalIgnoreCase)
+            {
+                { "GetMechanismPreview", q => ReadMechanismEntry(q["mechanismguid"], "mechanism_preview.png") },
+                { "DownloadMechanismFile", q => MechanismPackage(q["mechanismguid"]) is string f ? File.ReadAllBytes(f) : null },
             };
             Uploads = new Dictionary<string, Func<StoredUpload, JObject>>(StringComparer.OrdinalIgnoreCase)
             {
@@ -138,6 +153,18 @@ namespace VendorWebApiStandIn
             int statusCode = 200;
             try
             {
+                if (request.HttpMethod == "GET" && Downloads.ContainsKey(endpoint))
+                {
+                    var bytes = Downloads[endpoint](request.QueryString);
+                    WriteLog("GET " + request.Url.PathAndQuery + " -> " + (bytes == null ? "not found" : bytes.Length + " bytes"));
+                    context.Response.StatusCode = bytes == null ? 404 : 200;
+                    context.Response.ContentType = "application/octet-stream";
+                    bytes = bytes ?? new byte[0];
+                    context.Response.ContentLength64 = bytes.Length;
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                    return;
+                }
                 if (request.HttpMethod != "POST")
                 {
                     statusCode = 405;
@@ -148,12 +175,12 @@ namespace VendorWebApiStandIn
                     string body;
                     using (var reader = new StreamReader(request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
                     var json = JObject.Parse(body);
-                    var command = (string)(json["cmd"] ?? json["Method"]);
+                    var command = (string)(json["cmd"] ?? json["Method"] ?? json["name"]);
                     Func<JToken, JObject> handler;
                     if (command != null && command.IndexOf("licen", StringComparison.OrdinalIgnoreCase) >= 0)
                         reply = Reply(false, null, "Licence refused");
                     else if (command != null && Commands.TryGetValue(command, out handler))
-                        reply = handler(json["value"]);
+                        reply = handler(json["value"] ?? json["parameters"]);
                     else
                         reply = Reply(false, null, "Unknown command: " + command);
                     WriteLog("POST " + request.Url.AbsolutePath + " " + command + " -> " + reply.ToString(Formatting.None));
@@ -312,6 +339,77 @@ namespace VendorWebApiStandIn
                     { "hash", u.Hash },
                 });
             return Reply(true, new JArray(records));
+        }
+
+        /// <summary>The stored packages, by guid order.</summary>
+        private IEnumerable<string> MechanismPackages()
+        {
+            return Directory.Exists(MechanismsFolder)
+                ? Directory.GetFiles(MechanismsFolder, "*.mmm").OrderBy(f => f, StringComparer.OrdinalIgnoreCase)
+                : Enumerable.Empty<string>();
+        }
+
+        /// <summary>The package of a guid; null for an unknown guid or one that is not a plain file name.</summary>
+        private string MechanismPackage(string guid)
+        {
+            if (string.IsNullOrEmpty(guid) || guid.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || guid.Contains("..")) return null;
+            var file = Path.Combine(MechanismsFolder, guid + ".mmm");
+            return File.Exists(file) ? file : null;
+        }
+
+        private static byte[] ReadEntry(string package, string entryName)
+        {
+            using (var archive = ZipFile.OpenRead(package))
+            {
+                var entry = archive.GetEntry(entryName);
+                if (entry == null) return null;
+                using (var stream = entry.Open())
+                using (var copy = new MemoryStream())
+                {
+                    stream.CopyTo(copy);
+                    return copy.ToArray();
+                }
+            }
+        }
+
+        private byte[] ReadMechanismEntry(string guid, string entryName)
+        {
+            var package = MechanismPackage(guid);
+            return package == null ? null : ReadEntry(package, entryName);
+        }
+
+        /// <summary>A package's params entry (JSON, UTF-8 with or without a byte order mark).</summary>
+        private static JObject ReadParams(string package)
+        {
+            var bytes = ReadEntry(package, "mechanism_params.json");
+            if (bytes == null) return new JObject();
+            using (var reader = new StreamReader(new MemoryStream(bytes), Encoding.UTF8, true))
+                return JObject.Parse(reader.ReadToEnd());
+        }
+
+        /// <summary>A package's params entry (written by the app when it saves a mechanism) as a library record.</summary>
+        private static JObject DescribeMechanism(string package)
+        {
+            var meta = ReadParams(package);
+            return new JObject
+            {
+                { "Guid", Path.GetFileNameWithoutExtension(package) },
+                { "Type", meta["MechanismClass"] ?? "" },
+                { "Brand", meta["MechanismType"] ?? "" },
+                { "Model", meta["MechanismCaption"] ?? "" },
+                { "AxesCount", meta["AxesCount"] ?? 0 },
+                { "SupportedVersion", meta["ProgramVersion"] ?? "" },
+                { "LastUpdate", new DateTimeOffset(File.GetLastWriteTimeUtc(package)).ToUnixTimeSeconds() },
+            };
+        }
+
+        /// <summary>value {guid}: the package's params entry as a list of {Name, Value}.</summary>
+        private JObject GetMechanismParameters(JToken value)
+        {
+            var package = MechanismPackage(value == null ? null : (string)value["guid"]);
+            if (package == null) return Reply(false, null, "Unknown mechanism");
+            var meta = ReadParams(package);
+            return Reply(true, new JArray(meta.Properties().Select(p => new JObject { { "Name", p.Name }, { "Value", p.Value.ToString() } })));
         }
     }
 }

@@ -58,9 +58,9 @@ namespace Assets.Scripts.Common
 
 		public static readonly string MachineMainMakerLog = null;
 
-		public static readonly string PipeServerName = "DornezoMachineMaker_PipeServer";
+		public static readonly string PipeServerName = "\\\\.\\pipe\\local\\MachineMakerAPIPipeServer" + "V" + App.Version;
 
-		public static readonly string ArgumentsDelimiter = "|";
+		public static readonly string ArgumentsDelimiter = "[_MM" + App.Version + "_ARG_]";
 
 		public static readonly string MechanismsLibraryPath = null;
 
@@ -108,7 +108,7 @@ namespace Assets.Scripts.Common
 
 		public static readonly string APIKEY_ROBOT_CALIBRATION = null;
 
-		public static readonly string MechanismsNamespace = "Assets.Scripts.Controller.";
+		public static readonly string MechanismsNamespace = "Assets.Scripts.Model.Mechanisms.";
 
 		public static readonly string CADFilesSubDir = "cad";
 

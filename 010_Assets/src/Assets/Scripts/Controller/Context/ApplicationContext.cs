@@ -60,7 +60,7 @@ namespace Assets.Scripts.Controller.Context
             {
                 MLogger.Log("Application arg: " + args[i]);
 
-                if (args[i].ToLower().Equals(PublicConstants.StartupArgsFnFlag))
+                if (args[i].ToUpper().Equals(PublicConstants.StartupArgsFnFlag))
                 {
                     if (i + 1 >= args.Length)
                     {
@@ -191,7 +191,7 @@ namespace Assets.Scripts.Controller.Context
                     LicenseManager.Instance.LoadLicenseConfiguration(LicId, SettingsContext.Instance.Settings.TelbeRaExeFilePath, (config) =>
                     {
                         LicenseConfiguration = config;
-                        MLogger.Log(LicenseConfiguration.ToString());
+                        MLogger.Log(LicenseConfiguration?.ToString());
 
                         // Invoked from the loader's thread, not necessarily the Unity main thread.
                         LoadLicenseConfigurationCallback?.Invoke(config);

@@ -68,8 +68,19 @@ namespace Assets.Scripts.Controller.NativeConnectors
             }
         }
 
-        public static bool SetForegroundMainWindow() => SetForegroundWindow(Process.GetCurrentProcess().MainWindowHandle);
+        /// <summary>
+        /// False where user32 is absent (not Windows): there is no window to bring forward.
+        /// </summary>
+        public static bool SetForegroundMainWindow()
+        {
+            try { return SetForegroundWindow(Process.GetCurrentProcess().MainWindowHandle); }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException) { return false; }
+        }
 
-        public static bool MaximizeUnityWindow() => ShowWindow(Process.GetCurrentProcess().MainWindowHandle, SW_MAXIMIZE);
+        public static bool MaximizeUnityWindow()
+        {
+            try { return ShowWindow(Process.GetCurrentProcess().MainWindowHandle, SW_MAXIMIZE); }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException) { return false; }
+        }
     }
 }

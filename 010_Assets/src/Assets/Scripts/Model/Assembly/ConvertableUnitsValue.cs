@@ -86,7 +86,7 @@ namespace Assets.Scripts.Model.Assembly
                 }
                 else if (Units == Assembly.Units.MilliMeter)
                 {
-                    return MathUtils.RoundFloat(Value / PublicConstants.MllimeterToInches, 5);
+                    return MathUtils.RoundFloat(Value * PublicConstants.MllimeterToInches, 5);
                 }
             }
             else if (newUnit == Assembly.Units.Meter)
@@ -97,18 +97,18 @@ namespace Assets.Scripts.Model.Assembly
                 }
                 else if (Units == Assembly.Units.MilliMeter)
                 {
-                    return MathUtils.RoundFloat(Value / PublicConstants.MllimeterToMetres, 3);
+                    return MathUtils.RoundFloat(Value * PublicConstants.MllimeterToMetres, 3);
                 }
             }
             else if (newUnit == Assembly.Units.MilliMeter)
             {
                 if (Units == Assembly.Units.Inches)
                 {
-                    return MathUtils.RoundFloat(Value * PublicConstants.MllimeterToInches, 3);
+                    return MathUtils.RoundFloat(Value / PublicConstants.MllimeterToInches, 3);
                 }
                 else if (Units == Assembly.Units.Meter)
                 {
-                    return MathUtils.RoundFloat(Value * PublicConstants.MllimeterToMetres, 3);
+                    return MathUtils.RoundFloat(Value / PublicConstants.MllimeterToMetres, 3);
                 }
             }
 

@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Threading.Tasks;
+using Assets.Scripts.Common;
+using Assets.Scripts.Controller.Context;
+using Assets.Scripts.Model.Mechanisms;
+using Assets.Scripts.Model.Presenters;
+using Assets.Scripts.Serialization.MechanismData;
+using UnityEngine;
+using Xunit;
+
+public class MechanismTests
+{
+    /// <summary>
+    /// The add-mechanism menu lists PublicConstants.MechanismTypeNames (and the composite end effector); picking an item
+    /// creates the mechanism by its type, gives it a presenter and adds it to the assembly (MainSceneController.AddMechanism;
+    /// the menu reaches the scene through UIContext.MainScene, whose name is hidden, so the steps run here directly).
+    /// </summary>
+    [Fact]
+    public void EveryTypeTheAddMenuOffersIsCreatedAndAdded()
+    {
+        Assert.NotNull(Host.Scene);
+        Host.Reset();
+        var axes = new Dictionary<Type, int>
+        {
+            { typeof(Robot6Axes), 6 }, { typeof(Robot6AxesHeavyDuty), 8 }, { typeof(Cobot6Axes), 6 }, { typeof(RobotOnLinearAxis), 6 },
+            { typeof(Rail1LinearAxis), 1 }, { typeof(Rail2LinearAxes), 2 }, { typeof(Delta), 6 }, { typeof(RotaryTable1Axis), 1 },
+            { typeof(RotaryTable2Axes), 2 }, { typeof(OppositeRotaryTable2Axes), 2 }, { typeof(PanAndTilt), 2 }, { typeof(FixedObject), 0 },
+            { typeof(FixedTable), 0 }, { typeof(EndEffector), 0 }, { typeof(CompositeEndEffector), 1 }, { typeof(MachineOnLinearAxis), 1 },
+            { typeof(MillingMachine), 0 }, { typeof(SwissType2FBMachine), 0 },
+        };
+        var offered = PublicConstants.MechanismTypeNames.Select(t => t.Item2).Concat(new[] { typeof(CompositeEndEffector) }).Distinct().ToList();
+        Assert.Equal(axes.Keys.OrderBy(t => t.Name), offered.OrderBy(t => t.Name));
+        foreach (var type in offered)
+        {
+            var mechanism = Mechanism.CreateMechanism(type);
+            Host.Scene.Mechanisms.Add(Host.Present(mechanism));
+            AssemblyContext.Assembly.AddMechanism(mechanism);
+            Assert.True(AssemblyContext.Assembly.Mechanisms.Contains(mechanism), type.Name);
+            Assert.True(axes[type] == mechanism.GetAxesCount(), type.Name + " axes " + mechanism.GetAxesCount());
+        }
+        Assert.Empty(Host.Errors);
+    }
+
+    /// <summary>Saves a mechanism as a library package (MechanismDataSerializer), with the thread dispatcher run as the engine's frames would.</summary>
+    internal static async Task<string> SavePackage(Mechanism mechanism, string folder)
+    {
+        var zip = Path.Combine(folder, mechanism.GUID + MechanismsLibraryContext.Instance.SerializedMechanismExt);
+        var saving = MechanismDataSerializer.SerializeMechanism(Host.Present(mechanism), zip);
+        while (!saving.IsCompleted)
+        {
+            ThreadDispatcher.Instance.gameObject.SendMessage("Update");
+            await Task.Delay(5);
+        }
+        Assert.True(saving.Result, string.Join("\n", Host.Errors));
+        return zip;
+    }
+
+    [Fact]
+    public async Task MechanismPackageIsSavedAndReadBack()
+    {
+        Assert.NotNull(Host.Scene);
+        Host.Reset();
+        var table = Mechanism.CreateMechanism(typeof(RotaryTable2Axes));
+        table.Caption = "Tilting table";
+        var zip = await SavePackage(table, Host.TempFolder());
+
+        using (var archive = ZipFile.OpenRead(zip))
+        {
+            var names = archive.Entries.Select(e => e.FullName).ToList();
+            Assert.Contains(MechanismsLibraryContext.Instance.DescriptionEntryName, names);
+            Assert.Contains(MechanismsLibraryContext.Instance.ParamsEntryName, names);
+            // The preview is the scene's screenshot: the scene is found by a hidden name, so the entry stays empty here.
+            Assert.Contains(MechanismsLibraryContext.Instance.PreviewEntryName, names);
+        }
+        var info = MechanismsLibraryContext.Instance.GetMechanismInfo(zip);
+        Assert.Equal(table.GUID, info.Guid);
+        Assert.Equal(2, info.AxesCount);
+
+        var read = await MechanismDataDeserializer.DeserializeMechanism(zip);
+        Assert.IsType<RotaryTable2Axes>(read);
+        // A loaded mechanism takes a new GUID (Mechanism.InitAfterDeserialization).
+        Assert.Equal("Tilting table", read.Caption);
+        Assert.Equal(table.Nodes.Count, read.Nodes.Count);
+    }
+
+    [Fact]
+    public async Task PackageOutsideItsFileIsNotRead()
+    {
+        Assert.Null(await MechanismDataDeserializer.DeserializeMechanism(Path.Combine(Host.TempFolder(), "missing.mmm")));
+        Assert.Null(MechanismsLibraryContext.Instance.GetMechanismInfo(Path.Combine(Host.TempFolder(), "missing.mmm")));
+    }
+}
