@@ -193,7 +193,7 @@ namespace InpCore.Tests
         public void SetCurrentPostprocessor(string PostFileName) { }
         public void BeginGenerateNC() { }
         public void EndGenerateNC() { }
-        public int GetProcessStatus() => 0;
+        public int GetProcessStatus() => 1; // the host's licence status: always a refusal
         public PritaRex.STInpCLDataInterface.IStream GetContainerFileReadStream(string FileName) => null;
     }
 
