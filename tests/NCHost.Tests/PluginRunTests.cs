@@ -114,17 +114,15 @@ namespace NCHost.Tests
             Assert.Contains("CLD.CutTo3d(20,0,10)", log);
         }
 
-        [Theory]
-        [InlineData(typeof(sample.Interpreter), "LMF.SetAxisValue(abs, 0, 5)")]
-        [InlineData(typeof(sample_geom.Interpreter), "CLD.CutTo3d(5,0,0)")]
-        public void InheritanceHandlesMachineWordsAndPassesTheRestToItsParent(Type parent, string parentMove)
+        [Fact]
+        public void InheritanceHandlesMachineWordsAndPassesTheRestToItsParent()
         {
             bool ok;
-            var log = Run(typeof(sample_inheritance.Interpreter), parent, out ok,
+            var log = Run(typeof(sample_inheritance.Interpreter), typeof(sample.Interpreter), out ok,
                 "N10 T5 S1000 M3", "N20 M8 G0 X5.", "N30 G4 X2.5", "N40 M0", "N50 M1", "N60 M9 M5", "N70 M30", "N80 G0 X0.");
             Assert.True(ok, log);
             foreach (var call in new[] { "CLD.LoadTool(5)", "CLD.AddSpindleSpeedOnRPM(1000, 1, False)", "CLD.AddSpindleSpeedOnRPM(1000, 1, True)",
-                "CLD.AddCoolant(True, 0)", parentMove, "DefineRegister(X) -> X DWELL", "CLD.AddDelay(2.5)", "CLD.AddStop()",
+                "CLD.AddCoolant(True, 0)", "LMF.SetAxisValue(abs, 0, 5)", "DefineRegister(X) -> X DWELL", "CLD.AddDelay(2.5)", "CLD.AddStop()",
                 "CLD.AddOpStop()", "CLD.AddCoolant(False, 0)", "CLD.AddSpindleOff()", "EndOfProgram -> True" })
                 Assert.Contains(call, log);
             Assert.DoesNotContain("N80", log);

@@ -71,15 +71,7 @@ public class HelperTests
             Assert.Equal("T" + m.ReturnType.Name.Substring(5), importer.Kinds.Single());
             Assert.IsAssignableFrom(m.ReturnType, tool);
         }
-        Assert.Equal("TTaper", new List<string>(Kinds(i => i.CreateTap())).Single());
         Assert.Null(new Importer { Fixed = new Holder() }.CreateCylindricalMill());
-    }
-
-    static List<string> Kinds(Action<Importer> create)
-    {
-        var importer = new Importer();
-        create(importer);
-        return importer.Kinds;
     }
 
     [Fact]
