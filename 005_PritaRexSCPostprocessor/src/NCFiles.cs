@@ -138,9 +138,6 @@ namespace PritaRex.SCPostprocessor
         /// <summary> Owner given to new NC files that name none </summary>
         public INCFileOwner DefaultNCFilesOwner { get; set; }
 
-        public int FileCount { get { return fFiles.Count; } }
-        public TNCFile this[int Index] { get { return fFiles[Index]; } }
-
         internal void AddFile(TNCFile file) { fFiles.Add(file); }
 
         public void Flush()

@@ -101,7 +101,7 @@ namespace PritaRex.InpCore
           case TST_InpCLDFileType.fttOperation:
             return CLDFileType.TechOperation;            
         }
-        // File types with no mapping are reported as None.
+        // File types with no mapping are reported as Unknown.
         return CLDFileType.Unknown;
       }
     }

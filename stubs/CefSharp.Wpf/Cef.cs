@@ -1,5 +1,5 @@
 // Stand-in for CefSharp's Cef, CefSettings, LogSeverity and LoadingStateChangedEventArgs (the
-// CefSharp package is not served). No Chromium runs: the settings are only kept.
+// CefSharp package is not served). No Chromium runs: the settings are not used.
 using System;
 using System.Collections.Generic;
 
@@ -8,10 +8,6 @@ namespace CefSharp
     public enum LogSeverity
     {
         Default,
-        Verbose,
-        Info,
-        Warning,
-        Error,
         Disable
     }
 
@@ -23,13 +19,8 @@ namespace CefSharp
 
     public static class Cef
     {
-        public static bool IsInitialized { get; private set; }
-        public static CefSettings Settings { get; private set; }
-
         public static bool Initialize(CefSettings settings)
         {
-            Settings = settings;
-            IsInitialized = true;
             return true;
         }
     }

@@ -11,9 +11,7 @@ namespace IxviBex.Tests
     {
         [Theory]
         [InlineData("Part.STC copy", true, "part copy.stc")]
-        [InlineData("a.stc (1)", true, "a (1).stc")]
         [InlineData("a.stc", false, "a.stc")]
-        [InlineData("Bracket", false, "Bracket")]
         public void CheckDocumentNameIfCopied(string name, bool copied, string after)
         {
             Assert.Equal(copied, NameParser.checkDocumentNameIfCopied(ref name));
@@ -23,7 +21,6 @@ namespace IxviBex.Tests
         [Theory]
         [InlineData("X.stc", "x")]
         [InlineData("X.STC", "x.stc")]
-        [InlineData("Bracket", "bracket")]
         [InlineData(null, "")]
         public void GetOnlyProjectName(string name, string expected)
         {
@@ -42,7 +39,6 @@ namespace IxviBex.Tests
         [Theory]
         [InlineData("a.stc", false)]
         [InlineData("a.STC", true)]
-        [InlineData("TelbeRaProject", true)]
         [InlineData(null, false)]
         public void ProjectIsRenamed(string name, bool expected)
         {

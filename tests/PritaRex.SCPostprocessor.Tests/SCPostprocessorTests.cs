@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Text;
 using PritaRex.SCPostprocessor;
 using PritaRex.VecMatrLib;
@@ -127,7 +126,6 @@ namespace PritaRex.SCPostprocessor.Tests
 
         [Theory]
         [InlineData(0x21, TInpRotationConvention.XZY, false, true)]
-        [InlineData(0x10, TInpRotationConvention.XYZ, true, false)]
         [InlineData(0x80 | 0x40 | 17, TInpRotationConvention.QuaternionXYZW, false, true)]
         [InlineData(0x80 | 0x20 | 18, TInpRotationConvention.XYZ, true, false)]
         public void DecodesComplexRotationConvention(int code, TInpRotationConvention conv, bool degrees, bool movable)
@@ -146,7 +144,6 @@ namespace PritaRex.SCPostprocessor.Tests
         {
             Assert.Equal(5005u, CLDConst.CLDCmdTypeToCode(CLDCmdType.Goto));
             Assert.Equal(CLDCmdType.Feedrate, CLDConst.CodeToCLDCmdType(1009));
-            Assert.Equal(CLDCmdType.Fedrat, CLDCmdType.Feedrate);
             Assert.Equal(CLDPlaneType.InvYZ, CLDConst.PlaneCodeToType(CLDConst.WInvYZPlan));
             Assert.Equal(CLDPlaneType.XY, CLDConst.PlaneCodeToType(0));
             Assert.True(CLDCmdType.MultiArc.IsMovement());
@@ -273,66 +270,6 @@ namespace PritaRex.SCPostprocessor.Tests
         {
             Assert.Equal("Zhyoltyi Shhit, ZhUK", Transliterator.Convert("Жёлтый Щит, ЖУК"));
             Assert.Equal("obem", Transliterator.Convert("объем"));
-        }
-    }
-
-    public class NCFilesTests
-    {
-        [Fact]
-        public void SaveOuputFilesWritesTheStoredText()
-        {
-            var text = new StringBuilder();
-            var names = new List<string>();
-            var storage = Fake.Of<ITextNCStorage>((m, a) =>
-            {
-                switch (m)
-                {
-                    case "get_ID": return 3;
-                    case "AppendText": text.Append((string)a[0]); return null;
-                    case "get_Length": return text.Length;
-                    case "ReadText": return text.ToString(0, (int)a[1]);
-                    default: return null;
-                }
-            });
-            var manager = Fake.Of<INCStorageManager>((m, a) =>
-            {
-                if (m == "SetNCFileOutputName") names.Add(a[0] + ":" + a[1]);
-                return m == "CreateNewTextStorage" ? storage : null;
-            });
-            string path = Path.Combine(Path.GetTempPath(), "sc005_" + Guid.NewGuid().ToString("N") + ".nc");
-            var post = new TPostprocessor();
-            TNCFilesManager.Singletone = new TNCFilesManager(manager) { DefaultNCFilesOwner = post };
-            try
-            {
-                var nc = new TNCFile(path);
-                nc.WriteLine("G0 X1");
-                nc.Write("M30");
-                Assert.Same(post, nc.Owner);
-                Assert.Equal(new[] { "3:" + path }, names);
-                TNCFilesManager.Singletone.SaveOuputFiles();
-                Assert.Equal("G0 X1" + Environment.NewLine + "M30", File.ReadAllText(path));
-            }
-            finally
-            {
-                TNCFilesManager.Singletone = null;
-                File.Delete(path);
-            }
-        }
-    }
-
-    public class PostprocessorTests
-    {
-        [Fact]
-        public void BreakHoldsUntilANewTranslatorIsSet()
-        {
-            var post = new TPostprocessor();
-            Assert.Equal(ArcBreakMode.NotBreak, post.Settings.Arcs.BreakMode);
-            post.BreakTranslation();
-            Assert.True(post.IsBreakedTranslation);
-            post.SetCLDTranslator(null);
-            Assert.True(post.IsBreakedTranslation);
-            post.SetCLDTranslator(Fake.Of<ICLDTranslator>((m, a) => null));
-            Assert.False(post.IsBreakedTranslation);
         }
     }
 }

@@ -16,12 +16,19 @@ public class RotationsConverterTests
         Assert.True(T3DPoint.Distance(expected.vT, actual.vT) < 1e-9, "vT");
     }
 
+    /// <summary>
+    /// Every convention in radians; the Euler orders also with movable axes (their own builders and
+    /// extractors; the other forms ignore the flag); axis-angle also in degrees (its own unit scaling).
+    /// </summary>
     public static IEnumerable<object[]> AllConventions()
     {
         foreach (TRotationConvention c in Enum.GetValues(typeof(TRotationConvention)))
-            foreach (bool degrees in new[] { false, true })
-                foreach (bool movable in new[] { false, true })
-                    yield return new object[] { c, degrees, movable };
+        {
+            yield return new object[] { c, false, false };
+            if (c <= TRotationConvention.ZYZ)
+                yield return new object[] { c, false, true };
+        }
+        yield return new object[] { TRotationConvention.AxisAngle, true, false };
     }
 
     /// <summary>

@@ -116,12 +116,13 @@ namespace IxviBex.common
         }
 
         /// <summary>
-        /// Parts beyond the word count are ignored; missing or empty parts keep the English text.
+        /// The reply must hold at least as many "[@]"-separated parts as there are words, in the
+        /// same order. Extra parts are ignored. An empty part keeps the English text.
         /// </summary>
         private static void separationPhrazes(List<LocalizableWord> list, string translatedString)
         {
-            string[] translated = (translatedString ?? "").Split(new String[] { "[@]" }, StringSplitOptions.None);
-            for (int index = 0; index < list.Count && index < translated.Length; index++)
+            string[] translated = translatedString.Split(new String[] { "[@]" }, StringSplitOptions.None);
+            for (int index = 0; index < list.Count; index++)
             {
                 list[index].Translation = translated[index];
             }

@@ -42,14 +42,11 @@ namespace OnshapeWPF.Api.Client.Model
     /// </summary>
     public class OnshapeThumbnailInfo
     {
-        public string id { get; set; }
         public List<OnshapeThumbnail> sizes { get; set; } = new List<OnshapeThumbnail>();
     }
 
     public class OnshapeThumbnail
     {
         public string size { get; set; }
-        public string href { get; set; }
-        public string mediaType { get; set; }
     }
 }

@@ -11,7 +11,6 @@ namespace OnshapeWPF.Api.Client.Model
         public string id { get; set; }
         public string name { get; set; }
         public string elementType { get; set; }
-        public string dataType { get; set; }
         public string documentId { get; set; }
         public string documentName { get; set; }
 

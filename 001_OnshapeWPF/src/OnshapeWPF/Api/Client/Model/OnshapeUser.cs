@@ -5,7 +5,6 @@ namespace OnshapeWPF.Api.Client.Model
     /// </summary>
     public class OnshapeUser
     {
-        public string id { get; set; }
         public string name { get; set; }
     }
 }
