@@ -27,16 +27,6 @@ namespace System.Threading.Tasks
             return Task.Run(function, cancellationToken);
         }
 
-        public static Task Run(Func<Task> function)
-        {
-            return Task.Run(function);
-        }
-
-        public static Task<TResult> Run<TResult>(Func<Task<TResult>> function)
-        {
-            return Task.Run(function);
-        }
-
         public static Task<TResult> Run<TResult>(Func<Task<TResult>> function, CancellationToken cancellationToken)
         {
             return Task.Run(function, cancellationToken);
@@ -50,16 +40,6 @@ namespace System.Threading.Tasks
         public static Task Delay(int millisecondsDelay)
         {
             return Task.Delay(millisecondsDelay);
-        }
-
-        public static Task Delay(int millisecondsDelay, CancellationToken cancellationToken)
-        {
-            return Task.Delay(millisecondsDelay, cancellationToken);
-        }
-
-        public static Task Delay(TimeSpan delay)
-        {
-            return Task.Delay(delay);
         }
 
         public static Task Delay(TimeSpan delay, CancellationToken cancellationToken)

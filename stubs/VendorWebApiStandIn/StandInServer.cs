@@ -117,7 +117,6 @@ namespace VendorWebApiStandIn
         public void Start(int port)
         {
             Directory.CreateDirectory(DataFolder);
-            LoadStoredUploads();
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener = new HttpListener();
             listener.Prefixes.Add(BaseUrl);
@@ -279,38 +278,6 @@ namespace VendorWebApiStandIn
             using (var md5 = MD5.Create())
             using (var stream = File.OpenRead(upload.StoredPath))
                 upload.Hash = BitConverter.ToString(md5.ComputeHash(stream)).Replace("-", "").ToLowerInvariant();
-        }
-
-        /// <summary>Uploads kept in DataFolder by an earlier run.</summary>
-        private void LoadStoredUploads()
-        {
-            lock (sync)
-            {
-                StoredUploads.Clear();
-                foreach (var fieldsFile in Directory.GetFiles(DataFolder, "fields.json", SearchOption.AllDirectories))
-                {
-                    var folder = Path.GetDirectoryName(fieldsFile);
-                    long id;
-                    var file = Directory.GetFiles(folder).FirstOrDefault(f => Path.GetFileName(f) != "fields.json");
-                    if (!long.TryParse(Path.GetFileName(folder), out id) || file == null) continue;
-                    var upload = new StoredUpload
-                    {
-                        Id = id,
-                        Endpoint = Path.GetFileName(Path.GetDirectoryName(folder)),
-                        Fields = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(fieldsFile, Encoding.UTF8)),
-                        FileName = Path.GetFileName(file),
-                        StoredPath = file
-                    };
-                    Describe(upload);
-                    StoredUploads.Add(upload);
-                }
-                lastId = Math.Max(lastId, StoredUploads.Select(u => u.Id).DefaultIfEmpty(0).Max());
-                foreach (var json in Directory.GetFiles(DataFolder, "*.json", SearchOption.AllDirectories))
-                {
-                    long id;
-                    if (long.TryParse(Path.GetFileNameWithoutExtension(json), out id)) lastId = Math.Max(lastId, id);
-                }
-            }
         }
 
         /// <summary>

@@ -186,7 +186,7 @@ namespace LicenseManagerGUI.Tests
             string file = Path.Combine(folder, "Stregister_1.stj");
             File.WriteAllText(file, "licence");
             Assert.Null(DornezoLMConnector.GetCAMLicenseFromFile(file, new User()));
-            Assert.Empty(DornezoLMConnector.FindAllLics());
+            Assert.Empty(DornezoLMConnector.FindCAMLics());
             Assert.Empty(DornezoLMConnector.CollectDongleInfo());
             Assert.Equal("", DornezoLMConnector.GenerateCMcode());
             Assert.False(DornezoLMConnector.SetActiveLicense(file));

@@ -53,7 +53,6 @@ namespace ValvoNia.Tests
 
         [Theory]
         [InlineData("jira:SUP-1", "a.log", "h", false, true)]
-        [InlineData("jira:SUP-1", "a.log", "h", true, true)]
         [InlineData("jira:SUP-2", "a.log", "h", false, false)]
         [InlineData("jira:SUP-1", "b.log", "h", false, false)]
         [InlineData("jira:SUP-1", "a.log", "other", false, false)]

@@ -44,7 +44,6 @@ namespace LicenseManagerLocalizer.Properties
         public static string Menu_Help { get { return Get("Menu_Help"); } }
         public static string Menu_LicenseManager { get { return Get("Menu_LicenseManager"); } }
         public static string MsgActivLicError { get { return Get("MsgActivLicError"); } }
-        public static string MsgActivatingLic { get { return Get("MsgActivatingLic"); } }
         public static string MsgAwaitDealerApproval { get { return Get("MsgAwaitDealerApproval"); } }
         public static string MsgCheckAndEditServerInfo { get { return Get("MsgCheckAndEditServerInfo"); } }
         public static string MsgCheckForNewLics { get { return Get("MsgCheckForNewLics"); } }
@@ -60,13 +59,11 @@ namespace LicenseManagerLocalizer.Properties
         public static string MsgEnterSupportMessage { get { return Get("MsgEnterSupportMessage"); } }
         public static string MsgEnterVaidEmail { get { return Get("MsgEnterVaidEmail"); } }
         public static string MsgFindedServer { get { return Get("MsgFindedServer"); } }
-        public static string MsgGetSubUpdatedLicenses { get { return Get("MsgGetSubUpdatedLicenses"); } }
         public static string MsgHelpSended { get { return Get("MsgHelpSended"); } }
         public static string MsgIncorrectActivationCode { get { return Get("MsgIncorrectActivationCode"); } }
         public static string MsgInvalidFile { get { return Get("MsgInvalidFile"); } }
         public static string MsgLicNotActivated { get { return Get("MsgLicNotActivated"); } }
         public static string MsgLicNotAwailableInThicPC { get { return Get("MsgLicNotAwailableInThicPC"); } }
-        public static string MsgLoadAwailableLic { get { return Get("MsgLoadAwailableLic"); } }
         public static string MsgMustBeAuthorized { get { return Get("MsgMustBeAuthorized"); } }
         public static string MsgMustEnterEmail { get { return Get("MsgMustEnterEmail"); } }
         public static string MsgMustRestartCAM { get { return Get("MsgMustRestartCAM"); } }
@@ -78,7 +75,6 @@ namespace LicenseManagerLocalizer.Properties
         public static string MsgPay { get { return Get("MsgPay"); } }
         public static string MsgPleaseAwait { get { return Get("MsgPleaseAwait"); } }
         public static string MsgRestartingCAM { get { return Get("MsgRestartingCAM"); } }
-        public static string MsgSearchLic { get { return Get("MsgSearchLic"); } }
         public static string MsgSelectLicFile { get { return Get("MsgSelectLicFile"); } }
         public static string MsgServerIsWorking { get { return Get("MsgServerIsWorking"); } }
         public static string MsgServerNotFinded { get { return Get("MsgServerNotFinded"); } }

@@ -153,11 +153,6 @@ namespace LicenseManagerLib.Controller.NativeConnector
             return Find(1);
         }
 
-        public static List<LocalLicense> FindAllLics()
-        {
-            return Find(0);
-        }
-
         /// <summary>This PC's machine code for an offline licence request; "" without the DLL.</summary>
         public static string GenerateCMcode()
         {

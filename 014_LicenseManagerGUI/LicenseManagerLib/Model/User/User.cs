@@ -42,7 +42,6 @@ namespace LicenseManagerLib.Model.User
         public bool IsAuthorized { get; set; }
         public bool IsAdmin { get; set; }
         public bool IsDealer { get; set; }
-        public bool IsSocialLinked { get; set; }
         /// <summary>The dongle whose user signed in ("dongle:" + its id as password); null otherwise.</summary>
         public Dongle.Dongle AuthorizedUserDongle { get; set; }
         public bool IsAuthorizedByDongle { get; set; }
