@@ -1,6 +1,6 @@
 // Stand-in for Unity's Localization package (UnityEngine.Localization, .Settings, .Tables, .Components) and the async handle of
-// its resource manager. String tables live in memory: the project ships no translation files, so a table holds only what is
-// added to it, and a key with no entry resolves to the key itself.
+// its resource manager. String tables live in memory and stay empty: the project ships no translation files, so a key resolves
+// to the key itself.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,17 +12,12 @@ using UnityEngine.ResourceManagement.AsyncOperations;
 
 namespace UnityEngine.ResourceManagement.AsyncOperations
 {
-    public enum AsyncOperationStatus { None, Succeeded, Failed }
     // Every operation here completes at once; Completed handlers run as soon as they are added.
     public struct AsyncOperationHandle<TObject>
     {
         public AsyncOperationHandle(TObject result) { Result = result; }
         public TObject Result { get; }
         public bool IsDone => true;
-        public float PercentComplete => 1f;
-        public AsyncOperationStatus Status => AsyncOperationStatus.Succeeded;
-        public System.Threading.Tasks.Task<TObject> Task => System.Threading.Tasks.Task.FromResult(Result);
-        public TObject WaitForCompletion() => Result;
         public event Action<AsyncOperationHandle<TObject>> Completed { add => value(this); remove { } }
     }
 }
@@ -47,7 +42,6 @@ namespace UnityEngine.Localization
     public class Locale : ScriptableObject
     {
         public LocaleIdentifier Identifier { get; set; }
-        public string LocaleName => Identifier.CultureInfo?.EnglishName ?? Identifier.Code;
         public static Locale CreateLocale(LocaleIdentifier id) => new Locale { Identifier = id, name = id.Code };
     }
 
@@ -64,7 +58,6 @@ namespace UnityEngine.Localization
         public void SetReference(TableReference table, TableEntryReference entry) { TableReference = table; TableEntryReference = entry; RefreshString(); }
         public AsyncOperationHandle<string> GetLocalizedString() => new AsyncOperationHandle<string>(Resolve(Arguments?.ToArray()));
         public AsyncOperationHandle<string> GetLocalizedString(params object[] arguments) => new AsyncOperationHandle<string>(Resolve(arguments));
-        public AsyncOperationHandle<string> GetLocalizedStringAsync() => GetLocalizedString();
         private string Resolve(object[] args) => LocalizationSettings.StringDatabase.GetLocalizedString(TableReference, TableEntryReference, args);
         public event ChangeHandler StringChanged
         {
@@ -79,7 +72,6 @@ namespace UnityEngine.Localization
     {
         public TableReference TableReference { get; set; }
         public TableEntryReference TableEntryReference { get; set; }
-        public AsyncOperationHandle<T> LoadAssetAsync() => new AsyncOperationHandle<T>(null);
     }
     public class LocalizedSprite : LocalizedAsset<Sprite> { }
 }
@@ -110,7 +102,6 @@ namespace UnityEngine.Localization.Tables
     {
         public string Key { get; internal set; }
         public long KeyId { get; internal set; }
-        public string LocalizedValue => Value;
         public string Value { get; set; }
     }
     public class StringTableEntry : TableEntry
@@ -132,11 +123,6 @@ namespace UnityEngine.Localization.Tables
         public TEntry GetEntry(string key) => m_Entries.Values.FirstOrDefault(e => e.Key == key);
         public TEntry GetEntry(long keyId) => m_Entries.TryGetValue(keyId, out var e) ? e : null;
         public TEntry GetEntryFromReference(TableEntryReference r) => r.ReferenceType == TableEntryReference.Type.Id ? GetEntry(r.KeyId) : GetEntry(r.Key);
-        public TEntry AddEntry(string key, string localized)
-        {
-            var e = GetEntry(key) ?? new TEntry { Key = key, KeyId = m_Entries.Count + 1 };
-            e.Value = localized; m_Entries[e.KeyId] = e; return e;
-        }
     }
     public class StringTable : DetailedLocalizationTable<StringTableEntry> { }
 }
@@ -168,8 +154,6 @@ namespace UnityEngine.Localization.Settings
                 e = GetTable(table, LocalizationSettings.AvailableLocales.Locales.FirstOrDefault()).GetEntry(entry.KeyId) is StringTableEntry d ? GetTable(table, locale).GetEntry(d.Key) ?? d : null;
             return e != null ? e.GetLocalizedString(arguments) : entry.ToString();
         }
-        public AsyncOperationHandle<string> GetLocalizedStringAsync(TableReference table, TableEntryReference entry, object[] arguments = null)
-            => new AsyncOperationHandle<string>(GetLocalizedString(table, entry, arguments));
     }
 
     public static class LocalizationSettings
@@ -185,7 +169,6 @@ namespace UnityEngine.Localization.Settings
             get => s_Selected ?? (s_Selected = AvailableLocales.Locales.FirstOrDefault());
             set { if (s_Selected == value) return; s_Selected = value; SelectedLocaleChanged?.Invoke(value); }
         }
-        public static AsyncOperationHandle<Locale> SelectedLocaleAsync => new AsyncOperationHandle<Locale>(SelectedLocale);
     }
 }
 
@@ -204,6 +187,5 @@ namespace UnityEngine.Localization.Components
         }
         private void Update(string value) => OnUpdateString.Invoke(value);
         public void RefreshString() => m_StringReference?.RefreshString();
-        public void SetEntry(string entryName) => m_StringReference.SetReference(m_StringReference.TableReference, entryName);
     }
 }

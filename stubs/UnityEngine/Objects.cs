@@ -15,7 +15,6 @@ namespace UnityEngine
         private readonly int m_Id = ++s_NextId;
         internal bool m_Destroyed;
         public virtual string name { get; set; }
-        public HideFlags hideFlags { get; set; }
         public int GetInstanceID() => m_Id;
         public override string ToString() => name;
         public override int GetHashCode() => m_Id;
@@ -39,7 +38,6 @@ namespace UnityEngine
             else if (obj is Component c) { c.gameObject?.m_Components.Remove(c); c.m_Destroyed = true; }
             else obj.m_Destroyed = true;
         }
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false);
@@ -66,13 +64,9 @@ namespace UnityEngine
             var o = (Object)original.MemberwiseClone(); o.name = original.name + "(Clone)"; return o;
         }
 
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object
-            => GameObject.s_All.Where(g => g.activeInHierarchy).SelectMany(g => g.m_Components).OfType<T>().ToArray();
         internal Object ShallowCopy() => (Object)MemberwiseClone();
     }
 
-    [Flags] public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
 
     public sealed class GameObject : Object
     {
@@ -94,7 +88,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
-        public bool isStatic { get; set; }
         public bool CompareTag(string t) => tag == t;
         public bool activeSelf => m_Active;
         public bool activeInHierarchy => m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -146,7 +139,6 @@ namespace UnityEngine
             return s_All.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
         public static GameObject FindWithTag(string tag) => s_All.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => s_All.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
@@ -180,7 +172,7 @@ namespace UnityEngine
         }
     }
 
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Sphere, Capsule }
     public enum Space { World, Self }
     public enum SnapAxis { None = 0, X = 1, Y = 2, Z = 4, All = 7 }
 
@@ -213,23 +205,12 @@ namespace UnityEngine
             get => m_Enabled;
             set { if (m_Enabled == value) return; m_Enabled = value; (this as MonoBehaviour)?.SendLifecycle(value ? "OnEnable" : "OnDisable"); }
         }
-        public bool isActiveAndEnabled => m_Enabled && gameObject.activeInHierarchy;
     }
 
     public class YieldInstruction { }
     public sealed class Coroutine : YieldInstruction { internal IEnumerator Routine; }
     public sealed class WaitForSeconds : YieldInstruction { public WaitForSeconds(float seconds) { } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public class CustomYieldInstruction : IEnumerator
-    {
-        public virtual bool keepWaiting => false;
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction { private readonly Func<bool> p; public WaitUntil(Func<bool> predicate) { p = predicate; } public override bool keepWaiting => !p(); }
-    public sealed class WaitWhile : CustomYieldInstruction { private readonly Func<bool> p; public WaitWhile(Func<bool> predicate) { p = predicate; } public override bool keepWaiting => p(); }
 
     // The host calls a behaviour's messages (Awake, OnEnable, Start, Update...); with no engine loop here, whoever plays the host calls them.
     public class MonoBehaviour : Behaviour
@@ -239,23 +220,7 @@ namespace UnityEngine
             => GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null)?.Invoke(this, null);
         public Coroutine StartCoroutine(IEnumerator routine) { var c = new Coroutine { Routine = routine }; m_Coroutines.Add(c); return c; }
         public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
-        public void StopCoroutine(Coroutine routine) => m_Coroutines.Remove(routine);
-        public void StopCoroutine(IEnumerator routine) => m_Coroutines.RemoveAll(c => c.Routine == routine);
-        public void StopAllCoroutines() => m_Coroutines.Clear();
-        // Steps every started coroutine once (one frame); a nested IEnumerator is run through.
-        public void StepCoroutines()
-        {
-            foreach (var c in m_Coroutines.ToList())
-                if (!c.Routine.MoveNext()) m_Coroutines.Remove(c);
-                else if (c.Routine.Current is IEnumerator inner) while (inner.MoveNext()) { }
-        }
         public void Invoke(string methodName, float time) => SendLifecycle(methodName);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => SendLifecycle(methodName);
-        public void CancelInvoke() { }
-        public void CancelInvoke(string methodName) { }
-        public bool IsInvoking(string methodName) => false;
-        public static void print(object message) => Debug.Log(message);
-        public bool useGUILayout { get; set; }
     }
 
     public class ScriptableObject : Object
@@ -277,9 +242,7 @@ namespace UnityEngine
         }
 
         public Transform parent { get => m_Parent; set => SetParent(value); }
-        public Transform root => m_Parent == null ? this : m_Parent.root;
         public int childCount => m_Children.Count;
-        public bool hasChanged { get; set; }
         public Transform GetChild(int index) => m_Children[index];
         public IEnumerator GetEnumerator() => m_Children.ToList().GetEnumerator();
         public void SetParent(Transform p) => SetParent(p, true);
@@ -305,8 +268,6 @@ namespace UnityEngine
             var l = m_Parent.m_Children; l.Remove(this); l.Insert(Math.Max(0, Math.Min(index, l.Count)), this);
         }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void DetachChildren() { foreach (var c in m_Children.ToList()) c.SetParent(null); }
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
         public Transform Find(string n)
         {
@@ -342,14 +303,10 @@ namespace UnityEngine
         public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
         public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
-        public void GetPositionAndRotation(out Vector3 p, out Quaternion r) { p = position; r = rotation; }
-        public void SetLocalPositionAndRotation(Vector3 p, Quaternion r) { localPosition = p; localRotation = r; }
 
         public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint3x4(p);
         public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
-        public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4(p);
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
         public Vector3 TransformVector(Vector3 v) => localToWorldMatrix.MultiplyVector(v);
         public Vector3 InverseTransformVector(Vector3 v) => worldToLocalMatrix.MultiplyVector(v);
         public void Translate(Vector3 t) => Translate(t, Space.Self);
@@ -386,7 +343,6 @@ namespace UnityEngine
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
         public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Vector3 anchoredPosition3D { get => localPosition; set => localPosition = value; }
         public Vector2 offsetMin
         {
             get => anchoredPosition - Vector2.Scale(sizeDelta, pivot);
@@ -404,13 +360,6 @@ namespace UnityEngine
             corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin)); corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
             corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax)); corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
         }
-        public void GetLocalCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = new Vector3(r.xMin, r.yMin); corners[1] = new Vector3(r.xMin, r.yMax); corners[2] = new Vector3(r.xMax, r.yMax); corners[3] = new Vector3(r.xMax, r.yMin);
-        }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size) { var s = sizeDelta; s[(int)axis] = size; sizeDelta = s; }
-        public enum Axis { Horizontal, Vertical }
     }
 
 
@@ -422,7 +371,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name => "Main";
-        public bool IsValid() => true;
         public GameObject[] GetRootGameObjects() => GameObject.s_All.Where(g => g.transform.parent == null).ToArray();
     }
 }
@@ -433,15 +381,11 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isEditor => false;
-        public static bool isPlaying => true;
         public static string dataPath { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
         public static string persistentDataPath { get; set; } = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-        public static string streamingAssetsPath => System.IO.Path.Combine(dataPath, "StreamingAssets");
         public static string version { get; set; } = "debug";
-        public static string productName { get; set; } = "";
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
         public static event Func<bool> wantsToQuit;
         public static event Action quitting;
         public static event Action<string, string, LogType> logMessageReceived;
@@ -450,8 +394,7 @@ namespace UnityEngine
         public static void Quit(int exitCode) => Quit();
         internal static void Report(string m, LogType t) => logMessageReceived?.Invoke(m, "", t);
     }
-    public enum RuntimePlatform { WindowsEditor = 7, WindowsPlayer = 2, LinuxPlayer = 13 }
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -462,22 +405,15 @@ namespace UnityEngine
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); Application.Report(message?.ToString(), LogType.Error); }
         public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception e) { Console.Error.WriteLine(e); Application.Report(e.Message, LogType.Exception); }
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static bool isDebugBuild => false;
     }
 
     public static class Time
     {
         private static readonly System.Diagnostics.Stopwatch s_Clock = System.Diagnostics.Stopwatch.StartNew();
         public static float deltaTime { get; set; } = 1f / 60f;
-        public static float unscaledDeltaTime => deltaTime;
         public static float time => realtimeSinceStartup;
-        public static float unscaledTime => realtimeSinceStartup;
         public static float realtimeSinceStartup => (float)s_Clock.Elapsed.TotalSeconds;
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get; set; }
     }
 
     // Input state: there is no device here; whoever plays the host may set the state.
@@ -485,11 +421,7 @@ namespace UnityEngine
     {
         public static readonly HashSet<KeyCode> KeysHeld = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get; set; }
-        public static Vector2 mouseScrollDelta { get; set; }
-        public static bool anyKey => KeysHeld.Count > 0;
-        public static bool anyKeyDown => false;
         public static float GetAxis(string axisName) => 0f;
-        public static float GetAxisRaw(string axisName) => 0f;
         public static bool GetKey(KeyCode key) => KeysHeld.Contains(key);
         public static bool GetKey(string name) => false;
         public static bool GetKeyDown(KeyCode key) => false;
@@ -498,17 +430,12 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => KeysHeld.Contains(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
-        public static bool GetButtonDown(string name) => false;
     }
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Delete = 127,
-        A = 97, C = 99, D = 100, N = 110, O = 111, S = 115, V = 118, X = 120, Y = 121, Z = 122,
-        KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        F1 = 282, F2 = 283, F5 = 286,
-        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
-        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325,
+        None, Tab, Return, Escape, Space, Delete, Z, KeypadEnter, UpArrow, DownArrow,
+        RightShift, LeftShift, RightControl, LeftControl, LeftAlt, Mouse0, Mouse1, Mouse2,
     }
 
     public static class Screen
@@ -518,18 +445,13 @@ namespace UnityEngine
         public static float dpi { get; set; } = 96f;
         public static bool fullScreen { get; set; }
         public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.Windowed;
-        public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; fullScreen = fullscreen; }
     }
-    public enum CursorMode { Auto, ForceSoftware }
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorMode { Auto }
     public static class Cursor
     {
-        public static Texture2D Current { get; private set; }
-        public static bool visible { get; set; } = true;
-        public static CursorLockMode lockState { get; set; }
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) => Current = texture;
+        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
     }
-    public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
+    public enum FullScreenMode { Windowed }
 
     public static class QualitySettings
     {
@@ -537,7 +459,6 @@ namespace UnityEngine
         public static int GetQualityLevel() => s_Level;
         public static void SetQualityLevel(int index) => s_Level = index;
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) => s_Level = index;
-        public static string[] names { get; } = { "Low", "Medium", "High" };
         public static int antiAliasing { get; set; }
         public static int vSyncCount { get; set; }
     }
@@ -546,11 +467,6 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
         public static void SetInt(string key, int value) => s_Values[key] = value;
-        public static int GetInt(string key, int defaultValue = 0) => s_Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static void SetString(string key, string value) => s_Values[key] = value;
-        public static string GetString(string key, string defaultValue = "") => s_Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => s_Values.ContainsKey(key);
-        public static void Save() { }
     }
 
     // The build's Resources folder: none ships with the scripts, so nothing is found unless registered here.
@@ -560,7 +476,6 @@ namespace UnityEngine
         public static Object Load(string path) => Assets.TryGetValue(path, out var o) ? o : null;
         public static Object Load(string path, Type type) => Load(path) is Object o && type.IsInstanceOfType(o) ? o : null;
         public static T Load<T>(string path) where T : Object => Load(path) as T;
-        public static T[] LoadAll<T>(string path) where T : Object => Assets.Where(k => k.Key.StartsWith(path)).Select(k => k.Value).OfType<T>().ToArray();
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
     /// <summary>A text resource; like the engine's, it prints as its text.</summary>
@@ -572,7 +487,6 @@ namespace UnityEngine
     }
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone => true;
         public float progress => 1f;
         public event Action<AsyncOperation> completed { add => value(this); remove { } }
     }
@@ -583,16 +497,13 @@ namespace UnityEngine
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int NameToLayer(string layerName) => layerName == "Default" ? 0 : layerName == "UI" ? 5 : -1;
-        public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l);
     }
 
     public static class Random
     {
         private static System.Random s_Rng = new System.Random();
-        public static float value => (float)s_Rng.NextDouble();
         public static float Range(float min, float max) => min + (float)s_Rng.NextDouble() * (max - min);
         public static int Range(int min, int max) => s_Rng.Next(min, max);
-        public static void InitState(int seed) => s_Rng = new System.Random(seed);
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
@@ -604,13 +515,9 @@ namespace UnityEngine
     public class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
     public class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
     public class ColorUsageAttribute : PropertyAttribute { public ColorUsageAttribute(bool showAlpha) { } public ColorUsageAttribute(bool showAlpha, bool hdr) { } }
-    public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteAlways : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type t, Type t2) { } }
     [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-    [AttributeUsage(AttributeTargets.Method)] public class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.Method)] public class ContextMenu : Attribute { public ContextMenu(string name) { } }
 }
 
@@ -619,7 +526,5 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static Scene GetActiveScene() => default;
-        public static void LoadScene(string sceneName) { }
-        public static void LoadScene(int index) { }
     }
 }

@@ -8,24 +8,20 @@ using UnityEngine.Rendering;
 
 namespace UnityEngine
 {
-    public enum MeshTopology { Triangles = 0, Quads = 2, Lines = 3, LineStrip = 4, Points = 5 }
+    public enum MeshTopology { Triangles, Lines, LineStrip }
 
     public sealed class Mesh : Object
     {
         private Vector3[] m_Vertices = new Vector3[0], m_Normals = new Vector3[0];
         private Color[] m_Colors = new Color[0];
-        private Vector2[] m_UV = new Vector2[0];
         private readonly List<(int[] Indices, MeshTopology Topology)> m_SubMeshes = new List<(int[], MeshTopology)> { (new int[0], MeshTopology.Triangles) };
         public Mesh() { name = ""; }
         public IndexFormat indexFormat { get; set; }
         public Bounds bounds { get; set; }
-        public bool isReadable => true;
         public int vertexCount => m_Vertices.Length;
         public Vector3[] vertices { get => (Vector3[])m_Vertices.Clone(); set { m_Vertices = (Vector3[])value.Clone(); RecalculateBounds(); } }
         public Vector3[] normals { get => (Vector3[])m_Normals.Clone(); set => m_Normals = (Vector3[])value.Clone(); }
         public Color[] colors { get => (Color[])m_Colors.Clone(); set => m_Colors = (Color[])value.Clone(); }
-        public Color32[] colors32 { get => m_Colors.Select(c => (Color32)c).ToArray(); set => m_Colors = value.Select(c => (Color)c).ToArray(); }
-        public Vector2[] uv { get => (Vector2[])m_UV.Clone(); set => m_UV = (Vector2[])value.Clone(); }
         public int[] triangles
         {
             get => m_SubMeshes.Where(s => s.Topology == MeshTopology.Triangles).SelectMany(s => s.Indices).ToArray();
@@ -43,8 +39,6 @@ namespace UnityEngine
         public void SetColors(List<Color> c) => m_Colors = c.ToArray();
         public void SetColors(Color[] c) => m_Colors = (Color[])c.Clone();
         public void SetColors(List<Color32> c) => m_Colors = c.Select(x => (Color)x).ToArray();
-        public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) m_UV = uvs.ToArray(); }
-        public void GetVertices(List<Vector3> v) { v.Clear(); v.AddRange(m_Vertices); }
         public void SetTriangles(int[] t, int submesh) => SetIndices(t, MeshTopology.Triangles, submesh);
         public void SetTriangles(int[] t, int submesh, bool calculateBounds) => SetIndices(t, MeshTopology.Triangles, submesh);
         public void SetTriangles(List<int> t, int submesh) => SetIndices(t.ToArray(), MeshTopology.Triangles, submesh);
@@ -60,8 +54,7 @@ namespace UnityEngine
         public void SetIndices(List<int> indices, MeshTopology topology, int submesh, bool calculateBounds) => SetIndices(indices.ToArray(), topology, submesh);
         public int[] GetIndices(int submesh) => (int[])m_SubMeshes[submesh].Indices.Clone();
         public int[] GetTriangles(int submesh) => m_SubMeshes[submesh].Topology == MeshTopology.Triangles ? GetIndices(submesh) : new int[0];
-        public MeshTopology GetTopology(int submesh) => m_SubMeshes[submesh].Topology;
-        public void Clear() { m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_Colors = new Color[0]; m_UV = new Vector2[0]; subMeshCount = 1; m_SubMeshes[0] = (new int[0], MeshTopology.Triangles); bounds = default; }
+        public void Clear() { m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_Colors = new Color[0]; subMeshCount = 1; m_SubMeshes[0] = (new int[0], MeshTopology.Triangles); bounds = default; }
         public void RecalculateBounds()
         {
             if (m_Vertices.Length == 0) { bounds = default; return; }
@@ -79,9 +72,6 @@ namespace UnityEngine
                 }
             m_Normals = n.Select(v => v.normalized).ToArray();
         }
-        public void RecalculateTangents() { }
-        public void Optimize() { }
-        public void UploadMeshData(bool markNoLongerReadable) { }
         public void CombineMeshes(CombineInstance[] combine) => CombineMeshes(combine, true, true);
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) => CombineMeshes(combine, mergeSubMeshes, true);
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)
@@ -115,7 +105,6 @@ namespace UnityEngine
     public class Shader : Object
     {
         private static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
-        public static Shader Find(string name) => new Shader { name = name };
         public static int PropertyToID(string name) { if (!s_Ids.TryGetValue(name, out var id)) s_Ids[name] = id = s_Ids.Count + 1; return id; }
     }
 
@@ -127,34 +116,23 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => m_Props.TryGetValue("_MainTex", out var t) ? (Texture)t : null; set => m_Props["_MainTex"] = value; }
-        public bool enableInstancing { get; set; }
-        public bool HasProperty(string name) => m_Props.ContainsKey(name);
         public void SetColor(string name, Color value) => m_Props[name] = value;
         public Color GetColor(string name) => m_Props.TryGetValue(name, out var v) && v is Color c ? c : Color.white;
         public void SetFloat(string name, float value) => m_Props[name] = value;
         public void SetFloat(int id, float value) => m_Props["#" + id] = value;
         public float GetFloat(string name) => m_Props.TryGetValue(name, out var v) && v is float f ? f : 0f;
         public void SetInt(string name, int value) => m_Props[name] = (float)value;
-        public int GetInt(string name) => (int)GetFloat(name);
         public void SetVector(string name, Vector4 value) => m_Props[name] = value;
         public void SetVector(int id, Vector4 value) => m_Props["#" + id] = value;
-        public Vector4 GetVector(string name) => m_Props.TryGetValue(name, out var v) && v is Vector4 x ? x : Vector4.zero;
-        public void SetTexture(string name, Texture value) => m_Props[name] = value;
-        public void EnableKeyword(string k) { }
-        public void DisableKeyword(string k) { }
     }
 
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
+    public enum TextureFormat { RGB24, RGBA32 }
+    public enum FilterMode { Point }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public sealed class Texture2D : Texture
@@ -163,13 +141,7 @@ namespace UnityEngine
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; this.format = format; m_Pixels = new Color32[width * height]; }
         public TextureFormat format { get; private set; }
-        public static Texture2D whiteTexture => new Texture2D(4, 4);
-        public Color32[] GetPixels32() => (Color32[])m_Pixels.Clone();
         public void SetPixels32(Color32[] colors) => m_Pixels = (Color32[])colors.Clone();
-        public Color GetPixel(int x, int y) => m_Pixels[y * width + x];
-        public void SetPixel(int x, int y, Color c) => m_Pixels[y * width + x] = c;
-        public void SetPixels(Color[] colors) => m_Pixels = colors.Select(c => (Color32)c).ToArray();
-        public Color[] GetPixels() => m_Pixels.Select(c => (Color)c).ToArray();
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void ReadPixels(Rect source, int destX, int destY) { }
@@ -182,7 +154,6 @@ namespace UnityEngine
             for (int i = 0; i < m_Pixels.Length; i++) { b[8 + i * 4] = m_Pixels[i].r; b[9 + i * 4] = m_Pixels[i].g; b[10 + i * 4] = m_Pixels[i].b; b[11 + i * 4] = m_Pixels[i].a; }
             return b;
         }
-        public byte[] EncodeToJPG() => EncodeToPNG();
         public bool LoadImage(byte[] data)
         {
             if (data == null || data.Length < 8) return false;
@@ -197,16 +168,11 @@ namespace UnityEngine
     public sealed class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { }
         public RenderTexture(RenderTextureDescriptor desc) : this(desc.width, desc.height, desc.depthBufferBits) { }
         public static RenderTexture active { get; set; }
         public int antiAliasing { get; set; }
-        public bool Create() => true;
         public void Release() { }
-        public static RenderTexture GetTemporary(int width, int height, int depth = 0) => new RenderTexture(width, height, depth);
-        public static void ReleaseTemporary(RenderTexture temp) { }
     }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
 
     public struct RenderTextureDescriptor
     {
@@ -226,7 +192,6 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
     }
 
     public class Renderer : Component
@@ -246,10 +211,8 @@ namespace UnityEngine
         public Material material { get => m_Materials.FirstOrDefault(); set => m_Materials = new[] { value }; }
         public Material sharedMaterial { get => material; set => material = value; }
         public Material[] materials { get => m_Materials; set => m_Materials = value; }
-        public Material[] sharedMaterials { get => m_Materials; set => m_Materials = value; }
         public ShadowCastingMode shadowCastingMode { get; set; }
         public bool receiveShadows { get; set; }
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
         public bool isPartOfStaticBatch => false;
         public int sortingOrder { get; set; }
     }
@@ -268,16 +231,11 @@ namespace UnityEngine
         public int positionCount { get => m_Positions.Length; set => Array.Resize(ref m_Positions, value); }
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
-        public float widthMultiplier { get; set; } = 1f;
-        public Color startColor { get; set; }
-        public Color endColor { get; set; }
-        public bool useWorldSpace { get; set; } = true;
         public bool loop { get; set; }
         public bool generateLightingData { get; set; }
         public Vector3 GetPosition(int index) => m_Positions[index];
         public void SetPosition(int index, Vector3 position) => m_Positions[index] = position;
         public void SetPositions(Vector3[] positions) { if (positions.Length > m_Positions.Length) Array.Resize(ref m_Positions, positions.Length); Array.Copy(positions, m_Positions, positions.Length); }
-        public int GetPositions(Vector3[] positions) { var n = Math.Min(positions.Length, m_Positions.Length); Array.Copy(m_Positions, positions, n); return n; }
         public void Simplify(float tolerance)
         {
             var l = new List<Vector3>(); LineUtility.Simplify(m_Positions.ToList(), tolerance, l); m_Positions = l.ToArray();
@@ -308,13 +266,12 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
         public virtual Bounds bounds => GetComponent<Renderer>()?.bounds ?? new Bounds(transform.position, Vector3.zero);
     }
     public sealed class BoxCollider : Collider { public Vector3 center { get; set; } public Vector3 size { get; set; } = Vector3.one; }
     public sealed class SphereCollider : Collider { public float radius { get; set; } = 0.5f; }
     public sealed class CapsuleCollider : Collider { }
-    public sealed class MeshCollider : Collider { public Mesh sharedMesh { get; set; } public bool convex { get; set; } }
+    public sealed class MeshCollider : Collider { public Mesh sharedMesh { get; set; } }
 
     public struct RaycastHit
     {
@@ -336,7 +293,6 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) => new RaycastHit[0];
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) => new RaycastHit[0];
         public static void SyncTransforms() { }
-        public static bool autoSyncTransforms { get; set; }
     }
 
     public static class GeometryUtility
@@ -358,14 +314,12 @@ namespace UnityEngine
         }
     }
 
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public sealed class Camera : Behaviour
     {
         private static Camera s_Main;
         private readonly List<(CameraEvent, CommandBuffer)> m_Buffers = new List<(CameraEvent, CommandBuffer)>();
         public static Camera main { get => s_Main != null ? s_Main : GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>(); set => s_Main = value; }
-        public static Camera current => main;
         public static event Action<Camera> onPreRender;
         public static event Action<Camera> onPostRender;
         internal static void RaiseRender(Camera c) { onPreRender?.Invoke(c); onPostRender?.Invoke(c); }
@@ -376,8 +330,6 @@ namespace UnityEngine
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; }
-        public int cullingMask { get; set; } = -1;
         public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public Rect pixelRect { get => new Rect(rect.x * pixelWidthFull, rect.y * pixelHeightFull, rect.width * pixelWidthFull, rect.height * pixelHeightFull); set => rect = new Rect(value.x / pixelWidthFull, value.y / pixelHeightFull, value.width / pixelWidthFull, value.height / pixelHeightFull); }
@@ -389,7 +341,6 @@ namespace UnityEngine
         public int scaledPixelHeight => pixelHeight;
         public float aspect => pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight;
         public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1, 1, -1)) * transform.worldToLocalMatrix;
-        public Matrix4x4 cameraToWorldMatrix => worldToCameraMatrix.inverse;
         public Matrix4x4 projectionMatrix
         {
             get => orthographic ? Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane)
@@ -410,45 +361,35 @@ namespace UnityEngine
             return near + dir * ((v.z - nearClipPlane) / (cos == 0 ? 1 : cos));
         }
         public Vector3 ScreenToViewportPoint(Vector3 p) { var r = pixelRect; return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 v) { var r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
         public Vector3 ScreenToWorldPoint(Vector3 p) => ViewportToWorldPoint(ScreenToViewportPoint(p));
         public Ray ScreenPointToRay(Vector3 p)
         {
             var a = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane)); var b = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane + 1));
             return new Ray(a, b - a);
         }
-        public Ray ViewportPointToRay(Vector3 v) => ScreenPointToRay(ViewportToScreenPoint(v));
         public void Render() => RaiseRender(this);
         public void AddCommandBuffer(CameraEvent evt, CommandBuffer buffer) => m_Buffers.Add((evt, buffer));
         public void RemoveCommandBuffer(CameraEvent evt, CommandBuffer buffer) => m_Buffers.Remove((evt, buffer));
-        public CommandBuffer[] GetCommandBuffers(CameraEvent evt) => m_Buffers.Where(b => b.Item1 == evt).Select(b => b.Item2).ToArray();
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
     public sealed class Canvas : Behaviour
     {
         public float scaleFactor { get; set; } = 1f;
-        public RenderMode renderMode { get; set; }
-        public Camera worldCamera { get; set; }
         public int sortingOrder { get; set; }
         public static void ForceUpdateCanvases() { }
     }
     public sealed class Animation : Behaviour
     {
-        public bool Play() => false;
-        public bool Play(string name) => false;
-        public bool isPlaying => false;
     }
-    public sealed class Light : Behaviour { public Color color { get; set; } public float intensity { get; set; } }
 }
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
-    public enum CameraEvent { BeforeDepthTexture, AfterDepthTexture, BeforeForwardOpaque = 4, AfterForwardOpaque, BeforeImageEffectsOpaque, AfterImageEffectsOpaque, BeforeSkybox, AfterSkybox, BeforeForwardAlpha, AfterForwardAlpha, BeforeImageEffects, AfterImageEffects, AfterEverything }
-    public enum BuiltinRenderTextureType { None = 0, CurrentActive = 1, CameraTarget = 2 }
+    public enum ShadowCastingMode { Off, On }
+    public enum CameraEvent { AfterForwardAlpha }
+    public enum BuiltinRenderTextureType { CameraTarget = 1 }
     public enum IndexFormat { UInt16, UInt32 }
-    public enum TextureDimension { Unknown = -1, None = 0, Any = 1, Tex2D = 2, Tex3D = 3, Cube = 4 }
+    public enum TextureDimension { Tex2D }
     public struct RenderTargetIdentifier
     {
         private readonly int m_Id;
@@ -491,7 +432,7 @@ namespace UnityEngine.Rendering
 
 namespace UnityEngine.Experimental.Rendering
 {
-    public enum GraphicsFormat { None = 0, R8_UNorm = 5, R16G16_SNorm = 26, R8G8B8A8_UNorm = 8 }
+    public enum GraphicsFormat { R8_UNorm, R16G16_SNorm }
 }
 
 namespace UnityEngine.Profiling

@@ -10,16 +10,10 @@ using UnityEngine.UI;
 
 namespace TMPro
 {
-    [Flags] public enum FontStyles { Normal = 0, Bold = 1, Italic = 2, Underline = 4, LowerCase = 8, UpperCase = 16, SmallCaps = 32, Strikethrough = 64 }
-    public enum TextAlignmentOptions { TopLeft = 257, Top = 258, TopRight = 260, Left = 513, Center = 514, Right = 516, MidlineLeft = 4097, Midline = 4098, MidlineRight = 4100, BottomLeft = 1025 }
-    public enum TextOverflowModes { Overflow, Ellipsis, Masking, Truncate }
+    [Flags] public enum FontStyles { Normal = 0, Bold = 1, Underline = 2 }
+    public enum TextAlignmentOptions { TopLeft, Center, MidlineLeft }
 
-    public class TMP_TextInfo
-    {
-        public int characterCount;
-        public int lineCount;
-        public int wordCount;
-    }
+    public class TMP_TextInfo { }
 
     public abstract class TMP_Text : MaskableGraphic
     {
@@ -32,11 +26,6 @@ namespace TMPro
         public FontStyles fontStyle { get; set; }
         public TextAlignmentOptions alignment { get; set; } = TextAlignmentOptions.TopLeft;
         public Vector4 margin { get; set; }
-        public bool enableWordWrapping { get; set; } = true;
-        public bool enableAutoSizing { get; set; }
-        public bool richText { get; set; } = true;
-        public TextOverflowModes overflowMode { get; set; }
-        public int maxVisibleCharacters { get; set; } = 99999;
         public TMP_TextInfo textInfo { get; } = new TMP_TextInfo();
         public float preferredWidth => GetPreferredValues(m_Text).x;
         public float preferredHeight => GetPreferredValues(m_Text).y;
@@ -47,15 +36,9 @@ namespace TMPro
             return new Vector2(lines.Max(l => l.Length) * fontSize * GlyphWidth + margin.x + margin.z, lines.Length * fontSize * 1.2f + margin.y + margin.w);
         }
         public Vector2 GetPreferredValues(string t, float width, float height) => GetPreferredValues(t);
-        public void ForceMeshUpdate() => ForceMeshUpdate(false, false);
-        public void ForceMeshUpdate(bool ignoreActiveState, bool forceTextReparsing)
-        {
-            textInfo.characterCount = m_Text.Length; textInfo.lineCount = m_Text.Split('\n').Length;
-            textInfo.wordCount = m_Text.Split(new[] { ' ', '\n', '\t' }, StringSplitOptions.RemoveEmptyEntries).Length;
-        }
+        public void ForceMeshUpdate() { }
     }
     public class TextMeshProUGUI : TMP_Text { }
-    public class TextMeshPro : TMP_Text { }
     public class TMP_SelectionCaret : MaskableGraphic { }
 
     public class TMP_InputField : Selectable
@@ -63,30 +46,18 @@ namespace TMPro
         public class OnChangeEvent : UnityEvent<string> { }
         public class SubmitEvent : UnityEvent<string> { }
         public class SelectionEvent : UnityEvent<string> { }
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
         private string m_Text = "";
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
         public SelectionEvent onSelect { get; set; } = new SelectionEvent();
-        public SelectionEvent onDeselect { get; set; } = new SelectionEvent();
         public TMP_Text textComponent { get; set; }
-        public Graphic placeholder { get; set; }
-        public ContentType contentType { get; set; }
-        public int characterLimit { get; set; }
-        public bool readOnly { get; set; }
         public bool isFocused { get; private set; }
-        public int caretPosition { get; set; }
         public string text
         {
             get => m_Text;
             set { var v = value ?? ""; if (m_Text == v) return; m_Text = v; if (textComponent != null) textComponent.text = v; onValueChanged.Invoke(v); }
         }
-        public void SetTextWithoutNotify(string input) { m_Text = input ?? ""; if (textComponent != null) textComponent.text = m_Text; }
         public override void Select() { base.Select(); isFocused = true; onSelect.Invoke(m_Text); }
-        public void ActivateInputField() => Select();
-        public void DeactivateInputField() { if (!isFocused) return; isFocused = false; onEndEdit.Invoke(m_Text); onDeselect.Invoke(m_Text); }
-        public void ForceLabelUpdate() { }
     }
 
     public class TMP_Dropdown : Selectable
@@ -105,7 +76,6 @@ namespace TMPro
         public List<OptionData> options { get => m_Options; set { m_Options = value; RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
         public TMP_Text captionText { get; set; }
-        public TMP_Text itemText { get; set; }
         public bool IsExpanded { get; private set; }
         public int value
         {
@@ -118,7 +88,5 @@ namespace TMPro
         public void AddOptions(List<Sprite> o) { m_Options.AddRange(o.Select(s => new OptionData(null, s))); RefreshShownValue(); }
         public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
         public void RefreshShownValue() { if (captionText != null) captionText.text = m_Value < m_Options.Count ? m_Options[m_Value].text : ""; }
-        public void Show() => IsExpanded = true;
-        public void Hide() => IsExpanded = false;
     }
 }

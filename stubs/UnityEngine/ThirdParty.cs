@@ -29,19 +29,17 @@ namespace SFB
         public static string[] OpenFilePanel(string title, string directory, ExtensionFilter[] extensions, bool multiselect) => Next();
         public static string[] OpenFilePanel(string title, string directory, string extension, bool multiselect) => Next();
         public static string[] OpenFolderPanel(string title, string directory, bool multiselect) => Next();
-        public static string SaveFilePanel(string title, string directory, string defaultName, ExtensionFilter[] extensions) => Next().FirstOrDefault() ?? "";
-        public static string SaveFilePanel(string title, string directory, string defaultName, string extension) => Next().FirstOrDefault() ?? "";
     }
 }
 
 namespace Unity.VectorGraphics
 {
-    public class SVGImage : MaskableGraphic { public Sprite sprite { get; set; } public bool preserveAspect { get; set; } }
+    public class SVGImage : MaskableGraphic { public Sprite sprite { get; set; } }
 }
 
 namespace RuntimeSceneGizmo
 {
-    public enum GizmoComponent { Center = 0, XNegative = 1, XPositive = 2, YNegative = 3, YPositive = 4, ZNegative = 5, ZPositive = 6, X = XPositive, Y = YPositive, Z = ZPositive, MinusX = XNegative, MinusY = YNegative, MinusZ = ZNegative }
+    public enum GizmoComponent { X, Y, Z, MinusX, MinusY, MinusZ }
     public class SceneGizmoRenderer : MonoBehaviour { }
 }
 
@@ -64,7 +62,7 @@ public class CameraGizmoListenerEx : MonoBehaviour
                 case RuntimeSceneGizmo.GizmoComponent.MinusY: dir = Vector3.down; break;
                 case RuntimeSceneGizmo.GizmoComponent.Z: dir = Vector3.forward; break;
                 case RuntimeSceneGizmo.GizmoComponent.MinusZ: dir = Vector3.back; break;
-                default: dir = -cam.transform.forward; break;
+                default: dir = Vector3.back; break;
             }
             cam.transform.rotation = Quaternion.LookRotation(-dir, Mathf.Abs(dir.y) > 0.9f ? Vector3.forward : Vector3.up);
         }
@@ -138,13 +136,11 @@ public struct POINT
     public POINT(int x, int y) { this.x = x; this.y = y; }
 }
 
-// Hooks the player window's file drop (Windows only). Nothing is hooked here; a host may raise a drop with DropFiles.
+// Hooks the player window's file drop (Windows only). Nothing is hooked here, so no drop arrives.
 public static class UnityDragAndDropHook
 {
     public delegate void DroppedFilesEvent(List<string> aPathNames, POINT aDropPoint);
     public static event DroppedFilesEvent OnDroppedFiles;
-    public static bool Installed { get; private set; }
-    public static void InstallHook() => Installed = true;
-    public static void UninstallHook() => Installed = false;
-    public static void DropFiles(List<string> paths, POINT point) { if (Installed) OnDroppedFiles?.Invoke(paths, point); }
+    public static void InstallHook() { }
+    public static void UninstallHook() { }
 }

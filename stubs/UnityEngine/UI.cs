@@ -17,13 +17,11 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         public abstract void RemoveAllListeners();
-        public int GetPersistentEventCount() => 0;
     }
     public class UnityEvent : UnityEventBase
     {
         private readonly List<UnityAction> m_Calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction call) => m_Calls.Remove(call);
         public override void RemoveAllListeners() => m_Calls.Clear();
         public void Invoke() { foreach (var c in m_Calls.ToList()) c(); }
     }
@@ -31,7 +29,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => m_Calls.Remove(call);
         public override void RemoveAllListeners() => m_Calls.Clear();
         public void Invoke(T0 arg0) { foreach (var c in m_Calls.ToList()) c(arg0); }
     }
@@ -39,7 +36,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0, T1>> m_Calls = new List<UnityAction<T0, T1>>();
         public void AddListener(UnityAction<T0, T1> call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => m_Calls.Remove(call);
         public override void RemoveAllListeners() => m_Calls.Clear();
         public void Invoke(T0 arg0, T1 arg1) { foreach (var c in m_Calls.ToList()) c(arg0, arg1); }
     }
@@ -47,7 +43,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0, T1, T2>> m_Calls = new List<UnityAction<T0, T1, T2>>();
         public void AddListener(UnityAction<T0, T1, T2> call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction<T0, T1, T2> call) => m_Calls.Remove(call);
         public override void RemoveAllListeners() => m_Calls.Clear();
         public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (var c in m_Calls.ToList()) c(arg0, arg1, arg2); }
     }
@@ -57,15 +52,11 @@ namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour
     {
-        public virtual bool IsActive() => isActiveAndEnabled;
     }
     public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { currentInputModule = eventSystem; }
         public EventSystem currentInputModule { get; }
-        public GameObject selectedObject { get; set; }
-        public bool used { get; private set; }
-        public void Use() => used = true;
     }
     public class PointerEventData : BaseEventData
     {
@@ -75,31 +66,16 @@ namespace UnityEngine.EventSystems
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
-        public Vector2 scrollDelta { get; set; }
-        public int clickCount { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public GameObject pointerPress { get; set; }
-        public bool dragging { get; set; }
     }
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
-    public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
-    public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
 
     public class EventSystem : UIBehaviour
     {
         private static EventSystem s_Current;
         public static EventSystem current { get => s_Current != null ? s_Current : (s_Current = new GameObject("EventSystem").AddComponent<EventSystem>()); set => s_Current = value; }
         public GameObject currentSelectedGameObject { get; private set; }
-        public bool alreadySelecting => false;
         // The pointer is over no UI: there is no pointer here.
         public bool IsPointerOverGameObject() => false;
         public bool IsPointerOverGameObject(int pointerId) => false;
@@ -109,7 +85,7 @@ namespace UnityEngine.EventSystems
     }
     public struct RaycastResult { public GameObject gameObject { get; set; } }
 
-    public enum EventTriggerType { PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Drop = 6, Scroll = 7, UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12, BeginDrag = 13, EndDrag = 14, Submit = 15, Cancel = 16 }
+    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerClick, Scroll }
     public class EventTrigger : MonoBehaviour
     {
         public class TriggerEvent : UnityEvent<BaseEventData> { }
@@ -122,11 +98,7 @@ namespace UnityEngine.EventSystems
         public List<Entry> triggers { get => m_Delegates ?? (m_Delegates = new List<Entry>()); set => m_Delegates = value; }
         // Raises the entries registered for an event, as the input module does on a pointer event.
         public void Raise(EventTriggerType id, BaseEventData data) { foreach (var e in triggers.Where(t => t.eventID == id).ToList()) e.callback.Invoke(data); }
-        public virtual void OnPointerClick(PointerEventData eventData) => Raise(EventTriggerType.PointerClick, eventData);
-        public virtual void OnPointerEnter(PointerEventData eventData) => Raise(EventTriggerType.PointerEnter, eventData);
-        public virtual void OnPointerExit(PointerEventData eventData) => Raise(EventTriggerType.PointerExit, eventData);
         public virtual void OnPointerDown(PointerEventData eventData) => Raise(EventTriggerType.PointerDown, eventData);
-        public virtual void OnScroll(PointerEventData eventData) => Raise(EventTriggerType.Scroll, eventData);
     }
 }
 
@@ -138,25 +110,15 @@ namespace UnityEngine.UI
         public virtual Material material { get; set; }
         public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform => transform as RectTransform;
-        public Canvas canvas => GetComponentInParent<Canvas>();
-        public virtual void SetAllDirty() { }
-        public virtual void SetVerticesDirty() { }
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { var c = color; c.a = alpha; color = c; }
-        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) => color = targetColor;
     }
-    public class MaskableGraphic : Graphic { public bool maskable { get; set; } = true; }
+    public class MaskableGraphic : Graphic { }
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite { get; set; }
-        public Sprite overrideSprite { get => sprite; set => sprite = value; }
-        public Type type { get; set; }
-        public float fillAmount { get; set; } = 1f;
-        public bool preserveAspect { get; set; }
         public float preferredWidth => sprite != null ? sprite.rect.width : 0f;
         public float preferredHeight => sprite != null ? sprite.rect.height : 0f;
     }
-    public class RawImage : MaskableGraphic { public Texture texture { get; set; } public Rect uvRect { get; set; } }
+    public class RawImage : MaskableGraphic { public Texture texture { get; set; } }
     public class Text : MaskableGraphic { public string text { get; set; } = ""; public int fontSize { get; set; } = 14; }
 
     public abstract class BaseMeshEffect : UIBehaviour { }
@@ -164,7 +126,6 @@ namespace UnityEngine.UI
     {
         public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
         public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
-        public bool useGraphicAlpha { get; set; } = true;
     }
     public class Outline : Shadow { }
 
@@ -187,28 +148,23 @@ namespace UnityEngine.UI
         public Graphic targetGraphic { get; set; }
         public Image image { get => targetGraphic as Image ?? GetComponent<Image>(); set => targetGraphic = value; }
         public virtual void Select() => EventSystem.current.SetSelectedGameObject(gameObject);
-        public bool IsInteractable() => interactable;
     }
     public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
         // A click, as the input module delivers it.
-        public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && interactable) onClick.Invoke(); }
     }
     public class Toggle : Selectable
     {
         public class ToggleEvent : UnityEvent<bool> { }
         private bool m_IsOn;
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-        public ToggleGroup group { get; set; }
         public bool isOn { get => m_IsOn; set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); } }
-        public void SetIsOnWithoutNotify(bool value) => m_IsOn = value;
     }
-    public class ToggleGroup : UIBehaviour { public bool allowSwitchOff { get; set; } }
     public class Slider : Selectable
     {
-        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
+        public enum Direction { LeftToRight, RightToLeft }
         public class SliderEvent : UnityEvent<float> { }
         private float m_Value, m_Min, m_Max = 1f;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
@@ -217,7 +173,6 @@ namespace UnityEngine.UI
         public float minValue { get => m_Min; set { m_Min = value; Set(m_Value, true); } }
         public float maxValue { get => m_Max; set { m_Max = value; Set(m_Value, true); } }
         public float value { get => m_Value; set => Set(value, true); }
-        public float normalizedValue { get => m_Max == m_Min ? 0f : Mathf.InverseLerp(m_Min, m_Max, m_Value); set => this.value = Mathf.Lerp(m_Min, m_Max, value); }
         public void SetValueWithoutNotify(float input) => Set(input, false);
         private void Set(float input, bool notify)
         {
@@ -236,12 +191,7 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour
     {
         public RectTransform content { get; set; }
-        public RectTransform viewport { get; set; }
         public Scrollbar verticalScrollbar { get; set; }
-        public Scrollbar horizontalScrollbar { get; set; }
-        public float verticalNormalizedPosition { get => verticalScrollbar?.value ?? 1f; set { if (verticalScrollbar != null) verticalScrollbar.value = value; } }
-        public float horizontalNormalizedPosition { get; set; }
-        public float scrollSensitivity { get; set; } = 1f;
     }
     public class Dropdown : Selectable
     {
@@ -267,33 +217,18 @@ namespace UnityEngine.UI
         public int right { get; set; }
         public int top { get; set; }
         public int bottom { get; set; }
-        public int horizontal => left + right;
-        public int vertical => top + bottom;
     }
     public abstract class LayoutGroup : UIBehaviour
     {
         public RectOffset padding { get; set; } = new RectOffset();
-        public TextAnchor childAlignment { get; set; }
         public virtual float preferredHeight => 0f;
         public virtual float preferredWidth => 0f;
     }
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
         public float spacing { get; set; }
-        public bool childControlHeight { get; set; }
-        public bool childControlWidth { get; set; }
-        public bool childForceExpandHeight { get; set; }
-        public bool childForceExpandWidth { get; set; }
     }
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-    public class LayoutElement : UIBehaviour
-    {
-        public float minHeight { get; set; } = -1; public float minWidth { get; set; } = -1;
-        public float preferredHeight { get; set; } = -1; public float preferredWidth { get; set; } = -1;
-        public bool ignoreLayout { get; set; }
-    }
-    public class ContentSizeFitter : UIBehaviour { }
     public static class LayoutRebuilder
     {
         public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
@@ -303,6 +238,4 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public sealed class CanvasGroup : Behaviour { public float alpha { get; set; } = 1f; public bool interactable { get; set; } = true; public bool blocksRaycasts { get; set; } = true; }
 }

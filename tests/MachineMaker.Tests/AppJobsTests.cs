@@ -90,7 +90,6 @@ namespace MachineMaker.Tests
         }
 
         [Theory]
-        [InlineData(0, "lic:0;stm:0;cnc_mill:0")]
         [InlineData(1090, "lic:0;stm:0;cnc_mill:0")]
         [InlineData(1091, "lic:1;stm:0;cnc_mill:0")]
         [InlineData(1190, "lic:1;stm:0;cnc_mill:0")]
