@@ -469,11 +469,12 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => s_Values[key] = value;
     }
 
-    // The build's Resources folder: none ships with the scripts, so nothing is found unless registered here.
+    // The build's Resources folder: the app's text resources (<path>.xml in Resources/ beside the assemblies), or what is registered here.
     public static class Resources
     {
         public static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
-        public static Object Load(string path) => Assets.TryGetValue(path, out var o) ? o : null;
+        public static Object Load(string path) => Assets.TryGetValue(path, out var o) ? o
+            : System.IO.File.Exists(path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", path + ".xml")) ? new TextAsset(System.IO.File.ReadAllText(path)) : null;
         public static Object Load(string path, Type type) => Load(path) is Object o && type.IsInstanceOfType(o) ? o : null;
         public static T Load<T>(string path) where T : Object => Load(path) as T;
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();

@@ -27,8 +27,6 @@ internal static class Host
             if (scene) return scene;
             Application.logMessageReceived += (m, st, t) => { if (t == LogType.Error) lock (Errors) Errors.Add(m); };
             Assets.Scripts.Controller.Context.Localization.Localization.PreloadStringsData();
-            foreach (var name in new[] { "AbstractMachine", "SwissTemplate", "KukaTemplate", "KukaRobotExtensions", "UniversalTemplate" })
-                Resources.Assets[name] = new TextAsset(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", name + ".xml")));
 
             var canvas = new GameObject("Canvas").AddComponent<Canvas>();
             var panels = new GameObject("VisualPanels").AddComponent<VisualPanelsList>();
