@@ -665,12 +665,11 @@ namespace PritaRex.PostprocessorsParser
 
                         if (Element.Element("Key") != null)
                         {
-                            // Whenever a Key element is present, this builds a base(...)
-                            // initializer with an empty argument list. The Key text and the stored
-                            // initializer arguments are not read here.
+                            // The Key text (this or base) picks the initializer, and its
+                            // arguments are the ones stored beside the Key.
                             ConstructorInitializerSyntax ConstructorInit = ConstructorInitializer(
-                                                                                SyntaxKind.BaseConstructorInitializer,
-                                                                                ArgumentList());
+                                                                                Element.Element("Key").Value == "this" ? SyntaxKind.ThisConstructorInitializer : SyntaxKind.BaseConstructorInitializer,
+                                                                                GetArgumentList(Element));
                             NewParent = ((ConstructorDeclarationSyntax)NewParent).WithInitializer(ConstructorInit);
                         }
 

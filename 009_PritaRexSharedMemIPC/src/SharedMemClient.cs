@@ -64,37 +64,39 @@ namespace PritaRex.SharedMemIPC
 
 			fDisposed = true;
 
+			// A constructor that threw leaves the later fields null, so only what was created is
+			// released.
 			// Dispose FileMaps and Files
-			fRequestStream.Dispose();
+			fRequestStream?.Dispose();
 			fRequestStream = null;
 
-			fResponseStream.Dispose();
+			fResponseStream?.Dispose();
 			fResponseStream = null;
 
-			fRequestMem.Dispose();
+			fRequestMem?.Dispose();
 			fRequestMem = null;
 
-			fResponseMem.Dispose();
+			fResponseMem?.Dispose();
 			fResponseMem = null;
 
 			// Dispose Mutexes
-			fRequestMutex.Dispose();
+			fRequestMutex?.Dispose();
 			fRequestMutex = null;
 
-			fResponseMutex.Dispose();
+			fResponseMutex?.Dispose();
 			fResponseMutex = null;
 
 			// Dispose Events
-			fRequestReadyEvent.Dispose();
+			fRequestReadyEvent?.Dispose();
 			fRequestReadyEvent = null;
 
-			fResponseReadyEvent.Dispose();
+			fResponseReadyEvent?.Dispose();
 			fResponseReadyEvent = null;
 
-			fRequestFinishedEvent.Dispose();
+			fRequestFinishedEvent?.Dispose();
 			fRequestFinishedEvent = null;
 
-            fServerListeningEvent.Dispose();
+            fServerListeningEvent?.Dispose();
             fServerListeningEvent = null;
         }
 

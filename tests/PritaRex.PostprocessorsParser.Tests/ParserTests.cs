@@ -16,7 +16,9 @@ namespace PritaRex.Regs
         public NumericNCWord X = new NumericNCWord(""X"", 1, 0.5);
         public NumericNCWord G = new NumericNCWord(""G"", 2, 0.0);
 
-        public NCBlockFanuc()
+        public NCBlockFanuc(int n) : this(n, ""G"") { }
+
+        public NCBlockFanuc() : base(""Fanuc"", 10)
         {
             Next = new NCBlock(this);
             AddWord(X);
@@ -51,6 +53,8 @@ namespace PritaRex.Regs
         Assert.Contains("AddWord(G)", code);
         Assert.Contains("new NumericNCWord(\"X\", 1, 0.5)", code);
         Assert.Contains("Next = new NCBlock(", code);
+        Assert.Contains("this(n, \"G\")", code);
+        Assert.Contains("base(\"Fanuc\", 10)", code);
     }
 
     [Fact]
