@@ -17,7 +17,7 @@ namespace IxviBex.Tests
     public class OnshapeClientTests
     {
         private static OnshapeClient Client(LoopbackServer server) =>
-            new OnshapeClient { BaseUri = server.BaseUri, AccessToken = "tok", ClientId = "id", ClientSecret = "secret" };
+            new OnshapeClient { ApiUri = server.BaseUri, AccessToken = "tok", ClientId = "id", ClientSecret = "secret" };
 
         [Fact]
         public async Task SignIn_StoredRefreshTokenGivesAccessToken_SignOutClearsIt()
@@ -27,14 +27,17 @@ namespace IxviBex.Tests
             {
                 Utils.SetRegistry("tn", "refresh-1");
                 using (var server = new LoopbackServer(r => Reply.Json("{\"access_token\":\"access-2\",\"refresh_token\":\"refresh-2\"}")))
+                using (var api = new LoopbackServer(r => Reply.Json("{\"name\":\"Ann\"}")))
                 {
-                    var client = new OnshapeClient { BaseUri = server.BaseUri, RefreshToken = Utils.GetRegistry("tn"), ClientId = "id", ClientSecret = "secret" };
-                    Assert.Equal("access-2", await client.GetRefreshedOAuthToken());
+                    var client = new OnshapeClient { BaseUri = server.BaseUri, ApiUri = api.BaseUri, RefreshToken = Utils.GetRegistry("tn"), ClientId = "id", ClientSecret = "secret" };
+                    Assert.Equal("access-2", client.AccessToken = await client.GetRefreshedOAuthToken());
                     Assert.Equal("refresh-2", client.RefreshToken);
+                    Assert.Equal("Ann", (await client.GetUserCompact()).name);
                     var request = server.Requests.Single();
                     Assert.Equal("POST /oauth/token", request.Method + " " + request.PathAndQuery);
                     Assert.Contains("grant_type=refresh_token", request.Body);
                     Assert.Contains("refresh_token=refresh-1", request.Body);
+                    Assert.Equal("/api/v6/users/sessioninfo Bearer access-2", api.Requests.Single().PathAndQuery + " " + api.Requests[0].Authorization);
                 }
                 Utils.SetRegistry("tn", "");
                 Assert.Equal("", Utils.GetRegistry("tn"));

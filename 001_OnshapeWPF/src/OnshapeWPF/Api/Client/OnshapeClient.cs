@@ -13,8 +13,8 @@ using OnshapeWPF.Api.Client.Model;
 namespace OnshapeWPF.Api.Client
 {
     /// <summary>
-    /// Client of the Onshape REST API. Every request goes to BaseUri: the API under "/api/v6" and
-    /// the token refresh under "/oauth/token". Requests carry the OAuth access token.
+    /// Client of the Onshape REST API. The API is served under ApiUri + "/api/v6", the token refresh
+    /// by the sign-in server at BaseUri + "/oauth/token". Requests carry the OAuth access token.
     /// </summary>
     public class OnshapeClient
     {
@@ -24,6 +24,7 @@ namespace OnshapeWPF.Api.Client
         public string AccessToken { get; set; }
         public string RefreshToken { get; set; }
         public string BaseUri { get; set; }
+        public string ApiUri { get; set; } = "https://cad.onshape.com";
         public string ClientId { get; set; }
         public string ClientSecret { get; set; }
 
@@ -246,7 +247,7 @@ namespace OnshapeWPF.Api.Client
         /// </summary>
         private async Task<HttpResponseMessage> Send(HttpMethod method, string path, HttpContent content)
         {
-            string uri = BaseUri.TrimEnd('/') + ApiPath + path;
+            string uri = ApiUri.TrimEnd('/') + ApiPath + path;
             for (int redirects = 0; ; redirects++)
             {
                 var request = new HttpRequestMessage(method, uri) { Content = content };

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using IxviBex.view;
 
 namespace OnshapeWPF.Api.Client.Model
@@ -16,6 +17,12 @@ namespace OnshapeWPF.Api.Client.Model
         public DateTime? createdAt { get; set; }
         public DateTime? modifiedAt { get; set; }
         public OnshapeThumbnailInfo thumbnail { get; set; }
+
+        /// <summary>
+        /// The thumbnail downloadDocumentsThumbnail saved, or "default" while there is none, for the
+        /// tile's StringToImageConverter.
+        /// </summary>
+        public string cachedThumbnail => File.Exists(MainWindow.TempDir + id + ".jpg") ? MainWindow.TempDir + id + ".jpg" : "default";
 
         /// <summary>
         /// True when the document's thumbnail is offered in the given size, e.g. "300x170".

@@ -1,3 +1,4 @@
+using System.IO;
 using Newtonsoft.Json;
 
 namespace OnshapeWPF.Api.Client.Model
@@ -20,5 +21,12 @@ namespace OnshapeWPF.Api.Client.Model
         [JsonIgnore]
         public bool isTelbeRaProject =>
             "BLOB".Equals(elementType) && name != null && name.ToLower().EndsWith(".stc");
+
+        /// <summary>
+        /// The thumbnail downloadElementsThumbnail saved, or "default" while there is none, for the
+        /// grid's StringToImageConverter.
+        /// </summary>
+        [JsonIgnore]
+        public string cachedThumbnail => File.Exists(MainWindow.TempDir + id + ".jpg") ? MainWindow.TempDir + id + ".jpg" : "default";
     }
 }
