@@ -30,12 +30,24 @@ namespace ObmeMexLocalization.Properties {
             get { return ResourceManager.GetString("BtnAddFile", resourceCulture); }
         }
 
+        public static string BtnAddMachine {
+            get { return ResourceManager.GetString("BtnAddMachine", resourceCulture); }
+        }
+
+        public static string BtnCancel {
+            get { return ResourceManager.GetString("BtnCancel", resourceCulture); }
+        }
+
         public static string BtnNo {
             get { return ResourceManager.GetString("BtnNo", resourceCulture); }
         }
 
         public static string BtnNoChange {
             get { return ResourceManager.GetString("BtnNoChange", resourceCulture); }
+        }
+
+        public static string BtnRemove {
+            get { return ResourceManager.GetString("BtnRemove", resourceCulture); }
         }
 
         public static string BtnSend {
@@ -52,6 +64,54 @@ namespace ObmeMexLocalization.Properties {
 
         public static string BtnYesSend {
             get { return ResourceManager.GetString("BtnYesSend", resourceCulture); }
+        }
+
+        public static string CbLatheCounterSpindleWatermark {
+            get { return ResourceManager.GetString("CbLatheCounterSpindleWatermark", resourceCulture); }
+        }
+
+        public static string CbLatheDriveUnitsWatermark {
+            get { return ResourceManager.GetString("CbLatheDriveUnitsWatermark", resourceCulture); }
+        }
+
+        public static string CbLatheRevolversInstalledWatermark {
+            get { return ResourceManager.GetString("CbLatheRevolversInstalledWatermark", resourceCulture); }
+        }
+
+        public static string CbLatheYAxisWatermark {
+            get { return ResourceManager.GetString("CbLatheYAxisWatermark", resourceCulture); }
+        }
+
+        public static string CbMachineTypeWatermark {
+            get { return ResourceManager.GetString("CbMachineTypeWatermark", resourceCulture); }
+        }
+
+        public static string CbMillingAxesCountWatermark {
+            get { return ResourceManager.GetString("CbMillingAxesCountWatermark", resourceCulture); }
+        }
+
+        public static string CbRequestTypeLabel {
+            get { return ResourceManager.GetString("CbRequestTypeLabel", resourceCulture); }
+        }
+
+        public static string CbRobotAdditionalAxis1Watermark {
+            get { return ResourceManager.GetString("CbRobotAdditionalAxis1Watermark", resourceCulture); }
+        }
+
+        public static string CbRobotAdditionalAxis2Watermark {
+            get { return ResourceManager.GetString("CbRobotAdditionalAxis2Watermark", resourceCulture); }
+        }
+
+        public static string CbRobotLinearAxisWatermark {
+            get { return ResourceManager.GetString("CbRobotLinearAxisWatermark", resourceCulture); }
+        }
+
+        public static string CbRobotRTKTaskWatermark {
+            get { return ResourceManager.GetString("CbRobotRTKTaskWatermark", resourceCulture); }
+        }
+
+        public static string CbSendProject {
+            get { return ResourceManager.GetString("CbSendProject", resourceCulture); }
         }
 
         public static string DialogAffermative {
@@ -248,6 +308,14 @@ namespace ObmeMexLocalization.Properties {
 
         public static string RobotAdditionalAxisStaticTable {
             get { return ResourceManager.GetString("RobotAdditionalAxisStaticTable", resourceCulture); }
+        }
+
+        public static string TbCommentWatermark {
+            get { return ResourceManager.GetString("TbCommentWatermark", resourceCulture); }
+        }
+
+        public static string TbEmailLabel {
+            get { return ResourceManager.GetString("TbEmailLabel", resourceCulture); }
         }
 
         public static string TbMessageNotLimitsWatermark {

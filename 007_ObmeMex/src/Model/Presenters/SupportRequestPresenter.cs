@@ -73,6 +73,16 @@ namespace ObmeMex.Model.Presenters
         public bool MessageValidationEnabled { get; set; } = false;
 
         /// <summary>
+        /// Bound by DefaultRequest.xaml. The description width is the page's design width (700)
+        /// less the description style's margins. The index header icon is a blank placeholder, and
+        /// the status column's button removes the attachment (BtnRemove_Click).
+        /// </summary>
+        public double InternalWidth => 690;
+        public string IndexIconSource => "pack://application:,,,/ObmeMex;component/Resources/index.png";
+        public string StatusIconValue => Strings.BtnRemove;
+        public bool StatusIconEnabled => true;
+
+        /// <summary>
         /// An empty result means valid. Only Email and Message are ever checked; other names always
         /// pass.
         /// </summary>
