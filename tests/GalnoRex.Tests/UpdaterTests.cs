@@ -148,6 +148,14 @@ namespace GalnoRex.Tests
             Assert.Equal(Md5.GetHash(Installer), Md5.GetHash(updater.UpdatingModules.Single().RemoteModule.Filename));
             Assert.True(updater.saveTasksToXML());
             Assert.Equal("16.0.2", new Updater().loadTasksFromXML().UpdatingModules.Single().RemoteModule.Version);
+
+            // The next run's module fails its MD5 check: its scan has cleared the tasks, so "update" finds none.
+            services.Publish(Duid, "Kernel", "16.0.2", "2014-03-01_10-00-00", Installer, "0123456789abcdef0123456789abcdef");
+            Assert.True(rmm.scanServer(Duid, "release"));
+            updater = new Updater { LocalModules = LocalKernel() };
+            updater.generateUpdatingModules(rmm, updater.LocalModules);
+            Assert.False(updater.prepareUpdate());
+            Assert.Null(new Updater().loadTasksFromXML());
         }
 
         [Theory]

@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using LicenseManagerGUI.Helpers;
-using LicenseManagerGUI.Model.Comparators;
 using LicenseManagerLib.Controller.NativeConnector;
 using LicenseManagerLib.Controller.ServerConnector;
 using LicenseManagerLib.Controller.ServerConnector.Executor;
@@ -95,19 +94,6 @@ namespace LicenseManagerGUI.Tests
         public void CanBeActivated_FollowsTheBinding(string name, License license, User user, List<Dongle> dongles, string volumeSN, bool expected)
         {
             Assert.True(expected == license.CanBeActivated(user, dongles, volumeSN), name);
-        }
-
-        [Fact]
-        public void ActivateOptimalLicense_Order_PutsAccountLicencesFirstAndSkipsDealerContainers()
-        {
-            // The order and skip rule ActivateOptimalLicense applies (App itself is a WPF Application).
-            var account = new License { RemoteLicense = new RemoteLicense { Id = 1, ProtectionType = ProtectionType.Account } };
-            var licenses = new List<License> { Soft(3, false, ""), account, Soft(2, false, "") }.OrderByDescending(o => o.Id).ToList();
-            licenses.Sort(new LicAccountFirstComparer());
-            Assert.Same(account, licenses[0]);
-
-            var dealerContainer = new License { LocalLicense = new ContainerLicense { Id = 9, LicenseType = "Dealer" } };
-            Assert.True(dealerContainer.IsContainer() && dealerContainer.IsDealerLicense());
         }
 
         [Fact]

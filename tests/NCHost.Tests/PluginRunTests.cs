@@ -103,14 +103,28 @@ namespace NCHost.Tests
             Assert.Contains("CLD.ArcTo2d(end(80,0,-11), centre(75,0,-6), ptZX, R=-7.0711, full=True)", log);
         }
 
+        [Theory]
+        [InlineData(typeof(sample_geom.Interpreter))]
+        [InlineData(typeof(sample_geom_5x.Interpreter))]
+        public void MoveToTheCurrentPointIsSkipped(Type plugin)
+        {
+            bool ok;
+            var log = Run(plugin, null, out ok, "N10 G0 X0. Y0. Z0.", "N20 G1 X20. F100.", "N30 G1 X20.", "N40 G2 X20. Y0. I10. J0.");
+            Assert.True(ok, log);
+            Assert.Single(log.Split('\n'), l => l.Trim() == "CLD.CutTo3d(20,0,0)");
+            // A circle by I, J, K that ends where it starts is full, not skipped.
+            Assert.Contains("CLD.ArcTo2d(end(20,0,0), centre(30,0,0), ptXY, R=-10, full=True)", log);
+        }
+
         [Fact]
         public void MultiAxisModeGivesFiveAxisMoves()
         {
             bool ok;
             var log = Run(typeof(sample_geom_5x.Interpreter), null, out ok,
-                "N10 G0 X0. Y0. Z10.", "N20 TRAORI", "N30 G1 X10. A3=0.6 B3=0. C3=0.8", "N40 TRAFOOF", "N50 X20.");
+                "N10 G0 X0. Y0. Z10.", "N20 TRAORI", "N30 G1 X10. A3=0.6 B3=0. C3=0.8", "N35 A3=0. C3=1.", "N40 TRAFOOF", "N50 X20.");
             Assert.True(ok, log);
             Assert.Contains("CLD.CutTo5d(10,0,10) N(0.6,0,0.8)", log);
+            Assert.Contains("CLD.CutTo5d(10,0,10) N(0,0,1)", log);
             Assert.Contains("CLD.CutTo3d(20,0,10)", log);
         }
 

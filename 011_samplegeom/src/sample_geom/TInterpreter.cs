@@ -461,7 +461,8 @@ namespace sample_geom
         return;
 
       // Если начало равно концу - перескакиваем
-      if (CurPoint == Point)
+      // (a circle by I, J, K is then full, see CanBeFull, and is not skipped)
+      if (GetDistance(CurPoint, Point) == 0 && (MotionType == TMotionType.mtLinear || !ByIJK))
         return;
 
       // Линейное перемещение

@@ -15,13 +15,21 @@ namespace LicenseManagerLocalizer.Properties
             return ResourceManager.GetString(name, Culture);
         }
 
+        public static string BtnBuyLicense { get { return Get("BtnBuyLicense"); } }
         public static string BtnCancel { get { return Get("BtnCancel"); } }
+        public static string BtnCopyCMCode { get { return Get("BtnCopyCMCode"); } }
         public static string BtnLater { get { return Get("BtnLater"); } }
         public static string BtnOk { get { return Get("BtnOk"); } }
         public static string BtnPay { get { return Get("BtnPay"); } }
+        public static string BtnRequestExistingLicense { get { return Get("BtnRequestExistingLicense"); } }
+        public static string BtnRequestNewLicense { get { return Get("BtnRequestNewLicense"); } }
+        public static string BtnRequestTrial { get { return Get("BtnRequestTrial"); } }
+        public static string BtnResetPassword { get { return Get("BtnResetPassword"); } }
         public static string BtnRestartNow { get { return Get("BtnRestartNow"); } }
         public static string BtnRunCAM { get { return Get("BtnRunCAM"); } }
         public static string ExportDongleDataMenu { get { return Get("ExportDongleDataMenu"); } }
+        public static string LabelAdditionalInformation { get { return Get("LabelAdditionalInformation"); } }
+        public static string LabelPhone { get { return Get("LabelPhone"); } }
         public static string LabelPort { get { return Get("LabelPort"); } }
         public static string LabelSubManagement { get { return Get("LabelSubManagement"); } }
         public static string LabelUnknownLic { get { return Get("LabelUnknownLic"); } }

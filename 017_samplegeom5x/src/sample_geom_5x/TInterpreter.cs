@@ -36,6 +36,7 @@ namespace sample_geom_5x
         /// and Normal the tool axis.
         /// </summary>
         double[] CurPoint;
+        double[] CurNormal;
         double[] Point;
         double[] Center;
         double[] Normal;
@@ -70,6 +71,7 @@ namespace sample_geom_5x
             Point = new double[3];
             Center = new double[3];
             CurPoint = new double[3];
+            CurNormal = new double[3];
             Normal = new double[3];
             ReceivedAxes = new bool[6];
 
@@ -186,6 +188,7 @@ namespace sample_geom_5x
         {
             Point.CopyTo(Center, 0);
             Point.CopyTo(CurPoint, 0);
+            Normal.CopyTo(CurNormal, 0);
             DelayedCmdMove = false;
             ByIJK = true;
             CoordSys = false;
@@ -513,8 +516,10 @@ namespace sample_geom_5x
             {
                 return;
             }
-            // This compares array references, not coordinates.
-            if (CurPoint == Point)
+            // A block that ends where it starts is skipped, unless it turns the tool axis (multi-axis
+            // mode) or is a circle by I, J, K, which is then full (CanBeFull).
+            if (GetDistance(CurPoint, Point) == 0 && (!Multax || GetDistance(CurNormal, Normal) == 0)
+                && (MotionType == TMotionType.mtLinear || !ByIJK))
             {
                 return;
             }

@@ -96,7 +96,7 @@ namespace GalnoRex.Model.Remote
         }
 
         // Only the main manifest file and the module manifests it lists are needed.
-        String manifestsFolder = tempDir + "\\manifests";
+        String manifestsFolder = Path.Combine(tempDir, "manifests");
         if (System.IO.Directory.Exists(manifestsFolder))
         {
             try
@@ -125,7 +125,7 @@ namespace GalnoRex.Model.Remote
                 // Walk the module tree: need to fetch Module_build
                 if (str != null && str.Length > 0)
                 {
-                    String tmpFn = manifestsFolder + "\\mainManifest.install";
+                    String tmpFn = Path.Combine(manifestsFolder, "mainManifest.install");
 
 
                     WebClientEx webClient = new WebClientEx();
@@ -168,7 +168,7 @@ namespace GalnoRex.Model.Remote
                                         return;
                                     }
 
-                                    String tmpFn2 = manifestsFolder + "\\tempManifest_" + moduleName + ".ini";
+                                    String tmpFn2 = Path.Combine(manifestsFolder, "tempManifest_" + moduleName + ".ini");
                                     String url = iniFile["Modules_" + build, curKey];
                                     FileLogger.writeLogThreadSafe(PublicConstants.logFn, curKey + ": " + "URL for " + moduleName + " is " + url);
                                     String moduleTempLink2 = null;

@@ -570,10 +570,10 @@ namespace GalnoRex.Model.Updater
             {
                 string tempFolder = PublicConstants.workingDir + PublicConstants.tempFolderName;
                 XmlSerializer serializer = new XmlSerializer(this.GetType());
-                Stream fs = new FileStream(tempFolder + "\\Tasks.xml", FileMode.Create, FileAccess.Write, FileShare.None);
+                Stream fs = new FileStream(Path.Combine(tempFolder, "Tasks.xml"), FileMode.Create, FileAccess.Write, FileShare.None);
                 serializer.Serialize(fs, this);
                 fs.Close();
-                FileLogger.writeLog(PublicConstants.logFn, "Saving tasks to " + tempFolder + "\\Tasks.xml");
+                FileLogger.writeLog(PublicConstants.logFn, "Saving tasks to " + Path.Combine(tempFolder, "Tasks.xml"));
                 result = true;
             }
             catch (Exception ex)
@@ -595,12 +595,12 @@ namespace GalnoRex.Model.Updater
             {
                 string tempFolder = PublicConstants.workingDir + PublicConstants.tempFolderName;
                 XmlSerializer serializer = new XmlSerializer(this.GetType());
-                Stream fs = new FileStream(tempFolder + "\\Tasks.xml", FileMode.Open, FileAccess.Read, FileShare.None);
+                Stream fs = new FileStream(Path.Combine(tempFolder, "Tasks.xml"), FileMode.Open, FileAccess.Read, FileShare.None);
 
                 result = (Updater)serializer.Deserialize(fs);
                 fs.Close();
 
-                FileLogger.writeLog(PublicConstants.logFn, "loaded " + tempFolder + "\\Tasks.xml");
+                FileLogger.writeLog(PublicConstants.logFn, "loaded " + Path.Combine(tempFolder, "Tasks.xml"));
             }
             catch (Exception ex)
             {
