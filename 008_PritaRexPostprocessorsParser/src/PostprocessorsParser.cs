@@ -661,7 +661,7 @@ namespace PritaRex.PostprocessorsParser
                     }
                 case "Constructor":
                     {
-                        NewParent = ConstructorDeclaration(Element.Attribute("Name").Value);
+                        NewParent = ConstructorDeclaration(Element.Attribute("Name").Value).WithBody(Block());
 
                         if (Element.Element("Key") != null)
                         {
