@@ -35,7 +35,7 @@ namespace IxviBex.common
                     File.AppendAllText(logFile, buffer);
                 }
             } catch (Exception e) {
-                writeToLog(e);
+                System.Diagnostics.Debug.WriteLine(e);
             }
         }
 
