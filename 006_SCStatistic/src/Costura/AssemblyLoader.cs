@@ -154,7 +154,7 @@ namespace Costura
             var assemblyName = requestedAssemblyName.Name.ToLowerInvariant();
             if (requestedAssemblyName.CultureInfo != null && !String.IsNullOrEmpty(requestedAssemblyName.CultureInfo.Name))
             {
-                assemblyName = requestedAssemblyName.CultureInfo.Name + "." + assemblyName;
+                assemblyName = requestedAssemblyName.CultureInfo.Name.ToLowerInvariant() + "." + assemblyName;
             }
 
             byte[] assemblyData;
