@@ -49,9 +49,8 @@ namespace ObmeMex
             {
                 Controller.Logger.Log("Start first program instance.", LogMessageLevel.Info);
 
-                // Null when no /input= argument was given or the file is missing; the ToString
-                // call on the next line then throws, so a launch always needs an input file.
-                InputParameters inputParameters = GetInputParameters(tempInputFilePath);
+                // Empty when no /input= argument was given or the file is missing.
+                InputParameters inputParameters = GetInputParameters(tempInputFilePath) ?? new InputParameters();
                 Controller.Logger.Log("Input parameters: " + inputParameters.ToString(), LogMessageLevel.Info);
 
                 bool postProcessorRequestEnabled = false;
