@@ -202,7 +202,7 @@ namespace ObmeMex
             if (applicationMode == App.AppMode.CrashReport)
             {
                 // Only the page for the current mode was created, so the other page is null.
-                ReportCrashPage.StopCurrentArchiving();
+                ReportCrashPage?.StopCurrentArchiving();
             }
             else
             {
