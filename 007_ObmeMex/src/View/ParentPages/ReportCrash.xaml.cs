@@ -32,7 +32,7 @@ namespace ObmeMex.View.ParentPages
 
         /// <summary>
         /// Send can be clicked before archiving ends; whichever of the click and the end of
-        /// ReadZipAndAttachFileList comes second does the send.
+        /// the list handling comes second does the send.
         /// </summary>
         private bool sendClicked = false;
         private bool readyToSend = false;
@@ -71,6 +71,10 @@ namespace ObmeMex.View.ParentPages
                         this.GetZipAndAttachFileList(inputParameters.ZipAndAttachFileListFileName);
                     });
                 });
+            }
+            else
+            {
+                readyToSend = true;
             }
         }
 
@@ -146,8 +150,8 @@ namespace ObmeMex.View.ParentPages
         }
 
         /// <summary>
-        /// Same five-try, one-second polling as GetUserEmail; if nothing appears, readyToSend keeps
-        /// its initial false.
+        /// Same five-try, one-second polling as GetUserEmail; if nothing appears, sending goes ahead
+        /// without the archives.
         /// </summary>
         private void GetZipAndAttachFileList(String zipAndAttachFileListFileName)
         {
@@ -157,7 +161,15 @@ namespace ObmeMex.View.ParentPages
             for (int i = 0; i < waitTimeOutSec; i++)
             {
                 Logger.Log("Try to read attachment file list from file " + zipAndAttachFileListFileName, LogMessageLevel.Info);
-                string zipAndAttachFileList = this.ReadTempFileContent(zipAndAttachFileListFileName);
+                string zipAndAttachFileList = null;
+                try
+                {
+                    zipAndAttachFileList = this.ReadTempFileContent(zipAndAttachFileListFileName);
+                }
+                catch (Exception e)
+                {
+                    Logger.Error(e);
+                }
                 if (zipAndAttachFileList != null)
                 {
                     this.ReadZipAndAttachFileList(zipAndAttachFileList);
@@ -168,6 +180,7 @@ namespace ObmeMex.View.ParentPages
                     Thread.Sleep(TimeSpan.FromSeconds(iterationWaitTimeSec));
                 }
             }
+            this.MarkReadyToSend();
         }
 
         private void ReadZipAndAttachFileList(String fileContent)
@@ -260,12 +273,19 @@ namespace ObmeMex.View.ParentPages
             }
             // Reached even when the list failed to parse, so sending is never blocked by a bad
             // list.
+            this.MarkReadyToSend();
+        }
+
+        /// <summary>
+        /// Sends with the checkbox value, read on the UI thread, when Send was already clicked.
+        /// </summary>
+        private void MarkReadyToSend()
+        {
             readyToSend = true;
             if (sendClicked)
             {
-                // Sends with no project flag, unlike the button path, which passes the checkbox
-                // value.
-                this.SupportRequestPresener.SupportRequest.SendRequest();
+                bool sendProject = (bool)this.Dispatcher.Invoke(new Func<bool>(() => cbSendProject.IsChecked.Value));
+                this.SupportRequestPresener.SupportRequest.SendRequest(sendProject);
             }
         }
 
