@@ -144,6 +144,8 @@ public class AssemblySettingsPanel : MonoBehaviour
     private bool CachedIsTCPMWorkpieceZeroCompensated;
     private bool CachedIsTCPMCoordinateAxesCompensated;
     private string CachedToolChangeOutputMode;
+    private Assembly.Units CachedToleranceUnits;
+    private float CachedToleranceValue;
 
     private UICustomStyle UICustomStyle = new UICustomStyle()
     {
@@ -246,6 +248,8 @@ public class AssemblySettingsPanel : MonoBehaviour
             CachedIsTCPMCoordinateAxesCompensated = settings.IsTCPMCoordinateAxesCompensated;
 
             CachedToolChangeOutputMode = settings.ToolChangeOutputMode;
+            CachedToleranceUnits = settings.GougeDetectionTolerance.Units;
+            CachedToleranceValue = settings.GougeDetectionTolerance.Value;
 
             PreparePanel();
 
@@ -321,6 +325,8 @@ public class AssemblySettingsPanel : MonoBehaviour
         settings.IsTCPMCoordinateAxesCompensated = CachedIsTCPMCoordinateAxesCompensated;
 
         settings.ToolChangeOutputMode = CachedToolChangeOutputMode;
+        settings.GougeDetectionTolerance.Units = CachedToleranceUnits;
+        settings.GougeDetectionTolerance.SetValue(CachedToleranceValue);
 
         Clear();
     }
@@ -580,9 +586,9 @@ public class AssemblySettingsPanel : MonoBehaviour
             {
                 AssemblyContext.Assembly.AssemblySettings.CNCSupCylind = value;
 
-                // The cylindrical path checks whether the rapid box is active rather than whether
-                // it is ticked, so it behaves differently from the polar path above.
-                if (!CBAllowRapidInsideCNCInterpolation.gameObject.activeSelf)
+                // As in the polar path above, the rapid setting is cleared only when its box is
+                // off.
+                if (!CBAllowRapidInsideCNCInterpolation.isOn)
                     AssemblyContext.Assembly.AssemblySettings.AllowRapidInsideCNCInterpolation = value;
             }
         });
