@@ -29,10 +29,8 @@ namespace Assets.Scripts.Common.Utils
 
             // Paths here are joined with backslashes, so they are Windows paths.
             string argumentsFile = temporaryDirectory + @"\" + ARGUMENTS_FILENAME;
+            // The fill launches the tool itself once the arguments file has been written.
             FillArgumentsFile(argumentsFile, temporaryDirectory);
-            // The tool is launched only if this path already exists on disk. Otherwise only a log
-            // line is written.
-            StartSendSupportMessage(PublicConstants.SENDSUPPORTMESSAGE_EXE_FILEPATH, argumentsFile);
         }
 
         /// <summary>
@@ -163,6 +161,10 @@ namespace Assets.Scripts.Common.Utils
             MLogger.Log("SendSupportMessageUtils - FillArgumentsFile: " + json1, LogLevels.Info, true);
 
             File.WriteAllText(argumentsFilePath, json1, Encoding.UTF8);
+
+            // The tool is launched only if this path already exists on disk. Otherwise only a log
+            // line is written.
+            StartSendSupportMessage(PublicConstants.SENDSUPPORTMESSAGE_EXE_FILEPATH, argumentsFilePath);
         }
 
         private static string GetTemporaryDirectory()
