@@ -161,7 +161,7 @@ namespace Assets.Scripts.Controller.Component.UI.Tooltip {
                 
 				// With hover timing on, hovering for more than half a second selects the item
 				// without a click; SelectPanel returns at once when it is already selected.
-				if (TotalTimeIsMouseOvered > 0.5f) {
+				if (IsInteractable && TotalTimeIsMouseOvered > 0.5f) {
 					SelectPanel();
 				}
 			}
