@@ -206,11 +206,21 @@ namespace Assets.Scripts.Controller.Context
     }
 
     /// <summary>
-    /// Unlike recolouring, the last node here is always the final entry in Nodes.
+    /// As in recolouring, a robot's last node is located by identity, not by position.
     /// </summary>
     public bool IsSettedSkin(Mechanism mech, MechanismSkin mechanismSkin)
     {
       bool settedSkin = true;
+
+      int lastNodeIndex = mech.Nodes.Count - 1;
+      if (mech is Robot robot)
+      {
+        lastNodeIndex = robot.Nodes.IndexOf(robot.LastNode);
+        if (robot is Robot6AxesHeavyDuty hd)
+        {
+          lastNodeIndex = hd.Nodes.IndexOf(hd.LastNode);
+        }
+      }
 
       void CheckNodeColor(Node node, Color checkColor)
       {
@@ -228,7 +238,7 @@ namespace Assets.Scripts.Controller.Context
         {
           CheckNodeColor(node, mechanismSkin.GetFirstNodeColor());
         }
-        else if (i == mech.Nodes.Count - 1)
+        else if (i == lastNodeIndex)
         {
           CheckNodeColor(node, mechanismSkin.GetLastNodeColor());
         }
