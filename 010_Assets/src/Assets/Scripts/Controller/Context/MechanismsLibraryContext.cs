@@ -67,7 +67,8 @@ namespace Assets.Scripts.Controller.Context
         if (
             mechInfo 
             && mechInfo.IsSourceExists
-            && !Path.GetDirectoryName(mechInfo.SerializedMechanismFn).Equals(MechanismsLocalLibraryPath, StringComparison.OrdinalIgnoreCase)
+            && !Path.GetFullPath(Path.GetDirectoryName(mechInfo.SerializedMechanismFn)).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)
+                .Equals(Path.GetFullPath(MechanismsLocalLibraryPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar), StringComparison.OrdinalIgnoreCase)
             )
         {
           AbstractMechanismInfo alreadyExistsMech = null;
