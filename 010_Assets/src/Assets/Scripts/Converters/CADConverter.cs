@@ -181,7 +181,7 @@ namespace Assets.Scripts.Converters
         {
             public String Name;
             public String Model;
-            public List<STGeomItem> Items = new List<STGeomItem>();
+            public List<STGeomItem> Items = null;
 
             /// <summary>
             /// Counts this node plus all non-null descendants; a leaf gives 1. Used as the
