@@ -113,8 +113,8 @@ namespace Assets.Scripts.Extensions
                 var t = obj.GetComponent<T>();
 
                 // For Unity components, destroyed objects compare equal to null through an
-                // overload, and a plain `!=` on T does not use that overload.
-                if (t != null)
+                // overload, which a plain `!=` on T would not use, so they are compared as Objects.
+                if (t is UnityEngine.Object unityObj ? unityObj != null : t != null)
                     return t;
             }
 
