@@ -200,7 +200,7 @@ namespace Assets.Scripts.Extensions
                 }
                 else
                 {
-                    if (PublicConstants.LinesTolerance >= 0)
+                    if (PublicConstants.LinesTolerance >= 0 && line.Vertices.Count > 1)
                     {
                         LineUtility.Simplify(line.Vertices, PublicConstants.LinesTolerance, tempVertices);
 
