@@ -146,6 +146,7 @@ namespace Assets.Scripts.Helper.Axis
                 if (address != null && address.Length > 0)
                 {
                     var addIteration = 0;
+                restartScan:
                     foreach (var mech in AssemblyContext.Assembly.Mechanisms)
                     {
                         if (!CanEditAxesAddress(mech))
@@ -161,9 +162,11 @@ namespace Assets.Scripts.Helper.Axis
                             if (node.AxisParameters && node.AxisParameters.Address != null && node.AxisParameters.Address.Length > 0 && node.AxisParameters.Address.ToLower().Equals(address.ToLower()))
                             {
                                 // A clash with any other node sets the result to the original
-                                // address plus the order-2 suffix. For example, a taken "E1"
-                                // becomes "E1a".
+                                // address plus the next suffix and scans again. For example, a
+                                // taken "E1" becomes "E1a", or "E1b" if "E1a" is taken too.
                                 address = origAddress + GetSymbByOrder(addIteration + 2);
+                                addIteration++;
+                                goto restartScan;
                             }
                         }
                     }
