@@ -679,6 +679,7 @@ namespace Assets.Scripts.Helper.Scene
                 baseConPlacePres?.VisualObject?.Show();
                 // The last flag of GetRobotBaseMatrix follows the MoveCSWithRobotBase assembly
                 // setting.
+                if (baseConPlacePres && baseConPlacePres.VisualObject)
                 baseConPlacePres.VisualObject.gameObject.transform.SetTransformFromWorldMatrix(
                     AssemblyContext.Assembly.AssemblySettings.MoveCSWithRobotBase
                         ? Robot.GetRobotBaseMatrix(robotMech.BaseNode, true, true, true, true)
