@@ -25,9 +25,18 @@ namespace Assets.Scripts.Model.API
             len = ioStream.ReadByte() * 256;
             len += ioStream.ReadByte();
             byte[] inBuffer = new byte[len];
-            // A single Read may return fewer bytes than len, and the rest of the buffer then stays
-            // zero.
-            ioStream.Read(inBuffer, 0, len);
+            // A single Read may return fewer bytes than len, so reading repeats until len bytes
+            // have arrived or the stream ends.
+            int offset = 0;
+            while (offset < len)
+            {
+                int read = ioStream.Read(inBuffer, offset, len - offset);
+                if (read <= 0)
+                {
+                    break;
+                }
+                offset += read;
+            }
 
             return streamEncoding.GetString(inBuffer);
         }
