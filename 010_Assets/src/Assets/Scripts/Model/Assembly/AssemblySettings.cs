@@ -205,9 +205,19 @@ namespace Assets.Scripts.Model.Assembly
             IsFanucParallelJoints23 = true;
 
             // TCPMAvailable, the compensation flags, reference point lists and
-            // SwapToolAndWorkpieceFrames beyond this line keep partly unchanged values: Reset does
-            // not touch the compensation flags, TCPMAvailable or the reference point strings.
+            // SwapToolAndWorkpieceFrames are restored to their defaults here as well.
             SwapToolAndWorkpieceFrames = false;
+
+            IsToolTipCompensated = true;
+            IsWorkpieceZeroCompensated = false;
+            IsCoordinateAxesCompensated = false;
+            IsTCPMToolTipCompensated = true;
+            IsTCPMWorkpieceZeroCompensated = true;
+            IsTCPMCoordinateAxesCompensated = true;
+            TCPMAvailable = false;
+
+            ApproachRefPoints = "";
+            ReturnRefPoints = "";
 
             // "Интерполяции"
 
