@@ -21,6 +21,7 @@ public class ConnectionUtils
             parent.ConnectionPlaces.Remove(incomingConnectionPlace.Connection.Parent);
             child.ConnectionPlaces.Remove(incomingConnectionPlace.Connection.Child);
             incomingConnectionPlace.Connection = null;
+            flag = true;
         }
 
         return flag;
