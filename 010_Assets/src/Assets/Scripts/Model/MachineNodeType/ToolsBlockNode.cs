@@ -32,7 +32,7 @@ public class ToolsBlockNode : Node
             // Surplus children are removed from the end.
             if (childs.Count < donorChilds.Count)
             {
-                for (var i = donorChilds.Count - 1; i > childs.Count - 1; i--)
+                for (var i = childs.Count; i < donorChilds.Count; i++)
                 {
                     var donorChild = donorChilds[i];
                     // Only SocketNode and ToolHolderNode donor children produce a new child. Other
