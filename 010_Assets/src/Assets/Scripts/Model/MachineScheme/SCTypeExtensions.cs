@@ -576,8 +576,8 @@ namespace Assets.Scripts.Model.MachineScheme
 			if (defaultValue != null && defaultValue.Length > 0)
 			{
 				// Sign is taken from the whole string up front, because the leading '-' is
-				// stripped from each dotted part below; the sign applies only to the referenced
-				// dimension value, not to the plain-number branch.
+				// stripped from each dotted part below; the sign applies to the referenced
+				// dimension value and to the plain number, not to the inline offsets.
 				var multiplier = defaultValue.StartsWith("-") ? -1 : 1;
 				
 				// Splits "[MachineDimensions.Node.Param]" into address parts; a plain number such
@@ -604,14 +604,16 @@ namespace Assets.Scripts.Model.MachineScheme
 						var items = s.Split(plusOrMinus > 0 ? '+' : '-');
 						if (items.Length > 0)
 						{
-							foreach (var child in items)
+							// The first item is the base (a parameter id or a number), not an offset.
+							for (var j = 1; j < items.Length; j++)
 							{
+								var child = items[j];
 								if (MathUtils.ParseStrToFloat(child, out var float_result))
 								{
 									gravity += plusOrMinus * float_result;
 									// Removing the parsed term from the part leaves the bare
 									// parameter id for the lookup below.
-									stringValue[i] = s.Replace((plusOrMinus > 0 ? '+' : '-') + child, "").Trim();
+									stringValue[i] = stringValue[i].Replace((plusOrMinus > 0 ? '+' : '-') + child, "").Trim();
 								}
 							}
 						}
@@ -619,7 +621,7 @@ namespace Assets.Scripts.Model.MachineScheme
 				}
 
 				// Three or more parts means a dimension reference; two or fewer means a plain
-				// number such as "12.5", which is parsed whole from the original string.
+				// number such as "12.5", which is parsed from the parts once the offsets are removed.
 				if (stringValue.Length > 2)
 				{
 					if (machineDimensions != null)
@@ -645,8 +647,8 @@ namespace Assets.Scripts.Model.MachineScheme
 				}
 				else
 				{
-					if (MathUtils.ParseStrToFloat(defaultValue, out float float_result))
-						value = float_result;
+					if (MathUtils.ParseStrToFloat(string.Join(".", stringValue), out float float_result))
+						value = multiplier * float_result;
 				}
 			}
 
@@ -816,7 +818,7 @@ namespace Assets.Scripts.Model.MachineScheme
 							if (retRotVals.Length > 3)
 							{
 								baseNode.Owner.CalibrationData.SetRotation(mainRobotType,
-									new[] {retRotVals[3], retRotVals[0], retRotVals[1], retRotVals[2]});
+									new[] {retRotVals[1], retRotVals[2], retRotVals[3], retRotVals[0]});
 								return;
 							}
 							else if (retRotVals.Length > 2)
@@ -1119,11 +1121,11 @@ namespace Assets.Scripts.Model.MachineScheme
 			{
 				//specific node: tool length, remove negathive
 				var item = node;
-				// A node that refers to ToolLength is swapped for another node of the same type,
-				// so tool length is not added into the position.
+				// A node that refers to ToolLength is skipped, so tool length is not added into
+				// the position.
 				if (item && item.DefaultValue.Contains("ToolLength"))
 				{
-					item = parent.GetChildByType(nodeType, item);
+					item = null;
 				}
 
 				if (item)
