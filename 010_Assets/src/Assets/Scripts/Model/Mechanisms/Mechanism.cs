@@ -425,8 +425,8 @@ namespace Assets.Scripts.Model.Mechanisms
                 if (node == child)
                     return true;
 
-                // The recursive call checks only one more level, since recursive is not passed on.
-                if (recursive && node.ContainsChild(child))
+                // The recursive call passes recursive on, so every deeper level is checked.
+                if (recursive && node.ContainsChild(child, recursive))
                 {
                     return true;
                 }
@@ -485,9 +485,8 @@ namespace Assets.Scripts.Model.Mechanisms
             try
             {
                 string newValue = keyName + "=" + value;
-                // The match is a case-insensitive prefix on the key without "=", so a key that is
-                // a prefix of an existing key ("Ax" and "Axis") overwrites that entry.
-                var foundedIndex = AdditionalData.FindIndex(d => d.StartsWith(keyName,true,null));
+                // The match is a case-insensitive prefix on the key followed by "=".
+                var foundedIndex = AdditionalData.FindIndex(d => d.StartsWith(keyName + "=",true,null));
                 if (foundedIndex>=0)
                 {
 
@@ -521,7 +520,7 @@ namespace Assets.Scripts.Model.Mechanisms
                     // key.
                     if (charIndex > 0 && 
                         d.ToLower().Contains(name.ToLower())&& // оптимизация
-                        d.StartsWith(name, true, null))        // но ответ точный
+                        d.StartsWith(name + "=", true, null))        // но ответ точный
                         return d.Substring(charIndex + 1, d.Length - charIndex - 1);   // если параметр с таким наименованием найден, то возвращаем его значение
                 }
             }
