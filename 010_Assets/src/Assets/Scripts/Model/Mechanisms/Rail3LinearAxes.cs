@@ -10,6 +10,7 @@ namespace Assets.Scripts.Model.Mechanisms
 	[KnownType(typeof(Node))]
 	[KnownType(typeof(Connection))]
 	[KnownType(typeof(Rail3LinearAxes))]
+	[DataContract]
 	public class Rail3LinearAxes : Rail2LinearAxes
 	{
 		[DataMember]
