@@ -116,11 +116,11 @@ namespace Assets.Scripts.Model.OSD
             {
                 var colorValueSize = 12;
 
-                // The chosen colour is not used below. The default colour is always written.
+                // The primitive's first colour is written, or the default colour if it has none.
                 var color = primitive.Colors.Count <= 0 ? PublicConstants.OSDDefaultColor : primitive.Colors[0];
                 SetCommandCodeToStream(stream, OGLFileCode.ofcColor);
                 stream.Write(
-                    OSDReader.ColorToBytesArray(PublicConstants.OSDDefaultColor),
+                    OSDReader.ColorToBytesArray(color),
                     0,
                     colorValueSize);
 
@@ -322,7 +322,9 @@ namespace Assets.Scripts.Model.OSD
                             // inserted before this line rather than overwriting.
                             if (totalOtherPrimitivesInStream > 0)
                             {
+                                var otherColor = lastColor;
                                 SetNewColor(i, color);
+                                lastColor = otherColor;
                             }
                             else if (totalLinesInStream == 0)
                             {
