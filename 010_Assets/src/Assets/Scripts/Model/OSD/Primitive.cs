@@ -50,12 +50,12 @@ namespace Assets.Scripts.Model.OSD
         }
 
         /// <summary>
-        /// Flips the normals of the last three vertices. It returns early when the list counts do
-        /// not line up as whole triangles.
+        /// Flips the normals of the last three vertices. It returns early when there is not one
+        /// normal per vertex.
         /// </summary>
         public void InvertLastTriangle()
         {
-            if (Vertices.Count == 0 || ((Normals.Count == 0 && Vertices.Count % 3 != 0) || (Normals.Count % 3 != 0 && Vertices.Count != Normals.Count))) return;
+            if (Vertices.Count == 0 || Normals.Count != Vertices.Count) return;
 
             var index = Vertices.Count - 3;
             if (AlreadyInvertedNormals.Contains(index)) return;
@@ -165,16 +165,15 @@ namespace Assets.Scripts.Model.OSD
 
             switch (Type)
             {
-                // All line types become plain Lines here, so strips and loops are drawn as
-                // separate pairs.
+                // Strips and loops use LineStrip; a loop repeats its first index to close.
                 case PrimitiveTypes.GL_LINES:
                     mesh.SetIndices(indeces.ToArray(), MeshTopology.Lines, subMeshIdx);
                     break;
                 case PrimitiveTypes.GL_LINE_LOOP:
-                    mesh.SetIndices(indeces.ToArray(), MeshTopology.Lines, subMeshIdx);
+                    mesh.SetIndices(indeces.Concat(new[] { 0 }).ToArray(), MeshTopology.LineStrip, subMeshIdx);
                     break;
                 case PrimitiveTypes.GL_LINE_STRIP:
-                    mesh.SetIndices(indeces.ToArray(), MeshTopology.Lines, subMeshIdx);
+                    mesh.SetIndices(indeces.ToArray(), MeshTopology.LineStrip, subMeshIdx);
                     break;
                 case PrimitiveTypes.GL_TRIANGLES:
                     mesh.SetTriangles(indeces, subMeshIdx);
@@ -253,8 +252,8 @@ namespace Assets.Scripts.Model.OSD
         }
 
         /// <summary>
-        /// For a fan, each triangle is (start, i+1, i+2). For a strip, it is (i, i+1, i+2), with no
-        /// winding alternation.
+        /// For a fan, each triangle is (start, i+1, i+2). For a strip, it is (i, i+1, i+2), with the
+        /// first two swapped on odd i to keep a consistent winding.
         /// </summary>
         public static int[] GenerateTriangles(int trianglesVertCount, bool isFan = true, int offset = 0)
         {
@@ -266,8 +265,9 @@ namespace Assets.Scripts.Model.OSD
 
             for (var i = 0; i < trianglesVertCount / 3; i++)
             {
-                triangles[0 + i * 3] = !isFan ? offset + i : start;
-                triangles[1 + i * 3] = a + i;
+                var swap = !isFan && i % 2 == 1;
+                triangles[0 + i * 3] = !isFan ? (swap ? a + i : offset + i) : start;
+                triangles[1 + i * 3] = swap ? offset + i : a + i;
                 triangles[2 + i * 3] = b + i;
             }
 
