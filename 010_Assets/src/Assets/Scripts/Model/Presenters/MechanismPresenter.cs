@@ -507,7 +507,7 @@ namespace Assets.Scripts.Model.Presenters
         {
             foreach (var node in NodePresenters)
                 if (node.NodeGO != null && node.ImageGO != null && node.Node.VisualModel != null)
-                    node.Node.VisualModel.Location.Matrix = node.ImageGO.transform.localToWorldMatrix;
+                    node.Node.VisualModel.Location.Matrix = Matrix4x4.TRS(node.ImageGO.transform.localPosition, node.ImageGO.transform.localRotation, node.ImageGO.transform.localScale);
         }
 
         public void Set_BaseTransform_FromPresenterToModel()
