@@ -54,8 +54,8 @@ namespace Assets.Scripts.Model.VisualModels
             mesh.SetVertices(Vertices);
             mesh.SetColors(Colors);
 
-            // One index per vertex. Every line type is drawn as Lines topology, so LOOP and STRIP
-            // are not closed or chained here.
+            // One index per vertex. LINES is drawn as Lines topology; LOOP and STRIP are drawn
+            // as LineStrip, and LOOP is closed back to the first vertex.
             int[] triangles = MathUtils.GenerateSimpleTriangles(Vertices.Count);
             if (Vertices.Count >= 1)
             {
@@ -65,10 +65,10 @@ namespace Assets.Scripts.Model.VisualModels
                         mesh.SetIndices(triangles.ToArray(), MeshTopology.Lines, 0);
                         break;
                     case OSDLineTypes.GL_LINE_LOOP:
-                        mesh.SetIndices(triangles.ToArray(), MeshTopology.Lines, 0);
+                        mesh.SetIndices(triangles.Concat(new[] { 0 }).ToArray(), MeshTopology.LineStrip, 0);
                         break;
                     case OSDLineTypes.GL_LINE_STRIP:
-                        mesh.SetIndices(triangles.ToArray(), MeshTopology.Lines, 0);
+                        mesh.SetIndices(triangles.ToArray(), MeshTopology.LineStrip, 0);
                         break;
                 }
 
