@@ -87,7 +87,7 @@ namespace Assets.Scripts.Model.VisualModels
 
             VisualModel cloneVisualModel = new VisualModel()
             {
-                SubMeshesColors = SubMeshesColors,
+                SubMeshesColors = new List<Color>(SubMeshesColors),
                 SkinColor = SkinColor,
                 Transparence = Transparence,
                 Visibility = Visibility,
