@@ -281,9 +281,8 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
             // The child takes on the parent's object type.
             scaleNode.XMLObjectType = scNode.XMLObjectType;
             var multiplier = isInverted ? -1 : 1;
-            // This uses the current culture's ToString, unlike the other writers, which go through
-            // MathUtils.FloatToString.
-            scaleNode.DefaultValue = (multiplier * scaleValue).ToString();
+            // Like the other writers, this goes through MathUtils.FloatToString.
+            scaleNode.DefaultValue = MathUtils.FloatToString(multiplier * scaleValue);
             return scaleNode;
         }
 
