@@ -24,9 +24,9 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                 xLocation.SetAttributeValue(SCTypeAttribute.Expanded, (SCTypeAttributeValue)"False");
             }
 
-            // The element id is the node id followed by "Location". Saving twice adds a second
-            // element, and loading uses the first one it finds.
-            var xLink = xLocation.AddChildType(nodeId + NodeLocationParam, caption, "ComplexType");
+            // The element id is the node id followed by "Location". Saving again reuses the
+            // existing element and overwrites its values.
+            var xLink = GetOrAddChild(xLocation, nodeId + NodeLocationParam, caption, "ComplexType");
             xLink.SetAttributeValue(SCTypeAttribute.Enabled, (SCTypeAttributeValue)"False");
 
             var linkPosition = MathUtils.ExtractTranslationFromMatrix(location);
@@ -35,20 +35,31 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
             var convertedPosition = MathUtils.ConvertPositionLH2RH(linkPosition);
             var angles = MathUtils.ConvertAnglesLeftCS2RightCS(MathUtils.QuaternionToEuler(MathUtils.ExtractRotationFromMatrix(location)));
 
-            var xMapLinkToHw = xLink.AddChildType("X", null, "Double");
+            var xMapLinkToHw = GetOrAddChild(xLink, "X", null, "Double");
             xMapLinkToHw.DefaultValue = SCTypeExtensions.FloatToStr(convertedPosition.x, true);
-            var yMapLinkToHw = xLink.AddChildType("Y", null, "Double");
+            var yMapLinkToHw = GetOrAddChild(xLink, "Y", null, "Double");
             yMapLinkToHw.DefaultValue = SCTypeExtensions.FloatToStr(convertedPosition.y, true);
-            var zMapLinkToHw = xLink.AddChildType("Z", null, "Double");
+            var zMapLinkToHw = GetOrAddChild(xLink, "Z", null, "Double");
             zMapLinkToHw.DefaultValue = SCTypeExtensions.FloatToStr(convertedPosition.z, true);
-            var rxMapLinkToHw = xLink.AddChildType("Rx", null, "Double");
+            var rxMapLinkToHw = GetOrAddChild(xLink, "Rx", null, "Double");
             rxMapLinkToHw.DefaultValue = SCTypeExtensions.FloatToStr(angles.x, true);
-            var ryMapLinkToHw = xLink.AddChildType("Ry", null, "Double");
+            var ryMapLinkToHw = GetOrAddChild(xLink, "Ry", null, "Double");
             ryMapLinkToHw.DefaultValue = SCTypeExtensions.FloatToStr(angles.y, true);
-            var rzMapLinkToHw = xLink.AddChildType("Rz", null, "Double");
+            var rzMapLinkToHw = GetOrAddChild(xLink, "Rz", null, "Double");
             rzMapLinkToHw.DefaultValue = SCTypeExtensions.FloatToStr(angles.z, true);
             return xLink;
         }
+
+        private static SCType GetOrAddChild(SCType parent, string id, string caption, string type)
+        {
+            var child = parent.GetChildById(id);
+            if (!child)
+            {
+                child = parent.AddChildType(id, caption, type);
+            }
+            return child;
+        }
+
         /// <summary>
         /// Returns false with an identity matrix when the inputs are missing. When the element is
         /// absent, the result is still false, but the matrix is built from zeros, which also gives
