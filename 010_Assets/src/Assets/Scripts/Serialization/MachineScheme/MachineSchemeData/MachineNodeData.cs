@@ -139,6 +139,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
             }
             else
             {
+                visualPropNode.RemoveAttributeValue(SCTypeAttribute.Use3DModelColors);
                 var colorNode = visualPropNode.GetChildByType("Color");
                 if (!colorNode)
                 {
