@@ -82,7 +82,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                     LoadEndEffectorsTemplates(loadedMechanisms);
                     // The node tree is read from AssemblyContext.LoadSession.Schema, not from
                     // session.Schema.
-                    ReadNodeData(swissType2FBMachine, AssemblyContext.LoadSession.Schema);
+                    await ReadNodeData(swissType2FBMachine, AssemblyContext.LoadSession.Schema);
                 }
             }
             catch (Exception ex)
@@ -468,9 +468,9 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                                     toolXmlNode.AddChildObject("N", toolHolder.N.ToString());
                                 }
                                 //position
-                                toolXmlNode.AddChildObject("X", tmpPos.x.ToString());
-                                toolXmlNode.AddChildObject("Y", tmpPos.y.ToString());
-                                toolXmlNode.AddChildObject("Z", tmpPos.z.ToString());
+                                toolXmlNode.AddChildObject("X", tmpPos.x.FloatToString());
+                                toolXmlNode.AddChildObject("Y", tmpPos.y.FloatToString());
+                                toolXmlNode.AddChildObject("Z", tmpPos.z.FloatToString());
 
                                 var tmpEnabled = toolXmlNode.GetChildByType("Enabled");
                                 if (tmpEnabled)
@@ -672,7 +672,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                         SCType imageFileNode = item.GetChildByType("ImageFile");
                         if (imageFileNode)
                         {
-                            MachineSchemeDataConverter.InitVisualModel(newEndEffector.BaseNode, AssemblyContext.LoadSession.MachineDimmensions,
+                            _ = MachineSchemeDataConverter.InitVisualModel(newEndEffector.BaseNode, AssemblyContext.LoadSession.MachineDimmensions,
                             AssemblyContext.LoadSession.XMLSchemeFolder, imageFileNode.DefaultValue);
                         }
                         //apply visual properties
@@ -723,7 +723,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
         /// Recursive and depth-first over the whole scheme subtree. The "Schema" root maps to the
         /// base node. An unknown type is logged, and its subtree is skipped.
         /// </summary>
-        private static void ReadNodeData(SwissType2FBMachine swissTypeMachine, SCType xmlNode)
+        private static async Task ReadNodeData(SwissType2FBMachine swissTypeMachine, SCType xmlNode)
         {
             var assembly = AssemblyContext.LoadSession;
             var nodeType = xmlNode.IsEqualType("Schema") ?
@@ -741,7 +741,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
             var imageFileNode = xmlNode.GetChildByType("ImageFile");
             if (imageFileNode)
             {
-                MachineSchemeDataConverter.InitVisualModel(nd, assembly.MachineDimmensions,
+                await MachineSchemeDataConverter.InitVisualModel(nd, assembly.MachineDimmensions,
                     assembly.XMLSchemeFolder, imageFileNode.DefaultValue);
             }
 
@@ -903,7 +903,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
             //for child nodes
             foreach (var node in xmlNode.Childs)
             {
-                ReadNodeData(swissTypeMachine, node);
+                await ReadNodeData(swissTypeMachine, node);
             }
         }
 
