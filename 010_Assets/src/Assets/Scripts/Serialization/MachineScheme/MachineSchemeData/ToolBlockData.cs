@@ -470,10 +470,10 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                 compositeEndEffector.Nodes.Remove(node);
                 compositeEndEffector.ManuallyAddClonedNode(compositeEndEffector.SpotAxis, node);
                 var prevMC1 = compositeEndEffector.SpotAxis.GetIncomingMovableConnection();
-                var prevMC2 = compositeEndEffector.SpotAxis.GetIncomingMovableConnection();
+                var prevMC2 = node.GetIncomingMovableConnection();
                 if (prevMC2 && prevMC1)
                 {
-                    prevMC2.InitFromDonor(prevMC2);
+                    prevMC2.InitFromDonor(prevMC1);
                 }
             }
             movableConnection = node.GetIncomingMovableConnection();
@@ -482,7 +482,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
             SCType modelTag = spotAxis.FindFirstNodeByType("ImageFile");
             if (modelTag)
             {
-                MachineSchemeDataConverter.InitVisualModel(node, machineDimensions, xmlSchemeFolder, modelTag.DefaultValue);
+                _ = MachineSchemeDataConverter.InitVisualModel(node, machineDimensions, xmlSchemeFolder, modelTag.DefaultValue);
             }
 
             // machineDimensions is passed so that matrix entries which reference dimension values
@@ -571,7 +571,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
 
                 // modelTag is used here without a null check, so a block without ImageFile fails
                 // at this line and the catch below reports it.
-                MachineSchemeDataConverter.InitVisualModel(endEffector.BaseNode, machineDimension, xmlSchemeFolder, modelTag.DefaultValue);
+                await MachineSchemeDataConverter.InitVisualModel(endEffector.BaseNode, machineDimension, xmlSchemeFolder, modelTag.DefaultValue);
 
                 Vector3 visMatrixPosRight = endEffectorXMLNode.GetMatrix_Pos_FromAxisNode();
                 Quaternion visMatrixRotRight = endEffectorXMLNode.GetMatrix_Rot_FromAxisNode();
