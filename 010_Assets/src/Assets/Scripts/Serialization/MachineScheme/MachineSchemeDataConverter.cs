@@ -284,7 +284,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
                 #region Activate visual model
                 var imageFileName = currentXmlNode.GetChildByType("ImageFile");
                 if (imageFileName)
-                    InitVisualModel(curNode, machineDimensions, xmlSchemeFolder, imageFileName.DefaultValue);
+                    await InitVisualModel(curNode, machineDimensions, xmlSchemeFolder, imageFileName.DefaultValue);
 
                 // Colour, transparency and visibility are applied only when the node defines all
                 // of them. A node without them keeps the defaults of the visual model.
@@ -2170,7 +2170,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
         /// relative to the scheme folder, then as resolved through the machine dimensions. A
         /// missing file is reported, except for end effectors.
         /// </summary>
-        public static async void InitVisualModel(Node currentNode, SCType machineDim, string xmlSchemeFolder, string imageFileNameValue)
+        public static async Task InitVisualModel(Node currentNode, SCType machineDim, string xmlSchemeFolder, string imageFileNameValue)
         {
             currentNode.VisualModel = new VisualModel();
             if (xmlSchemeFolder != null && imageFileNameValue != null)
@@ -3169,6 +3169,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
                 if (!Directory.Exists(localImageDir))
                     Directory.CreateDirectory(localImageDir);
 
+                var copiedSources = new Dictionary<string, string>();
                 List<Node> nodesWithVisualModels = new List<Node>();
                 nodesWithVisualModels.AddRange(mechanism.Nodes);
                 if (mechanism is Robot6Axes robot6Axis)
@@ -3181,10 +3182,13 @@ namespace Assets.Scripts.Serialization.MachineScheme
                 {
                     var srcPath = node.VisualModel.FileName;
                     var dstFilePath = localImageDir + Path.GetFileName(srcPath);
+                    for (var n = 1; File.Exists(srcPath) && !srcPath.Equals(dstFilePath) && File.Exists(dstFilePath) && !(copiedSources.TryGetValue(dstFilePath, out var usedSrc) && usedSrc.Equals(srcPath)); n++)
+                        dstFilePath = localImageDir + Path.GetFileNameWithoutExtension(srcPath) + "_" + n + Path.GetExtension(srcPath);
+                    copiedSources[dstFilePath] = srcPath;
 
                     nodesAndFilePaths.Add(node, dstFilePath);
-                    // Copying is skipped when the file is already in place. Files with the same
-                    // name from different nodes overwrite each other.
+                    // Copying is skipped when the file is already in place. A file whose name is
+                    // already taken by another source gets a numbered name.
                     if (File.Exists(srcPath) && !srcPath.Equals(dstFilePath))
                     {
                         File.Copy(srcPath, dstFilePath, overwrite: true);
