@@ -119,7 +119,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
             SCType outSCType = null;
             // Every call reloads and re-merges the whole template file, then returns the first
             // item whose id matches, or null if none does.
-            List<SCType> machineTemplate = LoadSCCollectionItemsFromPath(GetTemplatePath(schemeTypeName));
+            List<SCType> machineTemplate = LoadSCCollectionItemsByMachineType(schemeTypeName);
             foreach (SCType collectionItem in machineTemplate)
             {
                 if (collectionItem.IsEqualId(id))
