@@ -66,8 +66,12 @@ namespace Assets.Scripts.Serialization.MechanismData
                         SaveAndChangeNodeImagesPaths(mechanismPresenter, copiedFilesDictionary);
                     // Saved before the reset and restored after the write.
                     Matrix4x4 mechanismLocationMatrixSaved = mechanismPresenter.Base.Node.Location.Matrix;
-                    mechanismPresenter.Base.Node.Location.ResetToIdentity();
                     Connection mechanismBaseConnection = null;
+                    Dictionary<ConnectionPlace, Connection> incomingConnectionPlacesSaved =
+                        new Dictionary<ConnectionPlace, Connection>();
+                    try
+                    {
+                    mechanismPresenter.Base.Node.Location.ResetToIdentity();
                     ConnectionPlace connectionPlace = mechanismPresenter.Mechanism.IncomingBaseConnectionPlace;
                     if (connectionPlace.Connection)
                     {
@@ -75,8 +79,6 @@ namespace Assets.Scripts.Serialization.MechanismData
                         mechanismPresenter.Mechanism.IncomingBaseConnectionPlace.Connection = null;
                     }
 
-                    Dictionary<ConnectionPlace, Connection> incomingConnectionPlacesSaved =
-                        new Dictionary<ConnectionPlace, Connection>();
                     // For each child mechanism, only the first parent-side place that holds the
                     // same Connection is cleared and remembered.
                     foreach (Mechanism childMechanism in mechanismPresenter.Mechanism.GetChildMechanisms())
@@ -108,7 +110,9 @@ namespace Assets.Scripts.Serialization.MechanismData
                     
                     mechanismSerializer.WriteObject(descriptionStream, mechanismPresenter.Mechanism);
                     descriptionStream.Close();
-                    
+                    }
+                    finally
+                    {
                     if (mechanismPresenter.Mechanism is Robot)
                     {
                         mechanismPresenter.Mechanism.RestoreAdditionalDataToCache();
@@ -143,6 +147,7 @@ namespace Assets.Scripts.Serialization.MechanismData
                                 }
                             }
                         }
+                    }
                     }
                 }
 
