@@ -242,7 +242,7 @@ public class AxisParametersFields : MonoBehaviour {
 
         AddressField.onValueChanged.AddListener(value =>
         {
-            if (IsResetMode)
+            if (IsResetMode || string.IsNullOrEmpty(value))
                 return;
 
             Node.AxisParameters.Address = value;
