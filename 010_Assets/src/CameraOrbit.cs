@@ -68,6 +68,7 @@ public class CameraOrbit : MonoBehaviour {
 		CameraComponent.orthographicSize = DefaultSize;
 		transform.position               = DefaultPosition;
 		transform.parent.rotation        = DefaultRotation;
+		EulerRotation                    = DefaultRotation.eulerAngles;
 	}
 
 	public void SetNewRotation (Vector3 rot) {
@@ -99,6 +100,7 @@ public class CameraOrbit : MonoBehaviour {
 			// Screen-space y of the toolbar's top edge; converting it to viewport space gives the
 			// fraction of height left for the camera, e.g. with height 1000 and toolbar 100 the
 			// rect height is 0.9.
+			CameraComponent.rect = new Rect (0f, 0f, 1f, 1f);
 			float toolbarHeight = Screen.height - PublicConstants.ToolBarHeight;
 			Vector3 bottomToolbarCoefficients = CameraComponent.ScreenToViewportPoint (new Vector3 (0f, toolbarHeight));
 			CameraComponent.rect = new Rect (0f, 0f, 1f, bottomToolbarCoefficients.y);
@@ -320,9 +322,9 @@ public class CameraOrbit : MonoBehaviour {
 		float deltaCoef = Input.GetAxis ("Mouse ScrollWheel") * ScrollSensitvity * cameraOrthographicSize * 0.3f;
 
 		if (SettingsContext.Instance.Settings.WheelZoomDirection == WheelZoomDirection.ScrollDownZoomOut) {
-			cameraOrthographicSize += deltaCoef;
-		} else {
 			cameraOrthographicSize -= deltaCoef;
+		} else {
+			cameraOrthographicSize += deltaCoef;
 		}
 		const float minOrtographicSize = 1.5f;
 		const float maxOrtographicSize = 10000f;
