@@ -88,7 +88,7 @@ public class CollisionPanel : MonoBehaviour
             if (Context.AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.SwissTypeMachineBuilding)
             {
                 if (mechanism.Mechanism is SwissType2FBMachine stm)
-                    AddAdditionalSTMNodes(stm);
+                    await AddAdditionalSTMNodes(stm);
             }
         }
 
@@ -174,7 +174,7 @@ public class CollisionPanel : MonoBehaviour
         return true;
     }
 
-    private async void AddAdditionalSTMNodes(SwissType2FBMachine stm)
+    private async Task AddAdditionalSTMNodes(SwissType2FBMachine stm)
     {
         var additionalNodes = stm.GetAdditionalNodes();
 
