@@ -164,7 +164,7 @@ public class ConnectionPlaceItem : MonoBehaviour, IPointerDownHandler
         InputField.onValueChanged.AddListener(delegate (string value)
         {
             SetText(value);
-            OnNameChanged?.Invoke(Target, Text.text);
+            OnNameChanged?.Invoke(Target, value);
         });
 
         BtnRemove.onClick.AddListener(delegate ()
@@ -321,8 +321,8 @@ public class ConnectionPlaceItem : MonoBehaviour, IPointerDownHandler
     public void StartEdit()
     {
         // Kept so FinishEdit(false) can restore the name from before editing.
-        cachedName = Text.text;
-        InputField.text = Text.text;
+        cachedName = Target.Caption;
+        InputField.text = Target.Caption;
         InputField.gameObject.SetActive(true);
         Text.gameObject.SetActive(false);
         IsEditMode = true;
