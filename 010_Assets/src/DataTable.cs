@@ -205,7 +205,7 @@ public class DataTable : MonoBehaviour
     }
     
     /// <summary>
-    /// Data is removed only when a row is bound to it, yet true is returned either way unless an
+    /// Data is removed whether or not a row is bound to it, and true is returned unless an
     /// exception is thrown.
     /// </summary>
     public bool RemoveItem(DataTableItem.IDataTableItemSource itemData)
@@ -217,9 +217,9 @@ public class DataTable : MonoBehaviour
         try
         {
             var visItem = GetVisDataItemByData(itemData);
+            DataItems.Remove(itemData);
             if (visItem)
             {
-                DataItems.Remove(itemData);
                 visItem.Data = null;
                 visItem.Hide(); 
             }
@@ -365,7 +365,7 @@ public class DataTable : MonoBehaviour
         // Clamps the current page after the data shrinks. When there are no full pages it falls
         // back to 1.
         if (curPagesCount > 0 && CurrentPage > curPagesCount) CurrentPage = curPagesCount;
-        else if (GetVisibleDataItemsCount() / MaxItemsOnPage < CurrentPage) CurrentPage = 1;
+        else if (curPagesCount < CurrentPage) CurrentPage = 1;
         
         if (PageNavButtons.Count != MaxPageNavButtonsCount)
         {
