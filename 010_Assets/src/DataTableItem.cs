@@ -66,6 +66,7 @@ public class DataTableItem : MonoBehaviour
     private float DoubleClickHandleInterval = .2f;
     
     private bool IsInitialized = false;
+    private bool IsUnSelectPending = false;
 
     public void ReloadVisual()
     {
@@ -89,7 +90,12 @@ public class DataTableItem : MonoBehaviour
         if (!IsSelected) return;
         if (!force && CanUnSelectItem != null)
         {
-            if(!(await CanUnSelectItem())) 
+            if (IsUnSelectPending) return;
+            IsUnSelectPending = true;
+            bool canUnSelect;
+            try { canUnSelect = await CanUnSelectItem(); }
+            finally { IsUnSelectPending = false; }
+            if(!canUnSelect || !IsSelected) 
                 return;
         }
         IsSelected = false;
