@@ -58,6 +58,8 @@ public class EditConnectionsPanel : MonoBehaviour
         // Runs after every row exists, because places without a row are skipped.
         DisableRemoving(nonRemovableItems);
 
+        Resize();
+
         gameObject.SetActive(true);
     }
 
