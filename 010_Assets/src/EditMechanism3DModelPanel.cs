@@ -592,16 +592,30 @@ public class EditMechanism3DModelPanel : MonoBehaviour
 
         AllImages.SetActive(false);
         GameObject pseudoParent = new GameObject("ImportGeometries");
-        (var gameObjects, var results) = await CADConverter.ImportGeometriesByCommandFile(pseudoParent, commandFile, (progress, status) =>
+        List<GraphicGameObject> gameObjects;
+        CADConverter.CS[] results;
+        try
+        {
+            (gameObjects, results) = await CADConverter.ImportGeometriesByCommandFile(pseudoParent, commandFile, (progress, status) =>
+            {
+                if (progressbar)
+                {
+                    progressbar.Infinite = (progress == 100) ? true : false;
+                    progressbar.Progress = progress;
+                    progressbar.Status = status;
+                }
+                return true;
+            });
+        }
+        catch
         {
             if (progressbar)
-            {
-                progressbar.Infinite = (progress == 100) ? true : false;
-                progressbar.Progress = progress;
-                progressbar.Status = status;
-            }
-            return true;
-        });
+                progressbar.ResetToDefaults(true);
+            Destroy(pseudoParent);
+            AllImages.SetActive(true);
+            UnBlockUI();
+            throw;
+        }
 
         if (progressbar)
             progressbar.ResetToDefaults(true);
@@ -661,15 +675,15 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                             Node node = compositeEndEffector ? compositeEndEffector.SpotAxis : endEffector.BaseNode;
                             List<ConnectionPlace> nodeCPs = node.GetOutcomingConnectionPlaces(true);
                             // Missing connection places are added until there is one per loaded
-                            // TCP; a surplus of places is left as is and is indexed against
-                            // loadedTCPs below.
-                            if (nodeCPs.Count != loadedTCPs.Count)
+                            // TCP; a surplus of places is left as is and only as many places as
+                            // there are loadedTCPs are set below.
+                            if (nodeCPs.Count < loadedTCPs.Count)
                             {
                                 node.AddNewEmptyConnectionPlaces(loadedTCPs.Count - nodeCPs.Count);
                             }
                             nodeCPs = node.GetOutcomingConnectionPlaces(true);
                             int cnt = 1;
-                            for (int i = 0; i < nodeCPs.Count; i++)
+                            for (int i = 0; i < Math.Min(nodeCPs.Count, loadedTCPs.Count); i++)
                             {
                                 // Captions are numbered from the second TCP on: "TCP", "TCP 2",
                                 // "TCP 3".
@@ -714,14 +728,14 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                     Node nodeToApplyTCPCS = Mechanism is Robot6Axes robot6 ? robot6.Joint6 : Mechanism.LastNode; //Присоединяем объекты к tcp
                     List<ConnectionPlace> newCPs = nodeToApplyTCPCS.GetEmptyConnectionPlaces();
                     // Empty connection places are added up to the number of geometry CSs; the loop
-                    // below walks newCPs and reads geometryCSs by the same index.
+                    // below sets as many newCPs as there are geometryCSs, by the same index.
                     if (newCPs.Count < geometryCSs.Count)
                     {
                         nodeToApplyTCPCS.AddNewEmptyConnectionPlaces(geometryCSs.Count - newCPs.Count);
                     }
                     newCPs = nodeToApplyTCPCS.GetEmptyConnectionPlaces();
 
-                    for (int i = 0; i < newCPs.Count; i++)
+                    for (int i = 0; i < Math.Min(newCPs.Count, geometryCSs.Count); i++)
                     {
                         Matrix4x4 trans1 = (geometryCSs[i].Matrix.DoubleArray16ToMatrix() * Matrix4x4.identity.Convert_Matrix_LeftToRight()).Convert_Matrix_RightToLeft();
                         Matrix4x4 trans2 = (baseCSMatrix * Matrix4x4.identity.Convert_Matrix_LeftToRight()).Convert_Matrix_RightToLeft();
@@ -811,72 +825,88 @@ public class EditMechanism3DModelPanel : MonoBehaviour
 
         var groupedOSDBySize = files.GetGroupedOSDFilesBySize();
 
-        foreach (string file in files)
+        try
         {
-            if (!FileUtils.IsFileNotExistsOrEmpty(file))
+            foreach (string file in files)
             {
-                // This counter is reset for every file, so the yield below happens on every new
-                // OSD file and not every tenth one.
-                int loadOSDRefreshCnt = 0;
-                if (Path.GetExtension(file.ToLower()).Equals(".osd"))
+                if (!FileUtils.IsFileNotExistsOrEmpty(file))
                 {
-                    var loadedOSD = await GraphicGameObjectMaker.MakeGraphicGameObj(file);
-                    if (CheckIfSameOSDAlreadyAdded(groupedOSDBySize, loadedOSD))
+                    // This counter is reset for every file, so the yield below happens on every new
+                    // OSD file and not every tenth one.
+                    int loadOSDRefreshCnt = 0;
+                    if (Path.GetExtension(file.ToLower()).Equals(".osd"))
                     {
-                        MLogger.Log($"Found already added osd file {file}", LogLevels.Info, true);
-                        //В результате парса были созданы Uri (для развязи) и таким образом, ресурс osd файла заблокируется к моменту, когда третий файл попытается его загрузить.
-                        //Поэтому нужно разорвать связи с GO
-                        loadedOSD.ParseResult?.RemoveLinks();
-                        Destroy(loadedOSD.GameObject);
+                        var loadedOSD = await GraphicGameObjectMaker.MakeGraphicGameObj(file);
+                        if (CheckIfSameOSDAlreadyAdded(groupedOSDBySize, loadedOSD))
+                        {
+                            MLogger.Log($"Found already added osd file {file}", LogLevels.Info, true);
+                            //В результате парса были созданы Uri (для развязи) и таким образом, ресурс osd файла заблокируется к моменту, когда третий файл попытается его загрузить.
+                            //Поэтому нужно разорвать связи с GO
+                            loadedOSD.ParseResult?.RemoveLinks();
+                            Destroy(loadedOSD.GameObject);
+                        }
+                        else
+                        {
+                            OSDFile addedOSD = new OSDFile(loadedOSD);
+                            addedOSD.GameObject.transform.SetParent(isAttachedImagesToNodes ? tempParent.transform : AllImages.transform, false);
+                            ImportedFiles.Add(addedOSD);
+                            if (loadOSDRefreshCnt++ / 10 == 0)
+                                await Task.Yield();
+                        }
                     }
                     else
                     {
-                        OSDFile addedOSD = new OSDFile(loadedOSD);
-                        addedOSD.GameObject.transform.SetParent(isAttachedImagesToNodes ? tempParent.transform : AllImages.transform, false);
-                        ImportedFiles.Add(addedOSD);
-                        if (loadOSDRefreshCnt++ / 10 == 0)
-                            await Task.Yield();
-                    }
-                }
-                else
-                {
-                    if (Mechanism && Mechanism is Robot)
-                    {
-                        // A CAD import names the robot after the file; the assembly is renamed
-                        // only while it still has its default name.
-                        Mechanism.Caption = Path.GetFileNameWithoutExtension(file);
-                        CaptionInput.text = Mechanism.Caption;
-                        Robot currentRobot = Mechanism as Robot;
-                        if (currentRobot != null && AssemblyContext.Assembly.IsDefaultName) //Должно применяться только для Робота, не для всех элементов сборки
-                            AssemblyContext.Assembly.Name = currentRobot.Caption.Replace(" ", "_");
-                    }
-                    var addedCADFile = new CADFile();
-                    var progressbar = UIContext.LoadingImage.InfiniteProgressBar;
-                    if (progressbar)
-                    {
-                        progressbar.Infinite = false;
-                        progressbar.Progress = 0;
-                    }
-                    await addedCADFile.Init(file, (progress, status) =>
-                    {
+                        if (Mechanism && Mechanism is Robot)
+                        {
+                            // A CAD import names the robot after the file; the assembly is renamed
+                            // only while it still has its default name.
+                            Mechanism.Caption = Path.GetFileNameWithoutExtension(file);
+                            CaptionInput.text = Mechanism.Caption;
+                            Robot currentRobot = Mechanism as Robot;
+                            if (currentRobot != null && AssemblyContext.Assembly.IsDefaultName) //Должно применяться только для Робота, не для всех элементов сборки
+                                AssemblyContext.Assembly.Name = currentRobot.Caption.Replace(" ", "_");
+                        }
+                        var addedCADFile = new CADFile();
+                        var progressbar = UIContext.LoadingImage.InfiniteProgressBar;
                         if (progressbar)
                         {
-                            progressbar.Infinite = (progress == 100) ? true : false;
-                            progressbar.Progress = progress;
-                            progressbar.Status = status;
+                            progressbar.Infinite = false;
+                            progressbar.Progress = 0;
                         }
-                        return true;
-                    });
-                    if (progressbar)
-                        progressbar.ResetToDefaults(true);
+                        await addedCADFile.Init(file, (progress, status) =>
+                        {
+                            if (progressbar)
+                            {
+                                progressbar.Infinite = (progress == 100) ? true : false;
+                                progressbar.Progress = progress;
+                                progressbar.Status = status;
+                            }
+                            return true;
+                        });
+                        if (progressbar)
+                            progressbar.ResetToDefaults(true);
 
-                    addedCADFile.GameObject.transform.SetParent(isAttachedImagesToNodes ? tempParent.transform : AllImages.transform, false);
-                    ImportedFiles.Add(addedCADFile);
-                    // The CAD temp folder is recorded so it can be removed together with the
-                    // mechanism's cache.
-                    Mechanism.ImportedFilesDataObject.CacheFolders.Add(addedCADFile.TempCADFilesFolder);
+                        addedCADFile.GameObject.transform.SetParent(isAttachedImagesToNodes ? tempParent.transform : AllImages.transform, false);
+                        ImportedFiles.Add(addedCADFile);
+                        // The CAD temp folder is recorded so it can be removed together with the
+                        // mechanism's cache.
+                        Mechanism.ImportedFilesDataObject.CacheFolders.Add(addedCADFile.TempCADFilesFolder);
+                    }
                 }
             }
+        }
+        catch
+        {
+            var progressbar = UIContext.LoadingImage.InfiniteProgressBar;
+            if (progressbar)
+                progressbar.ResetToDefaults(true);
+            foreach (var image in tempParent.GetChilds())
+                image.transform.SetParent(AllImages.transform, false);
+            GroupedGeometryRoot = Parse(AllImages);
+            AllImages.SetActive(true);
+            Destroy(tempParent);
+            UnBlockUI();
+            throw;
         }
 
         if (isAttachedImagesToNodes) //если есть уже привязанные образы к узлам, сбрасываем в ноль позиции новых образов и не трогаем позицию AllImages, если же их нет позицию нужно сохранить во всех случаях
@@ -1797,8 +1827,8 @@ public class EditMechanism3DModelPanel : MonoBehaviour
             if (IsResetMode == true)
                 return;
 
-            // With more than one robot in the assembly the dropdown is reset to the old brand, but
-            // the type change below still runs with the chosen value.
+            // With more than one robot in the assembly the dropdown is reset to the old brand, and
+            // the type change below is skipped.
             if (AssemblyContext.Assembly.GetMechanisms<Robot>().Count > 1)
             {
                 string text1 = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBOnlySameBrands);
@@ -1810,6 +1840,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                 IsResetMode = true;
                 RobotTypeDropDown.value = defaultRobotTypeValue;
                 IsResetMode = false;
+                return;
             }
 
             foreach (var curType in Enum.GetValues(typeof(RobotType)))
@@ -2291,7 +2322,8 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                     }
                     else
                     {
-                        BaseCS.transform.position = Camera.main.ScreenToWorldPoint(mPos);
+                        BaseCS.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(mPos.x, mPos.y,
+                            Camera.main.WorldToScreenPoint(BaseCS.transform.position).z));
                     }
                     // Each drag frame saves the images relative to the moved base so Apply sees
                     // the new base location.
@@ -2321,7 +2353,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                 }
                 if (Input.GetKeyDown(KeyCode.Delete))
                 {
-                    if (SelectedObject != null)//remove image
+                    if (SelectedObject != null && SelectedObject.transform.parent != null)//remove image
                     {
                         SelectedObject.Hide();
                         // The parent is stored with the image so that Ctrl+Z can put it back on
