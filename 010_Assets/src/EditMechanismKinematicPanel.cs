@@ -111,6 +111,15 @@ public class EditMechanismKinematicPanel : MonoBehaviour
         return 0.15f;
     }
 
+    /// <summary>
+    /// Keeps the component of the position along the camera view direction equal to that of the locked position.
+    /// </summary>
+    private static Vector3 LockViewDepth(Vector3 position, Vector3 lockedPosition)
+    {
+        Vector3 forward = UnityEngine.Camera.main.transform.forward;
+        return position - Vector3.Project(position - lockedPosition, forward);
+    }
+
     #region Public Methods
     /// <summary>
     /// Очистка панели, и всех созданных объектов
@@ -1105,14 +1114,14 @@ public class EditMechanismKinematicPanel : MonoBehaviour
                 if (Input.GetMouseButton(0) && LastSelectedJoint)
                 {
                     Vector3 mouseWorldVector = UnityEngine.Camera.main.ScreenToWorldPoint(mousePosition);
-                    // The value captured here is the X coordinate, and it is the one restored when
+                    // The position captured here keeps its depth along the view direction when
                     // the lock is on. For a robot, the lock applies only when the camera looks
                     // along an axis.
-                    float lastZAxisPos = LastSelectedJoint.transform.position.x;
+                    Vector3 lastZAxisPos = LastSelectedJoint.transform.position;
                     LastSelectedJoint.transform.position = mouseWorldVector;
                     if (isLockZ)
                     {
-                        LastSelectedJoint.transform.position = new Vector3(lastZAxisPos, LastSelectedJoint.transform.position.y, LastSelectedJoint.transform.position.z);
+                        LastSelectedJoint.transform.position = LockViewDepth(LastSelectedJoint.transform.position, lastZAxisPos);
                     }
 
                     SetNodeTransform_FromGameObjectToModel(LastSelectedJoint);
@@ -1150,7 +1159,7 @@ public class EditMechanismKinematicPanel : MonoBehaviour
                             LastSelectedJoint.transform.position = point;
                             if (isLockZ && !Input.GetKey(KeyCode.LeftShift))
                             {
-                                LastSelectedJoint.transform.position = new Vector3(lastZAxisPos, LastSelectedJoint.transform.position.y, LastSelectedJoint.transform.position.z);
+                                LastSelectedJoint.transform.position = LockViewDepth(LastSelectedJoint.transform.position, lastZAxisPos);
                             }
 
                             SetNodeTransform_FromGameObjectToModel(LastSelectedJoint);
@@ -1412,6 +1421,8 @@ public class EditMechanismKinematicPanel : MonoBehaviour
                                 return;
                             }
 
+                            // UnSelect drops the handlers added for the node shown before.
+                            EditSelectedNodeParametersPanel.UnSelect();
                             EditSelectedNodeParametersPanel.Select(curNodePres.Node, posY);
                             EditSelectedNodeParametersPanel.OnStartHomePosEdit += selectLimits;
                             EditSelectedNodeParametersPanel.OnHomePosValueChanged += compositeHandler;
@@ -2624,9 +2635,9 @@ public class EditMechanismKinematicPanel : MonoBehaviour
             Caption = await GetLocalizedString(StringsKeys.Text.TextConnector) + "-" + baseNodePres.Node.ConnectionPlaces.Count
         };
 
-        // Last() throws when the list is empty. A new place is set 100 units further in X and in Z
-        // from the last place.
-        ConnectionPlace lastConnPlace = baseNodePres.Node.ConnectionPlaces.Last();
+        // When the list is empty, the new place keeps its default position. A new place is set 100
+        // units further in X and in Z from the last place.
+        ConnectionPlace lastConnPlace = baseNodePres.Node.ConnectionPlaces.LastOrDefault();
         if (lastConnPlace)
             addedConnPlace.Location.Position = new Vector3(lastConnPlace.Location.Position.x + 100, lastConnPlace.Location.Position.y, lastConnPlace.Location.Position.z + 100);
 
