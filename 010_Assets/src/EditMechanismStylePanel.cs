@@ -133,11 +133,11 @@ public class EditMechanismStylePanel : MonoBehaviour
                     var mech = CurrentMechanism.Mechanism;
                     // A skin colours the first and last nodes differently. If i is both 0 and
                     // lastNodeIndex, the last-node colour wins because it is assigned second.
-                    int lastNodeIndex = mech.Nodes.IndexOf(mech.LastNode);
+                    int lastNodeIndex = Array.FindIndex(keyValuePairs, p => p.Key == mech.LastNode);
                     if (mech is Robot6AxesHeavyDuty)
                     {
                         var r6ahd = mech as Robot6AxesHeavyDuty;
-                        lastNodeIndex = r6ahd.Nodes.IndexOf(r6ahd.LastNode);
+                        lastNodeIndex = Array.FindIndex(keyValuePairs, p => p.Key == r6ahd.LastNode);
                     }
 
                     for (int i = 0; i < keyValuePairs.Length; i++)
@@ -305,13 +305,11 @@ public class EditMechanismStylePanel : MonoBehaviour
                 var keyValuePairs = NodeColorsFields.ToArray();
                 for (int i = 0; i < keyValuePairs.Length; i++)
                 {
-                    // Field i is paired with NodePresenters[i], but fields skip nodes without a
-                    // visual model and cloned nodes, so the pairing is right only when no node was
-                    // skipped.
+                    // Each field is filled from the node it was created for.
                     if (i < mechanismPresenter.NodePresenters.Count)
                     {
-                        keyValuePairs[i].Value.ChangeColor(SkinDropdown.value == 1 ? ColorUtils.FindMostCommonColor(mechanismPresenter.NodePresenters[i].Node.VisualModel.SubMeshesColors.ToArray()) :
-                            mechanismPresenter.NodePresenters[i].Node.VisualModel.SkinColor, false);
+                        keyValuePairs[i].Value.ChangeColor(SkinDropdown.value == 1 ? ColorUtils.FindMostCommonColor(keyValuePairs[i].Key.VisualModel.SubMeshesColors.ToArray()) :
+                            keyValuePairs[i].Key.VisualModel.SkinColor, false);
                     }
                 }
             }
