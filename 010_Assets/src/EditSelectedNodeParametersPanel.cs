@@ -99,6 +99,13 @@ public class EditSelectedNodeParametersPanel : DynamicHeightPanel
                 new(await Localization.GetLocalizedString(Localization.StringsKeys.Text.TextManual))
             });
 
+            // stop if the panel was unselected while the strings were loading
+            if (!Node)
+            {
+                IsResetMode = false;
+                return;
+            }
+
             // update input field home pos
             DesignValueInputField.text = movableConnection.DesignTimeValue.ToString();
 
