@@ -127,6 +127,7 @@ public class EditTCPPanel : MonoBehaviour
         ParentMechPresenter = ((TempMechanismPresenter)endEffPresenter).Parent;
         if (ParentMechPresenter)
         {
+            ParentMechWorldLocation = ParentMechPresenter.Base.NodeGO.transform.localToWorldMatrix;
             // Connection place index 1 is used as the flange, so a robot needs at least two on its
             // last node. Otherwise the point hangs under a TCPBase with no parent.
             if (ParentMechPresenter.Mechanism is Robot robot && ParentMechPresenter.LastNode.ConnectionPlacePresenters.Count > 1)
@@ -508,6 +509,7 @@ public class EditTCPPanel : MonoBehaviour
                     await Localization.GetLocalizedString(StringsKeys.Message.MBConnectionRefused),
                     null,
                     await Localization.GetLocalizedString(StringsKeys.Message.MBOk));
+                    BtnSync.interactable = true;
                     return;
                 }
                 await ManualSync();
@@ -587,9 +589,9 @@ public class EditTCPPanel : MonoBehaviour
                 }
             } else
             {
-                // With no hit the point is placed on the camera's near plane at the mouse
-                // position.
-                TCPConnectionPlaceGO.transform.position = Camera.main.ScreenToWorldPoint(mousePos);
+                // With no hit the point follows the mouse at the place's own screen depth.
+                TCPConnectionPlaceGO.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(mousePos.x, mousePos.y,
+                    Camera.main.WorldToScreenPoint(TCPConnectionPlaceGO.transform.position).z));
             }
             SetTCPConnectionPlaceLocationFromTransform(isNeedToRotate);
             SetCalibrationValuesToModel();
@@ -692,8 +694,8 @@ public class EditTCPPanel : MonoBehaviour
         // V runs from the short probe tip A to the long probe tip C; A is the in-plane angle of V,
         // negated, and B is its tilt from the Z axis. For V = (1, 1, √2), |V| = 2, A = -45 and B =
         // 45.
-        var rotationA = Mathf.Atan(V.y / V.x) * 180 / Mathf.PI * -1;
-        // Acos divides by |V|, so equal probe points give 0/0; that NaN, like a NaN from Atan, is
+        var rotationA = Mathf.Atan2(V.y, V.x) * 180 / Mathf.PI * -1;
+        // Acos divides by |V|, so equal probe points give 0/0; that NaN is
         // replaced by 0 below.
         var rotationB = Mathf.Acos(V.z / magV) * 180 / Mathf.PI;
         if (float.IsNaN(rotationA)) rotationA = 0;
