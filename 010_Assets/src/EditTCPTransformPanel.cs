@@ -325,6 +325,7 @@ public class EditTCPTransformPanel : MonoBehaviour
             Rot_W.transform.parent.gameObject.SetActive(robotType ==
                                                         RobotType.Abb &&
                                                         Rotation == TCPPanelRotationMode.Quaternion);
+            UpdateHeight();
         }
         catch (Exception e)
         {
