@@ -262,6 +262,8 @@ public class EditTransformPanel : MonoBehaviour
 
         try
         {
+            Mode = TransformPanelRotationMode.DefaultEuler;
+
             if (RotationModeDropdown)
             {
                 RotationModeDropdown.value = 0;
