@@ -86,7 +86,11 @@ public class HoverButton : MonoBehaviour
 
             var image = GetSVGImageObject();
             if (image)
+            {
+                if (!text)
+                    SourceTextColor = image.color;
                 image.color = ChangeTextColorTo;
+            }
         }
     }
 
@@ -116,7 +120,7 @@ public class HoverButton : MonoBehaviour
             if (text)
                 text.color = SourceTextColor;
 
-            // The SVG image takes the text's saved colour, so both end on the same tint.
+            // The SVG image takes the saved colour (the text's when present), so both end on the same tint.
             var image = GetSVGImageObject();
             if (image)
                 image.color = SourceTextColor;
