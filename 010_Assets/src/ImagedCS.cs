@@ -33,6 +33,7 @@ public abstract class ImagedCS : MonoBehaviour
     public GameObjectTooltip Tooltip;
 
     private bool m_ColliderRayCasting = true;
+    private Mesh m_CombinedMesh;
     public UnityAction OnStart;
 
     //writes images colors to list
@@ -127,11 +128,18 @@ public abstract class ImagedCS : MonoBehaviour
 
             finalMesh.CombineMeshes(combine);
             finalMesh.SetColors(meshVertexColorsList);
+            // The frame mesh was made only for this combine.
+            if (LocalCS && NeedFindCSCollider)
+            {
+                Destroy(combine[combine.Length - 1].mesh);
+            }
         }
         else
         {
+            Destroy(finalMesh);
             finalMesh = LocalCS.GetMesh();
         }
+        m_CombinedMesh = finalMesh;
         return finalMesh;
     }
 
@@ -166,7 +174,12 @@ public abstract class ImagedCS : MonoBehaviour
 
     public void RecalcCollider()
     {
+        Mesh oldMesh = m_CombinedMesh;
         MeshCollider.sharedMesh = PrepareImageMesh();
+        if (oldMesh)
+        {
+            Destroy(oldMesh);
+        }
         UpdateColliderRaycasting();
     }
 
@@ -196,20 +209,20 @@ public abstract class ImagedCS : MonoBehaviour
     }
 
     /// <summary>
-    /// Colours are matched by image index even though StoredImagesColors skips some images, so
-    /// restored colours follow stored order only when no image is skipped.
+    /// Colours are matched in stored order, skipping the same images that StoredImagesColors skips.
     /// </summary>
     public void ResetImagesColors()
     {
+        int colorIndex = 0;
         for (int i = 0; i < Images.Length; i++)
         {
             MeshFilter im = Images[i];
-            if (IsColorable(im) && i < StoredImagesColors.Count)
+            if (IsColorable(im))
             {
                 MeshRenderer meshRenderer = im.gameObject.GetComponent<MeshRenderer>();
-                if (meshRenderer)
+                if (meshRenderer && colorIndex < StoredImagesColors.Count)
                 {
-                    meshRenderer.material.color = StoredImagesColors[i];
+                    meshRenderer.material.color = StoredImagesColors[colorIndex++];
                 }
             }
         }
