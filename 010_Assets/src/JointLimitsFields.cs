@@ -99,6 +99,13 @@ public class JointLimitsFields : MonoBehaviour
 
             IsResetMode = false;
         }
+        else
+        {
+            // Changing isOn fires the toggle listener, which unlocks the fields and refills them.
+            UnlimitEnabledToggle.isOn = false;
+            MinField.interactable = true;
+            MaxField.interactable = true;
+        }
     }
 
     public void ReassignValues(bool invokeValuesChanged = true)
