@@ -48,6 +48,8 @@ public class LeadsPanel : MonoBehaviour
 
     public async Task<bool> Init(List<MechanismPresenter> mechanisms)
     {
+        LeadsEditedManually = false;
+
         // Defaults are only generated while the assembly has not been marked as manually edited,
         // so user changes saved by Apply are not overwritten on the next Init.
         if (!AssemblyContext.Assembly.LeadsEditedManually)
