@@ -121,9 +121,12 @@ public class MachineNodeParameters : MonoBehaviour
 
     public void Init(NodePresenter nodePresenter)
     {
-        // Hide does not return early: NodePresenter is still assigned and PrepareUI still reads
-        // NodePresenter.Node, so a null node fails there and is logged.
-        if (!nodePresenter || !nodePresenter.Node) Hide();
+        // A missing presenter or node only hides the panel; the current presenter is kept.
+        if (!nodePresenter || !nodePresenter.Node)
+        {
+            Hide();
+            return;
+        }
         NodePresenter = nodePresenter;
 
         PrepareUI();
@@ -169,6 +172,7 @@ public class MachineNodeParameters : MonoBehaviour
                 LinearDirectionDropDown.options[3].text =
                     await Localization.GetLocalizedString(Localization.StringsKeys.Text.TextCustom);
 
+            IsResetMode = true;
             UnlimitedToggle.isOn = false;
 
             ChangeMovableParametersVisibility(NodeType != ConnectionType.Unset);
@@ -202,6 +206,10 @@ public class MachineNodeParameters : MonoBehaviour
                 ScaleField.text = NodePresenter.Node.AxisParameters.Scale.ToString();
             }
 
+            IsFieldsValid = true;
+            MinValidator.ChangeVisual(true);
+            MaxValidator.ChangeVisual(true);
+
             if (IncomingNodeMovableConnection)
             {
                 if (IncomingNodeMovableConnection is LinearConnection)
@@ -232,7 +240,11 @@ public class MachineNodeParameters : MonoBehaviour
                 MaxInputField.text = UnlimitedToggle.isOn
                     ? PublicConstants.Infinity.ToString()
                     : IncomingNodeMovableConnection.Max.ToString();
+
+                if (!UnlimitedToggle.isOn) ValidateMinMaxFields();
             }
+
+            UpdateUIComponentsState();
 
             // Reached only if nothing above throws; after an exception the flag stays true and
             // every listener keeps ignoring user input until the next reset.
