@@ -363,7 +363,7 @@ public partial class MainSceneController : MonoBehaviour {
 			cameraOrbit.ResetToDefaultState();
 			// The orbit parent and camera transforms are saved here and written back after the
 			// file is saved. If an exception is thrown before that point, the catch block does not
-			// restore them, nor does it restore the cameras, floor or hidden mechanisms.
+			// restore them, but it does restore the cameras, floor and hidden mechanisms.
 			Transform cameraOrbitParentTransform = cameraOrbit.gameObject.transform.parent;
 			Vector3 cameraOrbitParentPosition = cameraOrbitParentTransform.transform.position;
 			Quaternion cameraOrbitParentRotation = cameraOrbitParentTransform.transform.rotation;
@@ -441,6 +441,22 @@ public partial class MainSceneController : MonoBehaviour {
 				SelectMechanism(selectedOnScene.Mechanism);
 			}
 		} catch (Exception e) {
+			UIContext.ScreenShotCamera.targetTexture = null;
+			RenderTexture.active = null;
+			WorldAxes.gameObject.SetActive(true);
+			Floor.Show();
+			UIContext.ScreenShotCamera.gameObject.SetActive(false);
+			MainCamera.gameObject.SetActive(true);
+			if (target) {
+				foreach (MechanismPresenter item in Mechanisms) {
+					if (item != target && item.IsVisible()) {
+						item.ShowVisual();
+					}
+				}
+				if (!target.IsVisible()) {
+					target.HideVisual();
+				}
+			}
 			Error(e);
 			return false;
 		}
