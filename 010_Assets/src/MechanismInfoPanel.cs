@@ -53,6 +53,8 @@ public class MechanismInfoPanel : MonoBehaviour
 
     private AbstractMechanismInfo MechanismInfo = null;
 
+    private Texture2D PreviewTexture = null;
+
     public void BlockUI()
     {
         BtnAdd.interactable = false;
@@ -217,6 +219,11 @@ public class MechanismInfoPanel : MonoBehaviour
                              // 512 by 512 size with the image's own size.
                              Texture2D tex = new Texture2D(512, 512);
                              tex.LoadImage(content);
+                             if (PreviewTexture != null)
+                             {
+                                 Destroy(PreviewTexture);
+                             }
+                             PreviewTexture = tex;
                              PreviewImage.texture = tex;
                              PreviewImage.gameObject.SetActive(true);
                          });
