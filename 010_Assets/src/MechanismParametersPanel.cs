@@ -709,7 +709,7 @@ public class MechanismParametersPanel : ParametersPanel
         {
             // From 3D models, an end effector goes on to the tool point page and any other
             // mechanism to Kinematic.
-            ActiveIndex = TargetMechanismPresenter.Mechanism is EndEffector ? (int)MechanismParametersPage.EditTCP : (int) MechanismParametersPage.Kinematic;
+            ActiveIndex = TargetMechanismPresenter.Mechanism is EndEffector ? (AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.SwissTypeMachineBuilding ? (int)MechanismParametersPage.STM_EditTCP : (int)MechanismParametersPage.EditTCP) : (int) MechanismParametersPage.Kinematic;
             NotifyActivePanelChanged();
         }
     }
