@@ -563,14 +563,11 @@ public class MechanismsLibraryPanel : MonoBehaviour
             }
             else if (mechInfo is RemoteMechanismInfo remoteMechInfo)
             {
-                // The main scene is unblocked only in the success callback, so if the download
-                // fails it stays blocked.
+                // The main scene is unblocked when the download ends, whether it succeeds or fails.
                 UIContext.MainScene.BlockUI("");
 
-                DoActionAsync(MechanismsLibraryContext.Instance.DownloadMechanismToCacheFolder(remoteMechInfo), () =>
+                DoActionAsync(DownloadMechanismAndUnblockMainScene(remoteMechInfo), () =>
                 {
-                    UIContext.MainScene.UnBlockUI();
-
                     // The file is loaded only if the download actually produced the cached file.
                     if (File.Exists(remoteMechInfo.CachedSerializedMechanismFn))
                     {
@@ -863,6 +860,18 @@ public class MechanismsLibraryPanel : MonoBehaviour
         else
         {
             m();
+        }
+    }
+
+    private async Task DownloadMechanismAndUnblockMainScene(RemoteMechanismInfo mechInfo)
+    {
+        try
+        {
+            await MechanismsLibraryContext.Instance.DownloadMechanismToCacheFolder(mechInfo);
+        }
+        finally
+        {
+            UIContext.MainScene.UnBlockUI();
         }
     }
 
