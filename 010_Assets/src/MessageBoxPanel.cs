@@ -48,6 +48,9 @@ public class MessageBoxPanel : MonoBehaviour
 
     MessageBoxResult SelectedButton = MessageBoxResult.NotSelected;
 
+    // Counts shows, so a button action that opens another message can be detected.
+    int ShowCount = 0;
+
     private event UnityAction OnLeftAdditBtn_ClickEvent;
     private event UnityAction OnLeftBtn_ClickEvent;
     private event UnityAction OnHelpBtn_ClickEvent;
@@ -122,10 +125,16 @@ public class MessageBoxPanel : MonoBehaviour
     #region Buttons Click
     public void OnLeftAdditBtnClick() {
         // Handler errors are logged so the dialog still closes and records the result.
+        int showCountBefore = ShowCount;
         try {
             OnLeftAdditBtn_ClickEvent?.Invoke();
         } catch(Exception e) {
             MLogger.Error(e);
+        }
+
+        // The action opened another message on this panel; leave it open and waiting.
+        if(showCountBefore != ShowCount) {
+            return;
         }
 
         if(HideOnLeftAddit) {
@@ -137,10 +146,15 @@ public class MessageBoxPanel : MonoBehaviour
     }
 
     public void OnLeftBtnClick() {
+        int showCountBefore = ShowCount;
         try {
             OnLeftBtn_ClickEvent?.Invoke();
         } catch(Exception e) {
             MLogger.Error(e);
+        }
+
+        if(showCountBefore != ShowCount) {
+            return;
         }
 
         if(HideOnLeft) {
@@ -151,10 +165,15 @@ public class MessageBoxPanel : MonoBehaviour
     }
 
     public void OnRightBtnClick() {
+        int showCountBefore = ShowCount;
         try {
             OnRightBtn_ClickEvent?.Invoke();
         } catch(Exception e) {
             MLogger.Error(e);
+        }
+
+        if(showCountBefore != ShowCount) {
+            return;
         }
 
         if(HideOnRight) {
@@ -165,10 +184,15 @@ public class MessageBoxPanel : MonoBehaviour
     }
 
     public void OnHelpBtnClick() {
+        int showCountBefore = ShowCount;
         try {
             OnHelpBtn_ClickEvent?.Invoke();
         } catch(Exception e) {
             MLogger.Error(e);
+        }
+
+        if(showCountBefore != ShowCount) {
+            return;
         }
 
         if(HideOnHelp) {
@@ -318,9 +342,10 @@ public class MessageBoxPanel : MonoBehaviour
 
         CameraOrbit.IsDisabled = true;
 
-        // Polls once per yield; Return fires the right button while the key is held.
+        // Polls once per yield; a new Return press after the show frame fires the visible right button.
+        int shownFrame = Time.frameCount;
         while(SelectedButton == MessageBoxResult.NotSelected) {
-            if(BtnRight && BtnRight.gameObject && Input.GetKey(KeyCode.Return))
+            if(BtnRight && BtnRight.gameObject && BtnRight.gameObject.activeSelf && Time.frameCount > shownFrame && Input.GetKeyDown(KeyCode.Return))
                 OnRightBtnClick();
             await Task.Yield();
         }
@@ -331,6 +356,7 @@ public class MessageBoxPanel : MonoBehaviour
     private void DefaultPosition() {
         // Recentres the first child in case it was moved during an earlier show.
         transform.GetChild(0).transform.localPosition = Vector3.zero;
+        ShowCount++;
     }
 
     /// <summary>

@@ -132,6 +132,7 @@ namespace MachineMaker
             {
                 foreach (var b in Behaviours.ToList()) Send(b, "Update");
                 Context.RunPosted();
+                Time.frameCount++;
                 Thread.Sleep(10);
             }
         }

@@ -414,6 +414,7 @@ namespace UnityEngine
         public static float time => realtimeSinceStartup;
         public static float realtimeSinceStartup => (float)s_Clock.Elapsed.TotalSeconds;
         public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get; set; }
     }
 
     // Input state: there is no device here; whoever plays the host may set the state.
