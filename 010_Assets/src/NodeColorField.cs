@@ -92,7 +92,9 @@ public class NodeColorField : MonoBehaviour
                 // handled by the percent field.
                 Color col = new Color(m_colorWheel.Color.r, m_colorWheel.Color.g, m_colorWheel.Color.b);
                 ColorImage.color = col;
+                blockColorWheelOnColorChanged = true;
                 Color = col;
+                blockColorWheelOnColorChanged = false;
                 HexColorInput.Select();
             }
         };
