@@ -306,10 +306,10 @@ public class OSDObjectPresenter : MonoBehaviour
                                                        if (!(so is SnapArc))
                                                        {
                                                           // The center normal is turned into a world direction
-                                                          // through both the object rotation and the pivot
-                                                          // rotation, then compared with the camera forward
-                                                          // vector.
-                                                          var fromCamToSnapCSDir = transform.rotation * Quaternion.LookRotation(so.GetCenterNormal(), Vector3.forward) * Vector3.forward;
+                                                          // through the pivot's world rotation, which already
+                                                          // holds the object rotation, then compared with the
+                                                          // camera forward vector.
+                                                          var fromCamToSnapCSDir = Quaternion.LookRotation(so.GetCenterNormal(), Vector3.forward) * Vector3.forward;
                                                           var fromCamToSnapDir = SnapPointsPivot.transform.rotation * fromCamToSnapCSDir;
                                                           
                                                           if (Vector3.Angle(cameraForward, fromCamToSnapDir) > 90)
