@@ -68,9 +68,8 @@ public class ParametersPanel : MonoBehaviour {
     public void Show(int activePanelIdx = -1, bool showButton = false) {
         gameObject.SetActive(true);
 
-        // Checks the stored index, not the argument; a default argument of -1 is then ignored by
-        // ActiveIndex, and showButton would index Panels with -1.
-        if (activeIndex >= 0) {
+        // A negative argument (the default) leaves the page as it is and shows no button.
+        if (activePanelIdx >= 0) {
             ActiveIndex = activePanelIdx;
             if (showButton)
                 Panels[activePanelIdx].Button.gameObject.SetActive(true);
@@ -87,7 +86,7 @@ public class ParametersPanel : MonoBehaviour {
     public void ShowOnly(int activePanelIdx = -1) {
         gameObject.SetActive(true);
 
-        if (activeIndex >= 0) {
+        if (activePanelIdx >= 0) {
             ActiveIndex = activePanelIdx;
             foreach (var panel in Panels) {
                 // Hides every button except the active page's.
