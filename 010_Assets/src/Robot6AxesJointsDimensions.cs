@@ -175,9 +175,9 @@ public class Robot6AxesJointsDimensions : JointsDimensions
             // Redraws are allowed only once every line and dimension object above exists.
             IsInitialized = true;
 
-            // Set after the objects are built, so the first Update uses the 1-4 branch, which
-            // watches only joints 1 and 4.
-            SelectedPlane = IsYX_PlaneMode ? ViewModePanel.ViewModes.Right : ViewModePanel.ViewModes.Back;
+            // Set after the objects are built, so the first Update uses the pair branch, which
+            // matches the line set that is visible at this point.
+            SelectedPlane = IsYX_PlaneMode ? ViewModePanel.ViewModes.Front : ViewModePanel.ViewModes.Right;
         }
 
         public virtual void Init(bool isYZPlaneMode)
@@ -273,6 +273,7 @@ public class Robot6AxesJointsDimensions : JointsDimensions
         public virtual void ChangeCS(ViewModePanel.ViewModes mode)
         {
             SelectedPlane = mode;
+            if (!IsInitialized) return;
 
             if ((IsYX_PlaneMode && mode == ViewModePanel.ViewModes.Right) ||
                 (!IsYX_PlaneMode && mode == ViewModePanel.ViewModes.Back))
@@ -388,7 +389,7 @@ public class Robot6AxesJointsDimensions : JointsDimensions
 
             //ВИЗУАЛ ЛИНИИ
             RedrawSolidLineConnectToJoint(MainSolidLineA4Z,
-                IsYX_PlaneMode ? V3_YZ_NewZ(j4, j3.z + deltaL) : V3_YX_NewX(j4, j4.x - deltaL),
+                IsYX_PlaneMode ? V3_YZ_NewZ(j4, j3.z + deltaL) : V3_YX_NewX(j4, j3.x - deltaL),
                 IsYX_PlaneMode ? V3_YZ(j4) : j4, j4);
             // The guide rises to 200 above joint 6 so it lines up with the guides in RedrawA45 and
             // RedrawA56.

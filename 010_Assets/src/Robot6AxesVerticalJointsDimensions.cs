@@ -156,6 +156,7 @@ public class Robot6AxesVerticalJointsDimensions : Robot6AxesJointsDimensions
 	public override void ChangeCS(ViewModePanel.ViewModes mode)
 	{
 		SelectedPlane = mode;
+		if (!IsInitialized) return;
 		if ((IsYX_PlaneMode && mode == ViewModePanel.ViewModes.Right) || (!IsYX_PlaneMode && mode == ViewModePanel.ViewModes.Back))
 		{
 			ChangeVisibilityA12(visible: false);
