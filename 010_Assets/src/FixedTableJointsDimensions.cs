@@ -92,10 +92,10 @@ public class FixedTableJointsDimensions : JointsDimensions
         // = 250 and the dimension line sits at z = 230.
         float zwdelta = ABS_WorkpieceNode.z;
 
-        // The base line starts at base.z + workpiece.z + 200 and ends level with the workpiece's
-        // z.
+        // The base line starts at workpiece.z + 200, the column of the workpiece line, and ends
+        // level with the workpiece's z.
         RedrawSolidLine(MainSolidLineBaseNodeZ,
-            V3_YZ_NewZ(ABS_BaseNode, ABS_BaseNode.z + zwdelta + ZDelta), V3_YZ_NewZ(ABS_BaseNode, ABS_WorkpieceNode.z));
+            V3_YZ_NewZ(ABS_BaseNode, zwdelta + ZDelta), V3_YZ_NewZ(ABS_BaseNode, ABS_WorkpieceNode.z));
         RedrawSolidLineConnectToJoint(MainSolidLineWorkpieceNodeZ,
             V3_YZ_NewZ(ABS_WorkpieceNode, zwdelta + ZDelta), V3_YZ(ABS_WorkpieceNode), ABS_WorkpieceNode);
 

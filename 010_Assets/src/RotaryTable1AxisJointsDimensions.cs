@@ -142,16 +142,15 @@ public class RotaryTable1AxisJointsDimensions : JointsDimensions
 		int bottomOffset = 200;
 		Vector3 basePos = BaseNode.transform.position;
 		Vector3 tablePos = TableNode1.transform.position;
-		float tableZ = tablePos.z;
-		// The column Z is basePos.z + tableZ + 300, so it grows with both positions. For example,
-		// base z 100 and table z 50 put it at 450, not 400.
-		RedrawSolidLine(MainSolidLineBaseNodeZ, V3_YZ_NewZ(basePos, basePos.z + tableZ + sideOffset), V3_YZ_NewZ(basePos, tablePos.z));
+		// The column Z is basePos.z + 300, so it stays beside the base. For example,
+		// base z 100 and table z 50 put it at 400.
+		RedrawSolidLine(MainSolidLineBaseNodeZ, V3_YZ_NewZ(basePos, basePos.z + sideOffset), V3_YZ_NewZ(basePos, tablePos.z));
 		RedrawSolidLineConnectToJoint(MainSolidLineBaseNodeY, V3_YZ_NewY(basePos, basePos.y - bottomOffset), V3_YZ(basePos), basePos);
 		RedrawSolidLineConnectToJoint(MainSolidLineTableNode1Y, V3_YZ_NewY(tablePos, basePos.y - bottomOffset), V3_YZ(tablePos), tablePos);
-		RedrawSolidLineConnectToJoint(MainSolidLineTableNode1Z, V3_YZ_NewZ(tablePos, basePos.z + tableZ + sideOffset), V3_YZ(tablePos), tablePos);
+		RedrawSolidLineConnectToJoint(MainSolidLineTableNode1Z, V3_YZ_NewZ(tablePos, basePos.z + sideOffset), V3_YZ(tablePos), tablePos);
 		// Vertical and horizontal dimensions are pulled 20 units inward from the ends of the
 		// extension lines so they sit between the lines.
-		DimLineBaseNode_TableNode_Y.GetComponent<DimensionLine>().SetNewPositions(V3_YZ_NewZ(tablePos, basePos.z + sideOffset + tableZ - DeltaDimensionLine), V3_YZ_NewZ(basePos, basePos.z + sideOffset + tableZ - DeltaDimensionLine), tablePos.y - basePos.y, SnapAxis.Y);
+		DimLineBaseNode_TableNode_Y.GetComponent<DimensionLine>().SetNewPositions(V3_YZ_NewZ(tablePos, basePos.z + sideOffset - DeltaDimensionLine), V3_YZ_NewZ(basePos, basePos.z + sideOffset - DeltaDimensionLine), tablePos.y - basePos.y, SnapAxis.Y);
 		DimLineBaseNode_TableNode_Z.GetComponent<DimensionLine>().SetNewPositions(V3_YZ_NewY(basePos, basePos.y - bottomOffset + DeltaDimensionLine), V3_YZ_NewY(tablePos, basePos.y - bottomOffset + DeltaDimensionLine), tablePos.z - basePos.z, SnapAxis.Z);
 		LastBaseNode_Pos = basePos;
 		LastTableNode1_Pos = tablePos;
