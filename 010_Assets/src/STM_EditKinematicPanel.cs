@@ -207,7 +207,7 @@ public class STM_EditKinematicPanel : MonoBehaviour
                 kinJoint.Select();
                 LastSelectedJoint = gameObj;
                 kinJoint.ShowAxes();
-                if (!CurrentEditableToolsNode) CurrentEditableToolsNode = GetNodeByMovableKinematicJoint(kinJoint);
+                CurrentEditableToolsNode = GetNodeByMovableKinematicJoint(kinJoint);
                 // With no editable node, the type falls back to B, which is draggable unless
                 // limits edit mode is on.
                 var sw = CurrentEditableToolsNode
@@ -487,22 +487,22 @@ public class STM_EditKinematicPanel : MonoBehaviour
                 var nOriginal = n.Location.Matrix;
                 n.Location.Position = targetGO.transform.localPosition.GetRoundedVector3();
                 // Re-expresses the visual model so its world placement is kept after the node
-                // moves: the old node matrix is undone (inverse) and the new one applied, so only
+                // moves: the new node matrix is undone (inverse) and the old one applied, so only
                 // the node's own frame shifts, not the drawn part.
-                n.VisualModel.Location.Matrix = nOriginal.inverse * n.Location.Matrix * n.VisualModel.Location.Matrix;
+                n.VisualModel.Location.Matrix = n.Location.Matrix.inverse * nOriginal * n.VisualModel.Location.Matrix;
                 // C1 and C2 joints only move; their rotation is never written back to the model
                 // here.
                 return;
             }
-            var allChildsMatrices = new List<(Node, Matrix4x4)>();
+            var allChildsMatrices = new List<(Node, Node, Matrix4x4)>();
             // Grandchildren world matrices are captured before the B node changes, so they can be
-            // re-parented relative to its new world matrix below and stay where they were in the
-            // scene.
+            // re-parented relative to their parent's new world matrix below and stay where they
+            // were in the scene.
             if (nodeType == SwissTypeMachine.STM_NodeType.B)
             {
                 foreach (var ch in n.GetChilds())
                     foreach (var chch in ch.GetChilds())
-                        allChildsMatrices.Add((chch, chch.World));
+                        allChildsMatrices.Add((ch, chch, chch.World));
             }
 
             n.Location.Position = targetGO.transform.localPosition.GetRoundedVector3();
@@ -511,7 +511,7 @@ public class STM_EditKinematicPanel : MonoBehaviour
             if (nodeType == SwissTypeMachine.STM_NodeType.B)
             {
                 foreach (var osd in allChildsMatrices)
-                    osd.Item1.Location.Matrix = n.World.inverse * osd.Item2;
+                    osd.Item2.Location.Matrix = osd.Item1.World.inverse * osd.Item3;
                 allChildsMatrices.Clear();
             }
         }
@@ -643,9 +643,10 @@ public class STM_EditKinematicPanel : MonoBehaviour
             if (!IsDraggingNow) EnterDragMode();
             if (Input.GetMouseButton(0) && LastSelectedJoint)
             {
-                // ScreenToWorldPoint with the mouse's zero z gives a point on the camera's near
-                // plane; snapping below replaces it when a snap point is in range.
-                var hit = Camera.main.ScreenToWorldPoint(mousePos);
+                // ScreenToWorldPoint at the joint's own screen depth keeps it at its distance from
+                // the camera; snapping below replaces it when a snap point is in range.
+                var hit = Camera.main.ScreenToWorldPoint(new Vector3(mousePos.x, mousePos.y,
+                    Camera.main.WorldToScreenPoint(LastSelectedJoint.transform.position).z));
                 LastSelectedJoint.transform.position = hit;
                 SetJointTransform_FromGameObjectToModel(LastSelectedJoint);
                 UIContext.STM_ParametersPanel.EditTransformPanel.ResetObjectRotationAndPosition();
