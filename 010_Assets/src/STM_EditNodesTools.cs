@@ -92,6 +92,8 @@ public class STM_EditNodesTools : MonoBehaviour
         
         CachedOsdPresenters.Clear();
 
+        NodesImagesLocations.Clear();
+
         AccordionItems.Clear();
 
         KinematicJointsList.Clear();
@@ -661,14 +663,14 @@ public class STM_EditNodesTools : MonoBehaviour
             if (curNodeType is SwissTypeMachine.STM_NodeType.C1 or SwissTypeMachine.STM_NodeType.C2)
             {
                 // On the spindles only the position is written back. The visual model is
-                // recomputed as the old matrix inverse times the new matrix times the old visual
+                // recomputed as the new matrix inverse times the old matrix times the old visual
                 // matrix, which keeps it fixed in the world while the node origin moves.
                 Matrix4x4 visModelMatr = nodeByKinematicConnection.Location.Matrix;
                 // Positions are rounded before being stored, so the model does not collect
                 // sub-unit drift from dragging.
                 nodeByKinematicConnection.Location.Position = MathUtils.GetRoundedVector3(targetGO.transform.localPosition);
                 nodeByKinematicConnection.VisualModel.Location.Matrix =
-                    visModelMatr.inverse * nodeByKinematicConnection.Location.Matrix *
+                    nodeByKinematicConnection.Location.Matrix.inverse * visModelMatr *
                     nodeByKinematicConnection.VisualModel.Location.Matrix;
             }
             else
@@ -778,7 +780,8 @@ public class STM_EditNodesTools : MonoBehaviour
             {
                 // The marker first follows the raw pointer position converted to world space. A
                 // snap point found below then replaces it.
-                Vector3 pointInWorldSpace = Camera.main.ScreenToWorldPoint(currMouse);
+                Vector3 pointInWorldSpace = Camera.main.ScreenToWorldPoint(new Vector3(currMouse.x, currMouse.y,
+                    Camera.main.WorldToScreenPoint(LastSelectedJoint.transform.position).z));
                 LastSelectedJoint.transform.position = pointInWorldSpace;
                 SetJointTransform_FromGameObjectToModel(LastSelectedJoint);
 
