@@ -166,7 +166,7 @@ public class STM_EditTCPPanel : MonoBehaviour
               {
                   // For a composite effector the last marker's world matrix is brought back into
                   // spot-axis space; with no TCPs yet it starts 150 units along X.
-                  addedConnPlace.Location.Matrix = (compositeEndEffector.SpotAxis.ConnectionPlaces.Count > 0) ? compositeEndEffector.SpotAxis.Location.Matrix.inverse * outPut.transform.localToWorldMatrix : Matrix4x4.Translate(new Vector3(150f, 0f));
+                  addedConnPlace.Location.Matrix = (outPut) ? compositeEndEffector.SpotAxis.Location.Matrix.inverse * outPut.transform.localToWorldMatrix : Matrix4x4.Translate(new Vector3(150f, 0f));
               }
               else
               {
@@ -305,9 +305,10 @@ public class STM_EditTCPPanel : MonoBehaviour
         else
         {
             ClearLastIntersectedJoint();
-            // With no hit the point comes from the screen position at the camera's near plane, not
-            // a surface.
-            hitPoint = Camera.main.ScreenToWorldPoint(mousePos);
+            // With no hit the point comes from the screen position at the selected marker's depth
+            // (the camera's near plane without one), not a surface.
+            hitPoint = Camera.main.ScreenToWorldPoint(SelectedJoint ? new Vector3(mousePos.x, mousePos.y,
+                Camera.main.WorldToScreenPoint(SelectedJoint.transform.position).z) : mousePos);
         }
 
         if (Input.GetKey(KeyCode.LeftShift))
@@ -421,7 +422,7 @@ public class STM_EditTCPPanel : MonoBehaviour
 
         // Reselection happens only on a button press over a different marker; hovering only
         // changes the tooltip.
-        if (gameObj != SelectedJoint & isButtonDown)
+        if (kinJoint != SelectedJoint & isButtonDown)
         {
             UnSelectConnector();
 
