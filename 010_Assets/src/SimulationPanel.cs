@@ -381,8 +381,12 @@ public class SimulationPanel : MonoBehaviour
         // The demo starts from home. Each joint gets a min, max, home chain, and the chains are
         // linked so the next joint starts when the previous joint's home move ends. The last
         // joint's home move ends the demo.
+        var demoGeneration = mechanismSimulation.DemoGeneration;
         ResetToHomePositions(mechanismSimulation, true, () =>
         {
+            if (demoGeneration != mechanismSimulation.DemoGeneration)
+                return;
+
             foreach (var sliderClass in mechanismSimulation.SliderClassList)
                 mechanismSimulation.CoroutineTaskList.Add(sliderClass.SliderDemoCoroutineTask());
 
@@ -416,6 +420,7 @@ public class SimulationPanel : MonoBehaviour
 
     private void StopDemo(MechanismSimulation mechanismSimulation)
     {
+        mechanismSimulation.DemoGeneration++;
         foreach (var sliderDemoCoroutineTask in mechanismSimulation.CoroutineTaskList)
         {
             sliderDemoCoroutineTask.ToMinPosTask.Stop();
@@ -573,6 +578,7 @@ public class SimulationPanel : MonoBehaviour
         public Button StartDemoButton;
         public Button StopDemoButton;
         public List<SliderDemoCoroutineTask> CoroutineTaskList = new List<SliderDemoCoroutineTask>();
+        public int DemoGeneration;
         
         public MechanismSimulation (MechanismPresenter MechanismPresenter, GameObject MechanismTitle, List<SliderClass> SliderClassList, Button HomeButton, Button StartDemoButton, Button StopDemoButton)
         {
