@@ -258,11 +258,11 @@ public class ToolBarPanel : MonoBehaviour
                         CanQuit = true;
                         Application.Quit();
                     },
-                    () =>
+                    async () =>
                     {
-                        // The save result is not awaited, so Quit runs right after the save is
-                        // started.
-                        mainScene?.SaveAssembly(false);
+                        // The save is awaited, so Quit runs only after the save has finished.
+                        if (mainScene != null)
+                            await mainScene.SaveAssembly(false);
                         CanQuit = true;
                         Application.Quit();
                     }
