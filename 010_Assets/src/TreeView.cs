@@ -84,6 +84,11 @@ public class TreeView : MonoBehaviour
         RootTransform = target;
 
         TreeViewItem root = AddNewDrawer(RootTransform, null, bottomTreeView);
+        if (!root)
+        {
+            RootTransform = null;
+            return;
+        }
         root.IsInteractable = false;
 
         AddNewDrawerToDrawersList(root);
@@ -722,7 +727,9 @@ public class TreeView : MonoBehaviour
     {
         if (RootTransform)
         {
-            SetRoot(RootTransform);
+            Transform root = RootTransform;
+            RootTransform = null;
+            SetRoot(root);
         }
     }
 
