@@ -345,8 +345,8 @@ public class TreeViewItem : MonoBehaviour
             // children stay hidden.
             item.ChangeVisibility(IsExpanded, true);
         }
-        // The next tree view below is moved by one row height. It moves up on collapse and down on
-        // expand, whatever the number of children.
+        // The next tree view below is moved by the height of the rows shown or hidden. It moves up
+        // on collapse and down on expand.
         ChangeBottomTreeViewPositions(IsExpanded);
     }
     void ChangeBottomTreeViewPositions(bool IsExpanded)
@@ -358,8 +358,17 @@ public class TreeViewItem : MonoBehaviour
         float itemHeight = ((RectTransform)gameObject.transform).rect.height;
         int mlpr = IsExpanded ? -1 : 1;
         Vector3 bottomLocalPos = BottomTreeView.transform.localPosition;
-        Vector3 newLocalPos = new Vector3(bottomLocalPos.x, bottomLocalPos.y + mlpr * itemHeight, bottomLocalPos.z);
+        Vector3 newLocalPos = new Vector3(bottomLocalPos.x, bottomLocalPos.y + mlpr * itemHeight * CountExpandedRows(), bottomLocalPos.z);
         BottomTreeView.transform.localPosition = newLocalPos;
+    }
+    private int CountExpandedRows()
+    {
+        int count = 0;
+        foreach (TreeViewItem item in Childs)
+        {
+            count += 1 + (item.IsExpanded ? item.CountExpandedRows() : 0);
+        }
+        return count;
     }
     
     /// <summary>
