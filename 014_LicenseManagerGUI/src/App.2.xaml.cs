@@ -89,6 +89,7 @@ namespace LicenseManagerGUI
 
                 await Instance.RunLongTask(() =>
                 {
+                    User = newUser;
                     SaveUser(); // save new user
 
                     Instance.Dispatcher.BeginInvoke(new Action(() =>
