@@ -115,7 +115,7 @@ namespace LicenseManagerGUI.Model.Filter
             // The names raised here are fixed strings, so bindings must use these exact names to
             // get refreshed.
             OnPropertyChanged(new PropertyChangedEventArgs("Description"));
-            OnPropertyChanged(new PropertyChangedEventArgs("Checked"));
+            OnPropertyChanged(new PropertyChangedEventArgs("IsChecked"));
             OnPropertyChanged(new PropertyChangedEventArgs("Visible"));
         }
     }
