@@ -14,6 +14,7 @@ namespace GalnoRex.Helpers
         {
             // The sequence is enumerated twice, once to count and once to queue, so both passes
             // must yield the same items.
+            Exception error = null;
             using (var cd = new Countdown(enumerable.Count()))
             {
                 foreach (var item in enumerable)
@@ -21,12 +22,24 @@ namespace GalnoRex.Helpers
                     var captured = item;
                     ThreadPool.QueueUserWorkItem(x =>
                     {
-                        // If the action throws, Signal is never reached and Wait blocks.
-                        action(captured);
-                        cd.Signal();
+                        // If the action throws, the first exception is kept and rethrown after Wait.
+                        try
+                        {
+                            action(captured);
+                        }
+                        catch (Exception ex)
+                        {
+                            Interlocked.CompareExchange(ref error, ex, null);
+                        }
+                        finally
+                        {
+                            cd.Signal();
+                        }
                     });
                 }
                 cd.Wait();
+                if (error != null)
+                    throw error;
             }
         }
     }
