@@ -294,7 +294,7 @@ namespace GalnoRex.Model.Remote
                                                         remoteModule.HotFix = "";
                                                     }
                                                     FileLogger.writeLogThreadSafe(PublicConstants.logFn, curKey + ": " + "HotFix is " + remoteModule.HotFix);
-                                                    modules.Add(remoteModule);
+                                                    lock (modules) { modules.Add(remoteModule); }
 
                                             }
                                             catch (Exception e)
@@ -346,7 +346,7 @@ namespace GalnoRex.Model.Remote
                 if (url.Contains("http://") && !isInsideDornezoOffice) continue;
                 
                 String mirrorTrimmedModuleName = moduleName.Replace("_Mirror", "").Replace("_mirror", "");
-                if (tmpModuleNames.IndexOf(mirrorTrimmedModuleName) == -1)
+                if (!tmpModuleNames.Any(n => n.Replace("_Mirror", "").Replace("_mirror", "") == mirrorTrimmedModuleName))
                 {
                     tmpModuleNames.Add(moduleName);
                 }
