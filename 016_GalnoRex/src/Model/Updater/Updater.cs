@@ -217,6 +217,8 @@ namespace GalnoRex.Model.Updater
                             if (downloaded)
                                 break;
 
+                            errorInDownload = false;
+
                             
                             String tempLink = null;
                             if( url.Contains("http://") )
