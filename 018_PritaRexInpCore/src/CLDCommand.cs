@@ -284,9 +284,9 @@ namespace PritaRex.InpCore
       for (int i = Findex; i < FCLDProject.FileCount; i++)
       {
         CLDFile FCLDFile = (CLDFile)FCLDProject.CLDFiles[i];
-        // The upper bound CmdCount-1 is exclusive, so the last command of each file is never
-        // examined.
-        for (int j = cmdOffset; j < FCLDFile.CmdCount - 1; j++)
+        // The upper bound CmdCount is exclusive, so every command up to the last one of each file
+        // is examined.
+        for (int j = cmdOffset; j < FCLDFile.CmdCount; j++)
         {
           int CmdNodeIndex = FCLDFile.InpCLDFile.StartCommandNodeIndex + j;
           if (FCLDFile.InpCLDFile.get_NodeRec(CmdNodeIndex).NodeType == NodeType)
