@@ -52,7 +52,7 @@ namespace PritaRex.InpCore
       int NodeIndex = Index + fInpCLDFile.StartCommandNodeIndex;
       // Out-of-range indices give CLDCmdType.Unknown instead of throwing.
       if (NodeIndex >= fInpCLDFile.StartCommandNodeIndex && NodeIndex <= fInpCLDFile.EndCommandNodeIndex)
-        return (CLDCmdType)fInpCLDFile.get_NodeRec(NodeIndex).NodeType;
+        return CLDConst.CodeToCLDCmdType(fInpCLDFile.get_NodeRec(NodeIndex).NodeType);
       return CLDCmdType.Unknown;
     }
     public int IndexOfCmd(CLDCmdType CommandType, int SearchFrom, int SearchTo)
