@@ -44,9 +44,9 @@ namespace PritaRex.InpCore
         {
             bool res = false;
 
-            // This line reads the property before the null check below, so a failed attach ends
-            // here with a NullReferenceException.
-            CLDataReader.EnableLogs = true;
+            // Logs are enabled only when the reader could be attached.
+            if (CLDataReader != null)
+                CLDataReader.EnableLogs = true;
 
             if ((CLDataReader == null) || (fProjectContext != null))
                 return res;
@@ -107,7 +107,11 @@ namespace PritaRex.InpCore
             if ((fCLDTranslator != null) ||
                 (fProjectContext == null) ||
                 (fPost == null))
+            {
+                InpCoreSharedData.Singletone.IsTranslationSuccess = false;
+                InpCoreSharedData.Singletone.State = InpCoreState.IntermediateIdle;
                 return res;
+            }
 
             InpCoreSharedData.Singletone.State = InpCoreState.Running;
             try
@@ -223,6 +227,8 @@ namespace PritaRex.InpCore
             }
             finally
             {
+                fProjectContext.CLDTranslator = null;
+                fCLDTranslator = null;
                 CloseCLDataProjectFile();
             }
         }
