@@ -12,7 +12,7 @@ internal static class InpCoreUI
     public static extern void FinalizeInpCoreUIApplication(nint AppPtr);
 
     [DllImport("user32")]
-    public static extern bool SetProcessDpiAwarenessContext(int value);
+    public static extern bool SetProcessDpiAwarenessContext(nint value);
 
     /// <summary>
     /// This is the Win32 per-monitor-aware-v2 context handle value.
