@@ -121,7 +121,10 @@ namespace PritaRex.InpCore
             if (readed > 0)
             {
                 InpLog.Info($"GetPostSettingsString: UTF8 encoding of settings file of size {readed}");
-                settingsStr = Encoding.UTF8.GetString(settingsData, 0, readed);
+                if ((readed >= 3) && (settingsData[0] == 0xEF) && (settingsData[1] == 0xBB) && (settingsData[2] == 0xBF))
+                    settingsStr = Encoding.UTF8.GetString(settingsData, 3, readed - 3);
+                else
+                    settingsStr = Encoding.UTF8.GetString(settingsData, 0, readed);
                 result = true;
             }
             alcWeakRef = null!;
@@ -208,6 +211,7 @@ namespace PritaRex.InpCore
                     InpLog.Info("ExecuteAndUnload: settings file not found");
                 }
             }
+            alc.Unload();
             return readed;
         }
 
