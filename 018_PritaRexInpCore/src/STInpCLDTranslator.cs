@@ -147,9 +147,9 @@ namespace PritaRex.InpCore
         /// </summary>
         public TPostprocessor Post
         {
-            // Throws when no postprocessor is set, because fPostInfo is then null. So the null
-            // checks on Post elsewhere throw instead of returning false.
-            get { return fPostInfo.Post; }
+            // Returns null when no postprocessor is set, because fPostInfo is then null. So the
+            // null checks on Post elsewhere return false.
+            get { return fPostInfo?.Post; }
             set
             {
                 if (fPostInfo != null)
@@ -701,15 +701,15 @@ namespace PritaRex.InpCore
                     });
 
             // A non-negative CmdIndex whose stored node type differs from the reported NodeType
-            // gets a command built with index -1. It then has no link to the stored node, and only
-            // the reported type comes from its real type. Otherwise the command is bound to
+            // gets a command built with index -1. It then has no link to the stored node, and its
+            // type is the reported NodeType. Otherwise the command is bound to
             // CmdIndex itself.
             uint realCLDType = NodeType;
             if (CmdIndex >= 0)
             {
                 realCLDType = aCLDFile.InpCLDFile.get_NodeRec(CmdIndex).NodeType;
                 if (realCLDType != NodeType)
-                    fCMD = CLDCommandFactory.CreateCmd(realCLDType, aCLDFile, -1);
+                    fCMD = CLDCommandFactory.CreateCmd(NodeType, aCLDFile, -1);
             }
             if (fCMD == null)
                 fCMD = CLDCommandFactory.CreateCmd(realCLDType, aCLDFile, CmdIndex);
@@ -759,31 +759,37 @@ namespace PritaRex.InpCore
             // threads can read progress and request a break.
             if (sharedData.IsBatchMode)
                 sharedData.Lock();
-            for (int nodeIndex = aCLDFile.StartCommandNodeIndex; nodeIndex <= aCLDFile.EndCommandNodeIndex; nodeIndex++)
+            try
             {
-                // fCLD is cleared before each node so values from the previous command never carry
-                // over into the next one's handlers.
-                fCLD.Clear();
-                fCLDInterpreter.InterpretCmd(FileIndex, nodeIndex);
-                if (Post.IsBreakedTranslation)
-                    break;
-                if (sharedData.IsBatchMode)
+                for (int nodeIndex = aCLDFile.StartCommandNodeIndex; nodeIndex <= aCLDFile.EndCommandNodeIndex; nodeIndex++)
                 {
-                    long timeNow = System.Environment.TickCount64;
-                    if (timeNow - lastTimeCheckAbort > 300)
+                    // fCLD is cleared before each node so values from the previous command never carry
+                    // over into the next one's handlers.
+                    fCLD.Clear();
+                    fCLDInterpreter.InterpretCmd(FileIndex, nodeIndex);
+                    if (Post.IsBreakedTranslation)
+                        break;
+                    if (sharedData.IsBatchMode)
                     {
-                        lastTimeCheckAbort = timeNow;
-                        TNCFilesManager.Singletone.Flush();
-                        sharedData.Unlock();
-                        sharedData.Lock();
+                        long timeNow = System.Environment.TickCount64;
+                        if (timeNow - lastTimeCheckAbort > 300)
+                        {
+                            lastTimeCheckAbort = timeNow;
+                            TNCFilesManager.Singletone.Flush();
+                            sharedData.Unlock();
+                            sharedData.Lock();
+                        }
                     }
                 }
+                // This final flush always runs, also after a break, so output written so far reaches
+                // the NC files before the batch lock is released.
+                TNCFilesManager.Singletone.Flush();
             }
-            // This final flush always runs, also after a break, so output written so far reaches
-            // the NC files before the batch lock is released.
-            TNCFilesManager.Singletone.Flush();
-            if (sharedData.IsBatchMode)
-                sharedData.Unlock();
+            finally
+            {
+                if (sharedData.IsBatchMode)
+                    sharedData.Unlock();
+            }
         }
     }
 
