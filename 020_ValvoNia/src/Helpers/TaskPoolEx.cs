@@ -119,8 +119,15 @@ namespace ValvoNia.Helpers
 
             public async Task Execute()
             {
-                await Task();
-                Waiter.SetResult(null);
+                try
+                {
+                    await Task();
+                    Waiter.SetResult(null);
+                }
+                catch (Exception e)
+                {
+                    Waiter.SetException(e);
+                }
             }
         }
 
@@ -145,23 +152,29 @@ namespace ValvoNia.Helpers
         /// </summary>
         public void ClearWaitingQueue()
         {
-            List<IInternalTask> deletedTasks = new List<IInternalTask>();
-            foreach(IInternalTask task in this.awaitingTasks)
+            lock (this.tasksMutex)
             {
-                IInternalTask deletedTask;
-                if (this.queue.TryRemove(((InternalTaskHolder)task).TaskId, out deletedTask))
-                    deletedTasks.Add(deletedTask);
-            }
+                List<IInternalTask> deletedTasks = new List<IInternalTask>();
+                foreach(IInternalTask task in this.awaitingTasks)
+                {
+                    IInternalTask deletedTask;
+                    if (this.queue.TryRemove(((InternalTaskHolder)task).TaskId, out deletedTask))
+                        deletedTasks.Add(deletedTask);
+                }
 
-            foreach(IInternalTask task in deletedTasks)
-                this.awaitingTasks.Remove(task);
+                foreach(IInternalTask task in deletedTasks)
+                    this.awaitingTasks.Remove(task);
+            }
         }
 
         public void RemoveTaskFromPool(String taskId)
         {
-            IInternalTask taskToRemove;
-            if (this.queue.TryRemove(taskId, out taskToRemove))
-                this.awaitingTasks.Remove(taskToRemove);
+            lock (this.tasksMutex)
+            {
+                IInternalTask taskToRemove;
+                if (this.queue.TryRemove(taskId, out taskToRemove))
+                    this.awaitingTasks.Remove(taskToRemove);
+            }
         }
     }
 }
