@@ -3,6 +3,7 @@ using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Model.Assembly;
 using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Serialization.MachineScheme;
+using UnityEngine;
 using Xunit;
 using Units = Assets.Scripts.Model.Assembly.Assembly.Units;
 
@@ -48,5 +49,31 @@ public class AssemblySettingsTests
         // Stored in millimetres.
         Assert.Equal(0.508f, settings.GougeDetectionTolerance.GetValue(Units.MilliMeter), 3);
         Assert.Equal(0.02f, settings.GougeDetectionTolerance.GetValue(Units.Inches), 4);
+    }
+
+    /// <summary>Cancel puts back the gouge tolerance the panel's fields wrote into the settings while it was open.</summary>
+    [Fact]
+    public void CancelRestoresTheGougeTolerance()
+    {
+        Assert.NotNull(Host.Scene);
+        // Init lists the robots the parameters window holds, found under the canvas.
+        var parameters = new GameObject("AssemblyParametersPanel");
+        parameters.SetActive(false);
+        parameters.transform.SetParent(GameObject.Find("Canvas").transform);
+        parameters.AddComponent<AssemblyParametersPanel>();
+        var settings = AssemblyContext.Assembly.AssemblySettings;
+        settings.Reset();
+        var holder = new GameObject("AssemblySettingsPanel");
+        holder.SetActive(false);
+        var panel = holder.AddComponent<AssemblySettingsPanel>();
+        Assert.True(panel.Init(settings));
+
+        // What the units and value fields write as the user changes them.
+        settings.GougeDetectionTolerance.Units = Units.Inches;
+        settings.GougeDetectionTolerance.SetValue(0.1f);
+        panel.ResetToCachedValues();
+
+        Assert.Equal(Units.MilliMeter, settings.GougeDetectionTolerance.Units);
+        Assert.Equal(0.5f, settings.GougeDetectionTolerance.Value, 4);
     }
 }

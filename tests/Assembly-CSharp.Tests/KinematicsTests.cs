@@ -38,6 +38,17 @@ public class KinematicsTests
         return slider;
     }
 
+    private static TMP_InputField Field(string name)
+    {
+        var go = new GameObject(name);
+        new GameObject("Text").AddComponent<TextMeshProUGUI>().transform.SetParent(go.transform);
+        new GameObject("Placeholder").AddComponent<TextMeshProUGUI>().transform.SetParent(go.transform);
+        go.AddComponent<InputFieldValidationVis>();
+        return go.AddComponent<TMP_InputField>();
+    }
+
+    private static RectTransform Rect(string name) => (RectTransform)new GameObject(name, typeof(RectTransform)).transform;
+
     private static SimulationSlider SliderFor(NodePresenter node)
     {
         var slider = new SimulationPanel.SliderClass(node, SliderPrefab(), new GameObject("Sliders"), node.Node.Name).SimulationSlider;
@@ -113,5 +124,88 @@ public class KinematicsTests
         var moved = carriage.NodeGO.transform.localPosition - rest;
         Assert.Equal(1230f, moved.magnitude, 2);
         Assert.Equal(-joint.Direction.normalized, moved.normalized);
+    }
+
+    [Fact]
+    public void NodeParametersValidateTheLimitsOfTheNodeShown()
+    {
+        Host.Reset();
+        var rail = Host.Present(Mechanism.CreateMechanism(typeof(Rail1LinearAxis)));
+        var table = Host.Present(Mechanism.CreateMechanism(typeof(RotaryTable1Axis)));
+        var railJoint = (LinearConnection)rail.NodePresenters[1].Node.GetIncomingConnectionPlace().Connection;
+        railJoint.IsLimitsEnabled = true;
+        railJoint.Max = 2000;
+        var tableJoint = (RotaryConnection)table.NodePresenters[1].Node.GetIncomingConnectionPlace().Connection;
+        tableJoint.IsLimitsEnabled = true;
+        tableJoint.Min = -90;
+        tableJoint.Max = 90;
+
+        var panel = new GameObject("MachineNodeParameters", typeof(RectTransform)).AddComponent<MachineNodeParameters>();
+        panel.NameInputField = Field("Name");
+        panel.AxisTypeDropDown = new GameObject("AxisType").AddComponent<TMP_Dropdown>();
+        panel.AddressInputField = Field("Address");
+        panel.TextCoordinate = new GameObject("Coordinate").AddComponent<TextMeshProUGUI>();
+        panel.TextAddress = new GameObject("AddressText").AddComponent<TextMeshProUGUI>();
+        panel.LinearDirectionDropDown = new GameObject("Direction").AddComponent<TMP_Dropdown>();
+        panel.UnlimitedToggle = new GameObject("Unlimited").AddComponent<Toggle>();
+        panel.InvertDirectionToggle = new GameObject("Invert").AddComponent<Toggle>();
+        panel.MainParamsRect = Rect("Main");
+        panel.OrientationRect = Rect("Orientation");
+        panel.LimitsRect = Rect("Limits");
+        panel.IncrementScaleRect = Rect("IncrementScale");
+        panel.XInputField = Field("X");
+        panel.YInputField = Field("Y");
+        panel.ZInputField = Field("Z");
+        panel.DesignTimeInputField = Field("DesignTime");
+        panel.MinInputField = Field("Min");
+        panel.MaxInputField = Field("Max");
+        panel.MinValidator = panel.MinInputField.GetComponent<InputFieldValidationVis>();
+        panel.MaxValidator = panel.MaxInputField.GetComponent<InputFieldValidationVis>();
+        panel.IncrementField = Field("Increment");
+        panel.ScaleField = Field("Scale");
+
+        // A Min above Max typed for the carriage marks the fields invalid...
+        panel.Init(rail.NodePresenters[1]);
+        panel.MinInputField.text = "1000000";
+        Assert.False(panel.IsFieldsValid);
+        // ...and a node with valid limits shown next is valid again.
+        panel.Init(table.NodePresenters[1]);
+        Assert.True(panel.IsFieldsValid);
+    }
+
+    [Fact]
+    public void LimitsRowFollowsLimitsEnabledAgain()
+    {
+        Host.Reset();
+        if (!ConstantsContext.Instance)
+            new GameObject("ConstantsContext").AddComponent<ConstantsContext>();
+        var table = Host.Present(Mechanism.CreateMechanism(typeof(RotaryTable1Axis)));
+        var joint = (RotaryConnection)table.NodePresenters[1].Node.GetIncomingConnectionPlace().Connection;
+        joint.IsLimitsEnabled = false;
+
+        var row = new GameObject("JointLimitsFields").AddComponent<JointLimitsFields>();
+        row.NodeName = new GameObject("NodeName").AddComponent<TextMeshProUGUI>();
+        row.JointImage = new GameObject("JointImage").AddComponent<Image>();
+        row.MinField = Field("Min");
+        row.MaxField = Field("Max");
+        row.InvertToggleButton = new GameObject("Invert").AddComponent<ToggleButton>();
+        row.InvertToggleButton.Button = new GameObject("Button").AddComponent<Button>();
+        row.InvertToggleButton.ImageStateOne = new GameObject("One");
+        row.InvertToggleButton.ImageStateTwo = new GameObject("Two");
+        row.UnlimitEnabledToggle = new GameObject("Unlimited").AddComponent<Toggle>();
+        row.BtnEditAxisParams = new GameObject("EditAxis").AddComponent<Button>();
+        row.gameObject.SendMessage("Start");
+
+        row.Init(table.NodePresenters[1].Node, false);
+        Assert.True(row.UnlimitEnabledToggle.isOn);
+        Assert.False(row.MinField.interactable);
+
+        // The model's limits are enabled again (an undo), and the row is refreshed from it.
+        joint.IsLimitsEnabled = true;
+        row.SetValuesFromNodeToPanel(false);
+        Assert.False(row.UnlimitEnabledToggle.isOn);
+        Assert.True(row.MinField.interactable);
+        Assert.True(row.MaxField.interactable);
+        Assert.True(joint.IsLimitsEnabled);
     }
 }

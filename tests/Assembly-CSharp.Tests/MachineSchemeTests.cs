@@ -58,6 +58,24 @@ public class MachineSchemeTests
         Assert.Equal(robot.Nodes.Count, loadedRobot.Nodes.Count);
     }
 
+    /// <summary>Two nodes whose model files have the same name in different folders keep their own models when saved.</summary>
+    [Fact]
+    public void ModelFilesWithTheSameNameAreCopiedApart()
+    {
+        var robot = Mechanism.CreateMechanism(typeof(Robot6Axes));
+        var first = Path.Combine(Host.TempFolder(), "part.osd");
+        var second = Path.Combine(Host.TempFolder(), "part.osd");
+        File.WriteAllText(first, "first");
+        File.WriteAllText(second, "second");
+        robot.Nodes[1].VisualModel.FileName = first;
+        robot.Nodes[2].VisualModel.FileName = second;
+
+        var copied = MachineSchemeDataConverter.CopyImagesToDestinationFolder(robot, Host.TempFolder() + Path.DirectorySeparatorChar);
+        Assert.NotEqual(copied[robot.Nodes[1]], copied[robot.Nodes[2]]);
+        Assert.Equal("first", File.ReadAllText(copied[robot.Nodes[1]]));
+        Assert.Equal("second", File.ReadAllText(copied[robot.Nodes[2]]));
+    }
+
     [Fact]
     public async Task MillingMachineSchemeIsSavedAndOpened()
     {
@@ -84,6 +102,19 @@ public class MachineSchemeTests
         var loadedSwiss = Assert.IsType<SwissType2FBMachine>(loaded[0]);
         Assert.Equal(swiss.Caption, loadedSwiss.Caption);
         Assert.Equal(swiss.Nodes.Select(n => n.Name), loadedSwiss.Nodes.Select(n => n.Name));
+    }
+
+    /// <summary>
+    /// Scheme values with inline offsets, as ChangeBaseLocationZPos appends them, read as base plus offsets: a decimal
+    /// number plus an offset, and a dimension reference with two offsets.
+    /// </summary>
+    [Fact]
+    public void SchemeValuesWithOffsetsAreRead()
+    {
+        var dimensions = new SCType("MachineDimensions") { Id = "MachineDimensions" };
+        dimensions.AddChildType("Base", "Base", "Object").AddChildType("Z", "Z", "Float").DefaultValue = "50";
+        Assert.Equal(15.5f, SCTypeExtensions.GetFloatDefaultValue("12.5 + 3"), 3);
+        Assert.Equal(200f, SCTypeExtensions.GetFloatDefaultValue("[MachineDimensions.Base.Z] + 100 + 50", dimensions), 3);
     }
 
     /// <summary>
@@ -119,5 +150,48 @@ public class MachineSchemeTests
         Assert.Single(StandaloneFileBrowser.Answers);
         Assert.Equal("", AssemblyContext.Assembly.XMLFileName);
         StandaloneFileBrowser.Answers.Clear();
+    }
+
+    /// <summary>
+    /// A message that a button's action opens in the message box (as a save started from a question reports a failed
+    /// check) stays open and waits for its own answer.
+    /// </summary>
+    [Fact]
+    public async Task MessageOpenedByAButtonWaitsForItsAnswer()
+    {
+        Assert.NotNull(Host.Scene);
+        var box = UIContext.MessageBox;
+        Task<MessageBoxPanel.MessageBoxResult> inner = null;
+        var outer = box.Show("Outer", "", null, "Yes", null, () => inner = box.Show("Inner", "", null, "OK"));
+        box.OnRightBtnClick();
+        await Task.Delay(50);
+        Assert.True(box.gameObject.activeSelf);
+        Assert.Equal("Inner", box.LabelText);
+        Assert.False(inner.IsCompleted);
+
+        box.OnCloseBtnClick();
+        Assert.Equal(MessageBoxPanel.MessageBoxResult.CloseButtonClick, await inner);
+        await outer;
+    }
+
+    /// <summary>Return still held from the message before does not answer the next one.</summary>
+    [Fact]
+    public async Task HeldReturnDoesNotAnswerTheNextMessage()
+    {
+        Assert.NotNull(Host.Scene);
+        var box = UIContext.MessageBox;
+        UnityEngine.Input.KeysHeld.Add(UnityEngine.KeyCode.Return);
+        try
+        {
+            var answer = box.Show("Continue?", "", null, "Continue");
+            await Task.Delay(50);
+            Assert.False(answer.IsCompleted);
+            box.OnCloseBtnClick();
+            Assert.Equal(MessageBoxPanel.MessageBoxResult.CloseButtonClick, await answer);
+        }
+        finally
+        {
+            UnityEngine.Input.KeysHeld.Remove(UnityEngine.KeyCode.Return);
+        }
     }
 }

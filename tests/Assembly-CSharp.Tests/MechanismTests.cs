@@ -10,6 +10,8 @@ using Assets.Scripts.Model.Mechanisms;
 using Assets.Scripts.Model.Presenters;
 using Assets.Scripts.Serialization.MechanismData;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 public class MechanismTests
@@ -43,6 +45,38 @@ public class MechanismTests
             Assert.True(axes[type] == mechanism.GetAxesCount(), type.Name + " axes " + mechanism.GetAxesCount());
         }
         Assert.Empty(Host.Errors);
+    }
+
+    /// <summary>Double-clicking a connection place to rename it keeps its caption; only the label shows it cut to 24 characters.</summary>
+    [Fact]
+    public void EditingAConnectionPlaceKeepsItsLongCaption()
+    {
+        Assert.NotNull(Host.Scene);
+        var place = new Assets.Scripts.Model.Connectors.ConnectionPlace(Mechanism.CreateMechanism(typeof(FixedTable)).Nodes[0]);
+        place.Caption = "Workpiece place on the left pallet";
+        var item = new GameObject("ConnectionPlaceItem").AddComponent<ConnectionPlaceItem>();
+        item.Text = new GameObject("Text").AddComponent<TMPro.TextMeshProUGUI>();
+        item.InputField = new GameObject("InputField").AddComponent<TMPro.TMP_InputField>();
+        item.CBConnectorType = new GameObject("CBConnectorType").AddComponent<TMPro.TMP_Dropdown>();
+        item.BtnRemove = new GameObject("BtnRemove").AddComponent<UnityEngine.UI.Button>();
+        item.Init(place, true, false);
+        item.gameObject.SendMessage("Start");
+
+        item.StartEdit();
+        item.FinishEdit(false);
+        Assert.Equal("Workpiece place on the left pallet", place.Caption);
+    }
+
+    /// <summary>An axis address taken with its first suffix too gets the next free suffix (AxesParametersHelper).</summary>
+    [Fact]
+    public void AxisAddressTakenWithItsSuffixGetsTheNextSuffix()
+    {
+        Host.Reset();
+        var rail = (Rail2LinearAxes)Mechanism.CreateMechanism(typeof(Rail2LinearAxes));
+        AssemblyContext.Assembly.AddMechanism(rail);
+        rail.Rail1Node.AxisParameters.Address = "E1";
+        rail.Rail2Node.AxisParameters.Address = "E1a";
+        Assert.Equal("E1b", Assets.Scripts.Helper.Axis.AxesParametersHelper.CheckIfAddressNotUnique("E1"));
     }
 
     /// <summary>Saves a mechanism as a library package (MechanismDataSerializer), with the thread dispatcher run as the engine's frames would.</summary>
@@ -85,6 +119,36 @@ public class MechanismTests
         // A loaded mechanism takes a new GUID (Mechanism.InitAfterDeserialization).
         Assert.Equal("Tilting table", read.Caption);
         Assert.Equal(table.Nodes.Count, read.Nodes.Count);
+    }
+
+    /// <summary>A colour picked on the open colour wheel of a node's colour field (the mechanism style panel) is taken.</summary>
+    [Fact]
+    public void ColourPickedOnTheWheelIsTaken()
+    {
+        var field = new GameObject("NodeColorField").AddComponent<NodeColorField>();
+        field.CaptionLabel = new GameObject("Caption").AddComponent<TMPro.TextMeshProUGUI>();
+        field.ColorImage = new GameObject("Color").AddComponent<Image>();
+        field.ColorImage.gameObject.AddComponent<EventTrigger>();
+        field.ColorAlphaInput = new GameObject("Alpha").AddComponent<TMPro.TMP_InputField>();
+        field.BtnVisDisabled = new GameObject("BtnVisDisabled").AddComponent<Button>();
+        field.BtnVisEnabled = new GameObject("BtnVisEnabled").AddComponent<Button>();
+        field.HexColorInput = new GameObject("Hex").AddComponent<TMPro.TMP_InputField>();
+        field.ColorSelector = new GameObject("ColorSelector");
+        field.ColorSelector.SetActive(false);
+        var wheel = field.ColorSelector.AddComponent<ColorWheelControl>();
+        // Stops a callback that re-enters without end before it overflows the stack.
+        int wheelCalls = 0;
+        wheel.OnColorChanged += _ => Assert.True(++wheelCalls < 100, "the wheel's change callback re-enters without end");
+        field.Init(Color.gray, "Node", 1f, true);
+        var taken = new List<Color>();
+        field.OnColorChanged += taken.Add;
+
+        field.ColorSelector.SetActive(true);
+        wheel.PickColor(Color.red);
+
+        Assert.Equal(Color.red, field.Color);
+        Assert.Equal(new[] { Color.red }, taken);
+        Assert.Equal("#FF0000", field.HexColorInput.text);
     }
 
     [Fact]

@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Assets.Scripts.Extensions;
 using Assets.Scripts.Model.OSD;
 using UnityEngine;
 using Xunit;
@@ -31,6 +33,17 @@ public class OsdTests
         var v = read.Mesh.vertices;
         Assert.Equal(3, v.Length);
         Assert.Equal(new[] { 1f, 1.41421f, 1f }, new[] { Vector3.Distance(v[0], v[1]), Vector3.Distance(v[1], v[2]), Vector3.Distance(v[2], v[0]) }.Select(d => (float)System.Math.Round(d, 5)));
-        Assert.Equal(Assets.Scripts.Common.PublicConstants.OSDDefaultColor, read.SubMeshesColors.Single());
+        Assert.Equal(go.GetComponent<MeshRenderer>().material.color, read.SubMeshesColors.Single());
+    }
+
+    /// <summary>A line strip of a single point, as an OSD file may hold, still gives the mesh its point.</summary>
+    [Fact]
+    public void SinglePointLineStripIsBuilt()
+    {
+        var strip = new Primitive(PrimitiveTypes.GL_LINE_STRIP);
+        strip.Vertices.Add(new Vector3(1, 2, 3));
+        var mesh = new Mesh();
+        mesh.SetOptimizedMeshData(new List<(Color, List<int>)>(), new MeshData(), new List<Primitive> { strip });
+        Assert.Equal(new[] { new Vector3(1, 2, 3) }, mesh.vertices);
     }
 }

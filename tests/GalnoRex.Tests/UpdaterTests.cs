@@ -91,6 +91,18 @@ namespace GalnoRex.Tests
         }
 
         [Fact]
+        public void RemoteScan_KeepsOneModuleWhenItsMirrorComesFirst()
+        {
+            services.Publish(Duid, "Kernel", "16.0.2", "2014-03-01_10-00-00", Installer);
+            services.Manifest(Duid, "Kernel_Mirror=Ru/Kernel/rl/Kernel.install", "Kernel=Ru/Kernel/rl/Kernel.install");
+
+            var rmm = new RemoteModulesManager();
+            Assert.True(rmm.scanServer(Duid, "release"));
+
+            Assert.Equal("Kernel", rmm.Modules.Single().Name);
+        }
+
+        [Fact]
         public void RemoteScan_StopsWhenTheServerRestrictsTheDealer()
         {
             services.Manifest("Blocked", "Kernel=Blocked/Kernel/rl/Kernel.install");

@@ -133,6 +133,20 @@ namespace InpCore.Tests
             Assert.True(((IInpExecutor)tr).Postprocessor.DivideCirclesInHalf);
         }
 
+        [Fact]
+        public void InitTranslation_Refused_LeavesTheStateIdleAndFailed()
+        {
+            InpCoreSharedData sd = Host.SharedData();
+            sd.State = InpCoreState.Initializing;
+            sd.IsTranslationSuccess = true;
+
+            Assert.False(new InpCoreApplication().InitCLDProjectTranslation());
+
+            // The batch run waits for an idle state and then reads the success flag.
+            Assert.Equal(InpCoreState.IntermediateIdle, sd.State);
+            Assert.False(sd.IsTranslationSuccess);
+        }
+
         // ---------------------------------------------------------------- script object model
 
         [Fact]

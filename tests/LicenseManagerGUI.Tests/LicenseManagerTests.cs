@@ -230,6 +230,18 @@ namespace LicenseManagerGUI.Tests
         }
 
         [Fact]
+        public void FilterItem_RefreshTellsBindingsOfIsChecked()
+        {
+            Settings.Folder = Path.Combine(folder, "settings");
+            var item = new LicenseManagerGUI.Model.Filter.FilterMenuItem(LicenseManagerGUI.Model.Filter.FilterType.Expired, "Expired", false, text => { });
+            var raised = new List<string>();
+            item.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            item.IsChecked = true;
+            item.RaiseRefreshed();
+            Assert.Contains(nameof(item.IsChecked), raised);
+        }
+
+        [Fact]
         public void DongleInfo_IsSavedForTheZip()
         {
             string target = Path.Combine(folder, "dongles");

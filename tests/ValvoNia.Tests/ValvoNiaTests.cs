@@ -90,6 +90,18 @@ namespace ValvoNia.Tests
         }
 
         [Fact]
+        public void TaskPool_FunctionThatThrows_FaultsItsTaskAndFreesItsSlot()
+        {
+            var pool = new TaskPoolEx(1);
+
+            var failed = pool.Add(() => System.Threading.Tasks.Task.Run(() => { throw new IOException("upload failed"); }), "failed");
+            var next = pool.Add(() => System.Threading.Tasks.Task.Delay(10), "next");
+
+            Assert.True(next.Wait(10000));
+            Assert.IsType<IOException>(failed.Exception.InnerException);
+        }
+
+        [Fact]
         public void Upload_StoresTheFileWithItsTargetAndDeletesItWhenAsked()
         {
             var server = new StandInServer(Path.Combine(folder, "server"));
