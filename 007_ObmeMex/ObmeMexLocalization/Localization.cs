@@ -1,5 +1,5 @@
-// Culture switch of the localization assembly that ObmeMex names (ObmeMexLocalization), missing
-// from the first commit: App.SetCulture calls it after reading /lcid=.
+// Culture switch of the localization assembly that ObmeMex names (ObmeMexLocalization):
+// App.SetCulture calls it after reading /lcid=.
 using System.Globalization;
 
 namespace ObmeMexLocalization

@@ -1,6 +1,5 @@
-// The strings of the localization assembly that ObmeMex names (ObmeMexLocalization), missing from
-// the first commit: a strongly typed class over Properties/Strings.resx, public so that XAML can
-// read it through x:Static.
+// The strings of the localization assembly that ObmeMex names (ObmeMexLocalization): a strongly
+// typed class over Properties/Strings.resx, public so that XAML can read it through x:Static.
 namespace ObmeMexLocalization.Properties {
 
     public class Strings {
