@@ -107,11 +107,11 @@ namespace ObmeMex
                 Current.Shutdown();
             }
 
-            string appDirectory = System.IO.Path.GetTempPath();
+            string tempDirectory = System.IO.Path.GetTempPath();
 
             // Only an input file under the system temp path is deleted, so a file passed from
             // elsewhere is kept.
-            if (tempInputFilePath != null && tempInputFilePath.StartsWith(appDirectory, StringComparison.OrdinalIgnoreCase)==true)
+            if (tempInputFilePath != null && tempInputFilePath.StartsWith(tempDirectory, StringComparison.OrdinalIgnoreCase)==true)
             {
                 try
                 {

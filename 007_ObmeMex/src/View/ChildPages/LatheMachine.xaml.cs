@@ -31,7 +31,7 @@ namespace ObmeMex.View.ChildPages
             // values, each in its own list of presenters.
             this.CbLatheDriveUnits.ItemsSource = this.LoadDriveUnitsItems();
             this.CbLatheYAxis.ItemsSource = this.LoadAxisYItems();
-            this.Cbtest.ItemsSource = this.LoadCounterSpindleItems();
+            this.CbLatheCounterSpindle.ItemsSource = this.LoadCounterSpindleItems();
             this.CbLatheRevolversInstalled.ItemsSource = this.LoadRevolversInstalledItems();
             DataContext = LatheMachinePresenter;
         }
@@ -55,9 +55,9 @@ namespace ObmeMex.View.ChildPages
             var loadAxisYItemsInstalledList = new List<UnitInstalledPresenter>();
             App.ExceptError(() =>
             {
-                foreach (UnitInstalled yaxisInstalledList in UnitInstalled.GetValues(typeof(UnitInstalled)))
+                foreach (UnitInstalled yAxisInstalled in UnitInstalled.GetValues(typeof(UnitInstalled)))
                 {
-                    loadAxisYItemsInstalledList.Add(new UnitInstalledPresenter(yaxisInstalledList));
+                    loadAxisYItemsInstalledList.Add(new UnitInstalledPresenter(yAxisInstalled));
                 }
             });
             return loadAxisYItemsInstalledList;
@@ -68,9 +68,9 @@ namespace ObmeMex.View.ChildPages
             var loadCounterSpindleItemsInstalledList = new List<UnitInstalledPresenter>();
             App.ExceptError(() =>
             {
-                foreach (UnitInstalled counterSpindleList in UnitInstalled.GetValues(typeof(UnitInstalled)))
+                foreach (UnitInstalled counterSpindleInstalled in UnitInstalled.GetValues(typeof(UnitInstalled)))
                 {
-                    loadCounterSpindleItemsInstalledList.Add(new UnitInstalledPresenter(counterSpindleList));
+                    loadCounterSpindleItemsInstalledList.Add(new UnitInstalledPresenter(counterSpindleInstalled));
                 }
             });
             return loadCounterSpindleItemsInstalledList;
@@ -97,7 +97,7 @@ namespace ObmeMex.View.ChildPages
         {
             this.CbLatheDriveUnits.Focus();
             this.CbLatheYAxis.Focus();
-            this.Cbtest.Focus();
+            this.CbLatheCounterSpindle.Focus();
             this.CbLatheRevolversInstalled.Focus();
         }
 

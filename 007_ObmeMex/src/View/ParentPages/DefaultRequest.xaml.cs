@@ -634,10 +634,10 @@ namespace ObmeMex.View.ParentPages
                 if (targetVisual is DataGridRow)
                 {
                     DataGridRow targetElement = targetVisual as DataGridRow;
-                    AttachedFile presnter = (AttachedFile)targetElement.Item;
+                    AttachedFile attachedFile = (AttachedFile)targetElement.Item;
 
                     // Removing logs.zip requires confirmation. Answering No keeps the file.
-                    if (presnter.Name.ToLower().Equals("logs.zip"))
+                    if (attachedFile.Name.ToLower().Equals("logs.zip"))
                     {
                         var metroWindowResult = await App.ShowMetroMessageBox(Strings.MsgCheckInformation, Strings.MsgAffirmativeToDeleteAttachedLogs, MessageDialogStyle.AffirmativeAndNegative, Strings.BtnYes, Strings.BtnNo);
                         if (metroWindowResult == MessageDialogResult.Negative)
@@ -646,14 +646,14 @@ namespace ObmeMex.View.ParentPages
                         }
                     }
 
-                    if (presnter.InputUploadingTask.ZipAndAttachFile != null)
+                    if (attachedFile.InputUploadingTask.ZipAndAttachFile != null)
                     {
                         // Flags a running archive as cancelled, so that ZipProgress stops the save
                         // and the partial file gets deleted.
-                        presnter.InputUploadingTask.ZipAndAttachFile.Cancelled = true;
+                        attachedFile.InputUploadingTask.ZipAndAttachFile.Cancelled = true;
                     }
 
-                    SupportRequestPresener.AttachedFilesList.Remove(presnter);
+                    SupportRequestPresener.AttachedFilesList.Remove(attachedFile);
 
                     AttachedFilesGrid.Items.Refresh(); ;
                 }
@@ -671,8 +671,8 @@ namespace ObmeMex.View.ParentPages
                 if (targetVisual is DataGridRow)
                 {
                     DataGridRow targetElement = targetVisual as DataGridRow;
-                    AttachedFile presnter = (AttachedFile)targetElement.Item;
-                    String path = presnter.FilePath;
+                    AttachedFile attachedFile = (AttachedFile)targetElement.Item;
+                    String path = attachedFile.FilePath;
 
                     if (!File.Exists(path))
                         return;

@@ -177,7 +177,7 @@ namespace ObmeMex.View.ParentPages
                     }
                     CurrentMachine.MachineParameterList.Add(new Machine.MachineParameter(PublicConstants.AMOCRMLATHEDRIVEUNITSFIELD, LatheMachinePage.CbLatheDriveUnits.SelectedItem));
                     CurrentMachine.MachineParameterList.Add(new Machine.MachineParameter(PublicConstants.AMOCRMLATHEYAXISFIELD, LatheMachinePage.CbLatheYAxis.SelectedItem));
-                    CurrentMachine.MachineParameterList.Add(new Machine.MachineParameter(PublicConstants.AMOCRMLATHECOUNTERSPINDLEFIELD, LatheMachinePage.Cbtest.SelectedItem));
+                    CurrentMachine.MachineParameterList.Add(new Machine.MachineParameter(PublicConstants.AMOCRMLATHECOUNTERSPINDLEFIELD, LatheMachinePage.CbLatheCounterSpindle.SelectedItem));
                     CurrentMachine.MachineParameterList.Add(new Machine.MachineParameter(PublicConstants.AMOCRMLATHEREVOLVERSINSTALLEDFIELD, LatheMachinePage.CbLatheRevolversInstalled.SelectedItem));
                     LatheMachinePage.LatheMachinePresenter.ClearFields();
                     LatheMachinePage.MakeFocusForWatermark();
