@@ -284,7 +284,7 @@ namespace ObmeMex.View.ParentPages
             readyToSend = true;
             if (sendClicked)
             {
-                bool sendProject = (bool)this.Dispatcher.Invoke(new Func<bool>(() => cbSendProject.IsChecked.Value));
+                bool sendProject = this.Dispatcher.Invoke(new Func<bool>(() => cbSendProject.IsChecked.Value));
                 this.SupportRequestPresener.SupportRequest.SendRequest(sendProject);
             }
         }

@@ -14,7 +14,7 @@ namespace SCStatistic.ServerConnector.Executor
         {
             try
             {
-                string Json = JsonConvert.SerializeObject((dynamic)Request);
+                string Json = JsonConvert.SerializeObject(Request);
                 var _Result = HttpUtils.Post(Url, Json, TimeOutSec);
                 // Deserializing to object yields a JToken tree, or null for an empty reply.
                 var _ResultObject= JsonConvert.DeserializeObject<object>(_Result);
