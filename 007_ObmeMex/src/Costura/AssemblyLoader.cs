@@ -49,14 +49,12 @@ namespace Costura
         private static Assembly ReadExistingAssembly(AssemblyName name)
         {
             AppDomain currentDomain = AppDomain.CurrentDomain;
-            string name2 = name.Name;
-            string strB = CultureToString(name.CultureInfo);
             Assembly[] assemblies = currentDomain.GetAssemblies();
             AssemblyName assemblyName;
             foreach (Assembly assembly in assemblies)
             {
                 assemblyName = assembly.GetName();
-                if (string.Equals(assemblyName.Name, name2, StringComparison.OrdinalIgnoreCase) && string.Equals(CultureToString(assemblyName.CultureInfo), strB, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(assemblyName.Name, name.Name, StringComparison.OrdinalIgnoreCase) && string.Equals(CultureToString(assemblyName.CultureInfo), CultureToString(name.CultureInfo), StringComparison.OrdinalIgnoreCase))
                 {
                     return assembly;
                 }

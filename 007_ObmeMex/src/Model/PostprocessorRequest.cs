@@ -49,9 +49,7 @@ namespace ObmeMex.Model
 				{ "taskText",  GetTaskText()},
 			};
 			jsonRootObj.Add("value", jsonObj);
-			string message = jsonRootObj.ToString();
-
-			return message;
+			return jsonRootObj.ToString();
 		}
 
 		private String GetTaskText()

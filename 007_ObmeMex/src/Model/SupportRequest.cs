@@ -155,9 +155,7 @@ namespace ObmeMex.Model
                 { "crashReport", CrashReport}
             };
             jsonRootObj.Add("value", jsonObj);
-            string message = jsonRootObj.ToString();
-
-            return message;
+            return jsonRootObj.ToString();
         }
 
         //Получаем номер создаваемого запроса в jira. В случае ошибки null

@@ -29,8 +29,7 @@ namespace OnshapeWPF.Common
             // Regex.Escape keeps characters such as "\" and "]" literal inside the character
             // class, so the set stays one class.
             Regex invalidFileRegex = new Regex(string.Format(@"[{0}]", Regex.Escape(invalidChars)));
-            string sanitized = invalidFileRegex.Replace(fileName, replaceString);
-            return sanitized; 
+            return invalidFileRegex.Replace(fileName, replaceString);
         }
 
 

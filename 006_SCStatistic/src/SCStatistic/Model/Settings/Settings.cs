@@ -68,8 +68,7 @@ namespace SCStatistic.Model.Settings
             // Writes to the INI file only; the temp flag file is left as it is, but it no longer
             // applies once the INI value is non-empty.
             set {
-				var _value = value ? "1" : "0";
-                SaveSetting(PublicConstants.Dsk.CAM_FILENAME, PublicConstants.Dsk.STATISTIC_SECTION, PublicConstants.Dsk.COLLECT_STATISTIC_KEY, _value);
+                SaveSetting(PublicConstants.Dsk.CAM_FILENAME, PublicConstants.Dsk.STATISTIC_SECTION, PublicConstants.Dsk.COLLECT_STATISTIC_KEY, value ? "1" : "0");
 			}
 		}
 

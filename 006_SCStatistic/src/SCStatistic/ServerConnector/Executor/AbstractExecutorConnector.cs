@@ -17,8 +17,7 @@ namespace SCStatistic.ServerConnector.Executor
                 string Json = JsonConvert.SerializeObject(Request);
                 var _Result = HttpUtils.Post(Url, Json, TimeOutSec);
                 // Deserializing to object yields a JToken tree, or null for an empty reply.
-                var _ResultObject= JsonConvert.DeserializeObject<object>(_Result);
-                return _ResultObject;
+                return JsonConvert.DeserializeObject<object>(_Result);
             }
             catch (Exception ex)
             {
