@@ -315,14 +315,14 @@ namespace IxviBex
                 this.img_ok.Visibility = System.Windows.Visibility.Hidden;
                 this.imgLoading.Visibility = System.Windows.Visibility.Hidden;
                 this.labelLoading.Visibility = System.Windows.Visibility.Hidden;
-                var width1 = SystemParameters.PrimaryScreenWidth;
-                var height1 = SystemParameters.PrimaryScreenHeight;
+                var screenWidth = SystemParameters.PrimaryScreenWidth;
+                var screenHeight = SystemParameters.PrimaryScreenHeight;
                 var width = this.Width;
                 var height = this.Height;
                 // Centres the 650x400 window on the primary screen. For example, on a 1920x1080
                 // screen Left is 635 and Top is 340.
-                this.Left = width1 / 2 - width / 2;
-                this.Top = height1 / 2 - height / 2;
+                this.Left = screenWidth / 2 - width / 2;
+                this.Top = screenHeight / 2 - height / 2;
             }));
         }
 
@@ -469,11 +469,11 @@ namespace IxviBex
         private List<OnshapeElement> loadDocumentElements(OnshapeDocument doc)
         {
             Thread.CurrentThread.IsBackground = true;
-            var w = BaseExecutionContext.Client.GetWorkspaces(doc.id);
-            w.Wait();
+            var workspaces = BaseExecutionContext.Client.GetWorkspaces(doc.id);
+            workspaces.Wait();
             // The last workspace in the returned list is used. An empty list throws an
             // out-of-range exception.
-            var workspace = w.Result[w.Result.Count-1];
+            var workspace = workspaces.Result[workspaces.Result.Count-1];
 
             var elementsTask = BaseExecutionContext.Client.GetWorkspaceElements(doc.id, workspace.id);
 
@@ -613,21 +613,21 @@ namespace IxviBex
 
             // An option counts only when it has exactly one value. Otherwise the default or the
             // environment variable is used.
-            string str = cmdLine.Options.ContainsKey("BASE_URI") && cmdLine.Options["BASE_URI"].Count == 1 ? cmdLine.Options["BASE_URI"][0] : "https://oauth.onshape.com"; 
-            string environmentVariable1 = "YOUR_ONSHAPE_CLIENT_ID";
-            string environmentVariable2 = "YOUR_ONSHAPE_CLIENT_SECRET";
-            string str1 = cmdLine.Options.ContainsKey("TOKEN") && cmdLine.Options["TOKEN"].Count == 1 ? cmdLine.Options["TOKEN"][0] : Environment.GetEnvironmentVariable("ONSHAPE_OAUTH_TOKEN");
-            string str2 = cmdLine.Options.ContainsKey("REFRESH_TOKEN") && cmdLine.Options["REFRESH_TOKEN"].Count == 1 ? cmdLine.Options["REFRESH_TOKEN"][0] : Environment.GetEnvironmentVariable("ONSHAPE_OAUTH_REFRESH_TOKEN");
-            bool flag = cmdLine.Options.ContainsKey("INTERACTIVE_MODE");
+            string baseUri = cmdLine.Options.ContainsKey("BASE_URI") && cmdLine.Options["BASE_URI"].Count == 1 ? cmdLine.Options["BASE_URI"][0] : "https://oauth.onshape.com"; 
+            string clientId = "YOUR_ONSHAPE_CLIENT_ID";
+            string clientSecret = "YOUR_ONSHAPE_CLIENT_SECRET";
+            string oauthToken = cmdLine.Options.ContainsKey("TOKEN") && cmdLine.Options["TOKEN"].Count == 1 ? cmdLine.Options["TOKEN"][0] : Environment.GetEnvironmentVariable("ONSHAPE_OAUTH_TOKEN");
+            string oauthRefreshToken = cmdLine.Options.ContainsKey("REFRESH_TOKEN") && cmdLine.Options["REFRESH_TOKEN"].Count == 1 ? cmdLine.Options["REFRESH_TOKEN"][0] : Environment.GetEnvironmentVariable("ONSHAPE_OAUTH_REFRESH_TOKEN");
+            bool interactiveMode = cmdLine.Options.ContainsKey("INTERACTIVE_MODE");
 
             // A new context is built when the base URL differs, or when a token or refresh token
             // is given that differs from the stored one, all compared ignoring case. Otherwise the
             // existing context is reused.
             if (BaseExecutionContext != null)
-                commandExecutionContext = !string.Equals(BaseExecutionContext.BaseURL, str, StringComparison.InvariantCultureIgnoreCase) || str1 != null && !string.Equals(BaseExecutionContext.OAuthToken, str1, StringComparison.InvariantCultureIgnoreCase) || str2 != null && !string.Equals(BaseExecutionContext.OAuthRefreshToken, str2, StringComparison.InvariantCultureIgnoreCase) ? ConstructExecutionContext(str, environmentVariable1, environmentVariable2, str1, str2, flag, true) : BaseExecutionContext;
+                commandExecutionContext = !string.Equals(BaseExecutionContext.BaseURL, baseUri, StringComparison.InvariantCultureIgnoreCase) || oauthToken != null && !string.Equals(BaseExecutionContext.OAuthToken, oauthToken, StringComparison.InvariantCultureIgnoreCase) || oauthRefreshToken != null && !string.Equals(BaseExecutionContext.OAuthRefreshToken, oauthRefreshToken, StringComparison.InvariantCultureIgnoreCase) ? ConstructExecutionContext(baseUri, clientId, clientSecret, oauthToken, oauthRefreshToken, interactiveMode, true) : BaseExecutionContext;
             else
             {
-                commandExecutionContext = ConstructExecutionContext(str, environmentVariable1, environmentVariable2, str1, str2, flag, true);
+                commandExecutionContext = ConstructExecutionContext(baseUri, clientId, clientSecret, oauthToken, oauthRefreshToken, interactiveMode, true);
                 BaseExecutionContext = commandExecutionContext;
             }
             return commandExecutionContext;
@@ -638,17 +638,17 @@ namespace IxviBex
             CommandExecutionContext commandExecutionContext = null;
 
             string baseUri = "https://oauth.onshape.com";
-            string environmentVariable1 = "YOUR_ONSHAPE_CLIENT_ID";
-            string environmentVariable2 = "YOUR_ONSHAPE_CLIENT_SECRET";
+            string clientId = "YOUR_ONSHAPE_CLIENT_ID";
+            string clientSecret = "YOUR_ONSHAPE_CLIENT_SECRET";
             
-            commandExecutionContext = ConstructExecutionContext(baseUri, environmentVariable1, environmentVariable2, null, null, false, manual);
+            commandExecutionContext = ConstructExecutionContext(baseUri, clientId, clientSecret, null, null, false, manual);
             // A null access token means the saved refresh token could not be exchanged. Clearing
             // the stored "tn" value forces the second call down the sign-in path instead of
             // reusing the same token.
             if (commandExecutionContext.Client.AccessToken == null)
             {
                 Utils.SetRegistry("tn", "");
-                commandExecutionContext = ConstructExecutionContext(baseUri, environmentVariable1, environmentVariable2, null, null, false,manual);
+                commandExecutionContext = ConstructExecutionContext(baseUri, clientId, clientSecret, null, null, false,manual);
             }
             // Stores the result even when the retry also failed to obtain an access token; later
             // calls then fail on the server, not here.
@@ -688,13 +688,13 @@ namespace IxviBex
             {
                 if (!isGetedWorkspaces)
                 {
-                    var w = BaseExecutionContext.Client.GetWorkspaces(doc.id);
+                    var workspaces = BaseExecutionContext.Client.GetWorkspaces(doc.id);
                     try
                     {
-                        w.Wait();
+                        workspaces.Wait();
                         // The last workspace in the list is used. An empty list throws, which is
                         // logged, and the loop retries.
-                        workspace = w.Result[w.Result.Count - 1];
+                        workspace = workspaces.Result[workspaces.Result.Count - 1];
                     }
                     catch (Exception exc)
                     {

@@ -43,11 +43,11 @@ namespace OnshapeWPF.Common
             // Encoding.Unicode is also UTF-16LE, so the conversion round-trips and the text comes
             // back unchanged.
             var utf16 = Encoding.GetEncoding("UTF-16LE");
-            var utf8 = Encoding.Unicode;
+            var unicode = Encoding.Unicode;
 
             var utf16Bytes = utf16.GetBytes(input);
 
-            return utf8.GetString(Encoding.Convert(utf16, utf8, utf16Bytes));
+            return unicode.GetString(Encoding.Convert(utf16, unicode, utf16Bytes));
         }
 
         /// <summary>

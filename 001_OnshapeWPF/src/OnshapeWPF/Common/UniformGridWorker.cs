@@ -41,11 +41,11 @@ namespace OnshapeWPF.Common
         public bool uniformGridChanged(double width)
         {
             //Это при котором произошло добавление колонки
-            var maxfsdf = ((columnsCount + 1) * (panelWidth + padding)) + indent;
+            var addColumnMinWidth = ((columnsCount + 1) * (panelWidth + padding)) + indent;
             //Это при котором произошло исчезновение колонки
-            var minfsdf = ((columnsCount + 2) * (panelWidth + padding)) + indent;
+            var addColumnMaxWidth = ((columnsCount + 2) * (panelWidth + padding)) + indent;
 
-            if (width >= maxfsdf && width <= minfsdf)
+            if (width >= addColumnMinWidth && width <= addColumnMaxWidth)
             {
                 ++Columns;
                 return true;
