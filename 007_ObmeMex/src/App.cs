@@ -79,9 +79,9 @@ namespace ObmeMex
                 {
                     // A crash report is not sent while offline, so the window is never shown in
                     // that case.
-                    bool check = RequestSender.IsDornezoServerAPIOnline(PublicConstants.URL_API_PUBLIC);
+                    bool serverOnline = RequestSender.IsDornezoServerAPIOnline(PublicConstants.URL_API_PUBLIC);
                     
-                    if (!check)
+                    if (!serverOnline)
                     {
                         Controller.Logger.Log("We are offline, can't send crash report", LogMessageLevel.Info);
                         // Shutdown only queues the exit, so return here to keep the window from

@@ -40,8 +40,8 @@ namespace ObmeMex
             if (applicationMode == App.AppMode.CrashReport)
             {
                 // Check dornezo online without full window
-                bool check = ObmeMex.Utils.RequestSender.IsDornezoServerAPIOnline(PublicConstants.URL_API_PUBLIC);
-                if (check)
+                bool serverOnline = ObmeMex.Utils.RequestSender.IsDornezoServerAPIOnline(PublicConstants.URL_API_PUBLIC);
+                if (serverOnline)
                 {
                     CbRequestTypeLabel.Visibility = Visibility.Collapsed;
                     CbRequestType.Visibility = Visibility.Collapsed;

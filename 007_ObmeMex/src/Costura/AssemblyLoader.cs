@@ -124,13 +124,13 @@ namespace Costura
         /// </summary>
         private static Assembly ReadFromEmbeddedResources(Dictionary<string, string> assemblyNames, Dictionary<string, string> symbolNames, AssemblyName requestedAssemblyName)
         {
-            string text = requestedAssemblyName.Name.ToLowerInvariant();
+            string assemblyName = requestedAssemblyName.Name.ToLowerInvariant();
             if (requestedAssemblyName.CultureInfo != null && !string.IsNullOrEmpty(requestedAssemblyName.CultureInfo.Name))
             {
-                text = requestedAssemblyName.CultureInfo.Name + "." + text;
+                assemblyName = requestedAssemblyName.CultureInfo.Name + "." + assemblyName;
             }
             byte[] rawAssembly;
-            using (Stream stream = LoadStream(assemblyNames, text))
+            using (Stream stream = LoadStream(assemblyNames, assemblyName))
             {
                 if (stream == null)
                 {
@@ -140,11 +140,11 @@ namespace Costura
             }
             // When a matching .pdb is embedded, it is loaded with the assembly so stack traces
             // carry symbol information. Otherwise the assembly loads without symbols.
-            using (Stream stream2 = LoadStream(symbolNames, text))
+            using (Stream symbolStream = LoadStream(symbolNames, assemblyName))
             {
-                if (stream2 != null)
+                if (symbolStream != null)
                 {
-                    byte[] rawSymbolStore = ReadStream(stream2);
+                    byte[] rawSymbolStore = ReadStream(symbolStream);
                     return Assembly.Load(rawAssembly, rawSymbolStore);
                 }
             }
