@@ -648,7 +648,7 @@ namespace LicenseManagerGUI
             }
             return subscriptionId;
         }
-        // Second copy of ProcessSubcriptionUpdatedLicenses: the build uses the one in App.4.xaml.cs.
+        // Second copy of ProcessSubcriptionUpdatedLicenses: the build uses the one in App.SignInAndSubscription.cs.
 #if APP_SECOND_COPY
         private async Task ProcessSubcriptionUpdatedLicenses() {
             Log.Logger.Log("[ShowSubUpdates] Start", LogMessageLevel.Info);
@@ -763,7 +763,7 @@ namespace LicenseManagerGUI
             }
         }
 
-        // Second copy of SignOut: the build uses the one in App.4.xaml.cs.
+        // Second copy of SignOut: the build uses the one in App.SignInAndSubscription.cs.
 #if APP_SECOND_COPY
         ///// <summary>
         ///// Выходит из учетной записи пользователя, закрывает необходимые подключения

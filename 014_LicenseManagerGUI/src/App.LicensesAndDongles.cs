@@ -66,7 +66,7 @@ namespace LicenseManagerGUI
             return await DornezoServerAPI.UnlinkSocialFromUser(User, oAuthUser);
         }
 
-        // Second copy of StartSocialAuthorization: the build uses the one in App.5.xaml.cs.
+        // Second copy of StartSocialAuthorization: the build uses the one in App.RemoteLicensesAndSocialSignIn.cs.
 #if APP_SECOND_COPY
         public async System.Threading.Tasks.Task StartSocialAuthorization(OAUthProvider provider, CancellationTokenSource cts)
         {

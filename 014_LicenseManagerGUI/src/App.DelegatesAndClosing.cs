@@ -31,7 +31,7 @@ namespace LicenseManagerGUI
         public delegate void LongProc();
         public delegate void LongProcWithProgress();
 
-        // Second copy of ActivateLicense: the build uses the one in App.2.xaml.cs.
+        // Second copy of ActivateLicense: the build uses the one in App.LicensesAndDongles.cs.
 #if APP_SECOND_COPY
         public async Task<bool> ActivateLicense(License license)
         {

@@ -142,7 +142,7 @@ namespace LicenseManagerGUI
         }
 #endif
 
-        // Second copy of LinkSocialToUser: the build uses the one in App.2.xaml.cs.
+        // Second copy of LinkSocialToUser: the build uses the one in App.LicensesAndDongles.cs.
 #if APP_SECOND_COPY
         public async Task<Response> LinkSocialToUser(OAuthUser oAuthUser)
         {
@@ -157,7 +157,7 @@ namespace LicenseManagerGUI
         }
 #endif
 
-        // Second copy of UnLinkSocialFromUser: the build uses the one in App.2.xaml.cs.
+        // Second copy of UnLinkSocialFromUser: the build uses the one in App.LicensesAndDongles.cs.
 #if APP_SECOND_COPY
         public async Task<Response> UnLinkSocialFromUser(OAuthUser oAuthUser)
         {

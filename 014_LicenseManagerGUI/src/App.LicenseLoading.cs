@@ -12,7 +12,7 @@ namespace LicenseManagerGUI
 {
 	public partial class App : System.Windows.Application
 	{
-		// Second copy of LoadLocalLicenses: the build uses the one in App.2.xaml.cs.
+		// Second copy of LoadLocalLicenses: the build uses the one in App.LicensesAndDongles.cs.
 #if APP_SECOND_COPY
 		/// <summary>
 		/// Rebuilds the licence list from licences found on this machine; entries whose Id is 0 are
@@ -37,7 +37,7 @@ namespace LicenseManagerGUI
 		}
 #endif
 
-		// Second copy of CheckDeletedOnServer: the build uses the one in App.2.xaml.cs.
+		// Second copy of CheckDeletedOnServer: the build uses the one in App.LicensesAndDongles.cs.
 #if APP_SECOND_COPY
 		private async Task CheckDeletedOnServer()
 		{
@@ -46,7 +46,7 @@ namespace LicenseManagerGUI
 		}
 #endif
 
-		// Second copy of ScanLocalFiles: the build uses the one in App.2.xaml.cs.
+		// Second copy of ScanLocalFiles: the build uses the one in App.LicensesAndDongles.cs.
 #if APP_SECOND_COPY
 		private async Task ScanLocalFiles()
 		{
@@ -122,7 +122,7 @@ namespace LicenseManagerGUI
 			return await TaskEx.FromResult<List<License>>(licenses);
 		}
 
-		// Second copy of LoadRemoteLicenses: the build uses the one in App.2.xaml.cs.
+		// Second copy of LoadRemoteLicenses: the build uses the one in App.LicensesAndDongles.cs.
 #if APP_SECOND_COPY
 		private async Task LoadRemoteLicenses(bool needRefreshAfterLoadLics = false)
 		{
@@ -140,7 +140,7 @@ namespace LicenseManagerGUI
 		}
 #endif
 
-		// Second copy of LoadRemoteLicensesAndActivateOptimal: the build uses the one in App.2.xaml.cs.
+		// Second copy of LoadRemoteLicensesAndActivateOptimal: the build uses the one in App.LicensesAndDongles.cs.
 #if APP_SECOND_COPY
 		private async Task LoadRemoteLicensesAndActivateOptimal()
 		{
