@@ -21,8 +21,6 @@ namespace LicenseManagerGUI.Helpers
                         string[] array = product_.Split(new char[] { ' ' });
                         if (array.Length > 2)
                         {
-                            _ = array[0];
-                            _ = array[1];
                             string text = "";
                             // Words after the first two are joined back into the product suffix.
                             for (int i = 2; i < array.Length; i++)
@@ -57,7 +55,7 @@ namespace LicenseManagerGUI.Helpers
         public static List<string> SortLicenseProducts(List<string> products)
         {
             List<string> result;
-            if ((object)products == null || products.Count == 0)
+            if (products == null || products.Count == 0)
             {
                 result = new List<string>();
             }
