@@ -144,9 +144,7 @@ namespace GalnoRex.Model
             {
                 if (loc.Word.ToLower().Equals(wanted.ToLower()))
                 {
-                    string translatedPhrase = loc.Translation;
-                    translatedPhrase = replaceName(translatedPhrase);
-                    return translatedPhrase;
+                    return replaceName(loc.Translation);
                 }
             }
             return wanted;
@@ -160,8 +158,7 @@ namespace GalnoRex.Model
         {
             if (wanted.Contains("TelbeRa"))
             {
-                string s = wanted.Replace("TelbeRa", Program.productName);
-                return s;
+                return wanted.Replace("TelbeRa", Program.productName);
             }
             else return wanted;
         }

@@ -14,17 +14,14 @@ namespace GalnoRex.Model
         /// </summary>
         public static string GetHash(string pathSrc)
         {
-            string copyFile = pathSrc;
-            string md5 = "";
             StringBuilder sb = new StringBuilder();
             MD5 md5Instance = MD5.Create();
-            using (var stream = File.OpenRead(copyFile))
+            using (var stream = File.OpenRead(pathSrc))
             {
                 foreach (byte b in md5Instance.ComputeHash(stream))
                     sb.Append(b.ToString("x2").ToLower());
             }
-            md5 = sb.ToString();
-            return md5;
+            return sb.ToString();
         }
     }
 }

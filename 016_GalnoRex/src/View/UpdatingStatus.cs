@@ -338,9 +338,8 @@ namespace GalnoRex.View
                             FileLogger.writeLog(PublicConstants.logFn, "Module is installed: " + cmdl);
                             // With /lv, msiexec writes a verbose log to the temp file. Afterwards
                             // that file is merged into the updater log and deleted.
-                            string rpr_ = " /lv \"" + loginstFN + "\"";
                             pi.FileName = "msiexec";
-                            pi.Arguments = "/x " + cmdl + " /qb /quiet" + rpr_;
+                            pi.Arguments = "/x " + cmdl + " /qb /quiet" + " /lv \"" + loginstFN + "\"";
                             pi.UseShellExecute = true;
                         }
                         else

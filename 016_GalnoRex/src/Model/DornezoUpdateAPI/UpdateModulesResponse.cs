@@ -25,8 +25,7 @@ namespace GalnoRex.Model.DornezoUpdateAPI
         // validity of UpdateModulesResponse
         public bool isValid()
         {
-            bool isValid = error.Equals("");
-            return isValid;
+            return error.Equals("");
         }
 
         public static UpdateModulesResponse getUpdateModulesResponseFromJson(String jsonString)

@@ -653,9 +653,7 @@ namespace GalnoRex.Model.Updater
                 {
                     if (um.RemoteModule.InstallerTechnology == InstallerTechnologies.InstallerTechnology.MSI)
                     {
-                        string cmdLn = um.LocalModule.CmdLnInst;
-                        cmdLn = ArgumentsConverter.ConvertInstallCmdNsis2Msi(cmdLn);
-                        um.LocalModule.CmdLnInst = cmdLn;
+                        um.LocalModule.CmdLnInst = ArgumentsConverter.ConvertInstallCmdNsis2Msi(um.LocalModule.CmdLnInst);
                     }
                 }
                 else
@@ -663,9 +661,7 @@ namespace GalnoRex.Model.Updater
                     {
                        if(um.RemoteModule.InstallerTechnology == InstallerTechnologies.InstallerTechnology.NSIS)
                        {
-                           string cmdLn = um.LocalModule.CmdLnInst;
-                           cmdLn = ArgumentsConverter.ConvertInstallCmdMsi2Nsis(cmdLn);
-                           um.LocalModule.CmdLnInst = cmdLn;
+                           um.LocalModule.CmdLnInst = ArgumentsConverter.ConvertInstallCmdMsi2Nsis(um.LocalModule.CmdLnInst);
                        }
                     }
 
