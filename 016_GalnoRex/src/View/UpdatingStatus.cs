@@ -326,26 +326,26 @@ namespace GalnoRex.View
                     }
                     else if (um.LocalModule.InstallerTechnology == GalnoRex.Model.InstallerTechnologies.InstallerTechnology.MSI)
                     {
-                        string cmdl = um.LocalModule.ProductCode;
+                        string productCode = um.LocalModule.ProductCode;
                         FileLogger.writeLog(PublicConstants.logFn, "Check installer teechnology: MSI");
-                        FileLogger.writeLog(PublicConstants.logFn, "Check is module really installed: " + cmdl);
+                        FileLogger.writeLog(PublicConstants.logFn, "Check is module really installed: " + productCode);
                         // msiexec /x runs only when the product code is still registered.
                         // Otherwise startInstall stays false, and pi is still built but never
                         // started.
-                        startInstall = GalnoRex.Helpers.MsiGUIDChecker.IsModuleInstalled(cmdl);
+                        startInstall = GalnoRex.Helpers.MsiGUIDChecker.IsModuleInstalled(productCode);
                         if (startInstall)
                         {
-                            FileLogger.writeLog(PublicConstants.logFn, "Module is installed: " + cmdl);
+                            FileLogger.writeLog(PublicConstants.logFn, "Module is installed: " + productCode);
                             // With /lv, msiexec writes a verbose log to the temp file. Afterwards
                             // that file is merged into the updater log and deleted.
                             pi.FileName = "msiexec";
-                            pi.Arguments = "/x " + cmdl + " /qb /quiet" + " /lv \"" + loginstFN + "\"";
+                            pi.Arguments = "/x " + productCode + " /qb /quiet" + " /lv \"" + loginstFN + "\"";
                             pi.UseShellExecute = true;
                         }
                         else
                         {
-                            FileLogger.writeLog(PublicConstants.logFn, "Module is not really installed: " + cmdl);
-                            FileLogger.writeLog(PublicConstants.logFn, "Skip: " + cmdl);
+                            FileLogger.writeLog(PublicConstants.logFn, "Module is not really installed: " + productCode);
+                            FileLogger.writeLog(PublicConstants.logFn, "Skip: " + productCode);
                         }
                     }
                     else

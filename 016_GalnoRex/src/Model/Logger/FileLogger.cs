@@ -27,9 +27,9 @@ namespace GalnoRex.Model.Logger
 
                     // Once the log passes 100000 lines it is cut to the newest 90000, e.g. 100500
                     // lines keeps lines 10500 to 100499.
-                    string[] str2 = new string[90000];
-                    Array.Copy(lines, lines.Length - str2.Length, str2, 0, str2.Length);
-                    File.WriteAllLines(logFile, str2);
+                    string[] newestLines = new string[90000];
+                    Array.Copy(lines, lines.Length - newestLines.Length, newestLines, 0, newestLines.Length);
+                    File.WriteAllLines(logFile, newestLines);
                 }
             }
             catch (Exception) { }
@@ -64,42 +64,42 @@ namespace GalnoRex.Model.Logger
         {
             try
             {
-                string str;
+                string includedText;
                 try
                 {
-                  str =  File.ReadAllText(logToBeIncluded);
+                  includedText =  File.ReadAllText(logToBeIncluded);
                 }
                 catch (Exception ex)
                 {
-                    str = "FAILED TO READ " + logToBeIncluded + ": " + ex.Message; 
+                    includedText = "FAILED TO READ " + logToBeIncluded + ": " + ex.Message; 
                 }
-                string str2 = "[" + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "] Start including " + logToBeIncluded + Environment.NewLine;
-                string str3 = "[" + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "] End including " + logToBeIncluded + Environment.NewLine;
+                string startLine = "[" + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "] Start including " + logToBeIncluded + Environment.NewLine;
+                string endLine = "[" + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "] End including " + logToBeIncluded + Environment.NewLine;
                 if (!File.Exists(logFile))
                 {
-                    File.WriteAllText(logFile, str2);
+                    File.WriteAllText(logFile, startLine);
                 }
                 else
                 {
-                    File.AppendAllText(logFile, str2);
+                    File.AppendAllText(logFile, startLine);
                 }
                 // Each of the three writes creates the file if it is still missing, so the markers
                 // and contents land in order.
                 if (!File.Exists(logFile))
                 {
-                    File.WriteAllText(logFile, str);
+                    File.WriteAllText(logFile, includedText);
                 }
                 else
                 {
-                    File.AppendAllText(logFile, str);
+                    File.AppendAllText(logFile, includedText);
                 }
                 if (!File.Exists(logFile))
                 {
-                    File.WriteAllText(logFile, str3);
+                    File.WriteAllText(logFile, endLine);
                 }
                 else
                 {
-                    File.AppendAllText(logFile, str3);
+                    File.AppendAllText(logFile, endLine);
                 }
             }
             catch

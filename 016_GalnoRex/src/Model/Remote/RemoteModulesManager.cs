@@ -116,14 +116,14 @@ namespace GalnoRex.Model.Remote
         {
             FileLogger.writeLog(PublicConstants.logFn, "Request temp link " + im.container + ":" + im.versionsFolder + "/" + im.moduleName + "/" + im.fileName);
 
-            String str = srv.getModuleLink(im, ci);
+            String manifestLink = srv.getModuleLink(im, ci);
 
-            FileLogger.writeLog(PublicConstants.logFn, "Got temp link " + str);
+            FileLogger.writeLog(PublicConstants.logFn, "Got temp link " + manifestLink);
 
             Boolean isInsideDornezoOffice = Program.IsInsideDornezoOffice();
 
                 // Walk the module tree: need to fetch Module_build
-                if (str != null && str.Length > 0)
+                if (manifestLink != null && manifestLink.Length > 0)
                 {
                     String tmpFn = Path.Combine(manifestsFolder, "mainManifest.install");
 
@@ -132,12 +132,12 @@ namespace GalnoRex.Model.Remote
 
                     try
                     {
-                        FileLogger.writeLog(PublicConstants.logFn, "Download " + str + " to " + tmpFn);
-                        webClient.DownloadFile(str, tmpFn);
+                        FileLogger.writeLog(PublicConstants.logFn, "Download " + manifestLink + " to " + tmpFn);
+                        webClient.DownloadFile(manifestLink, tmpFn);
 
                         if (System.IO.File.Exists(tmpFn))
                         {
-                            FileLogger.writeLog(PublicConstants.logFn, "Downloaded " + str + " to " + tmpFn);
+                            FileLogger.writeLog(PublicConstants.logFn, "Downloaded " + manifestLink + " to " + tmpFn);
                             INIFile iniFile = new INIFile(tmpFn);
 
                             if (build.ToLower().Equals("release_cadidat"))
@@ -321,8 +321,8 @@ namespace GalnoRex.Model.Remote
                     finally
                     {
                         // Deleting temp link
-                        FileLogger.writeLog(PublicConstants.logFn, "Delete temp link " + str);
-                        srv.deleteLink(str, ci);
+                        FileLogger.writeLog(PublicConstants.logFn, "Delete temp link " + manifestLink);
+                        srv.deleteLink(manifestLink, ci);
                     }
                 }
                                 

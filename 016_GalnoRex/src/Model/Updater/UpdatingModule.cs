@@ -30,10 +30,10 @@ namespace GalnoRex.Model.Updater
 
         public bool isValidMD5()
          {
-             String serverHash = Md5.GetHash(remoteModule.Filename).ToLower();
-             GalnoRex.Model.Logger.FileLogger.writeLog(PublicConstants.logFn, "Server: " + serverHash);
+             String downloadedHash = Md5.GetHash(remoteModule.Filename).ToLower();
+             GalnoRex.Model.Logger.FileLogger.writeLog(PublicConstants.logFn, "Server: " + downloadedHash);
              GalnoRex.Model.Logger.FileLogger.writeLog(PublicConstants.logFn, "Downloaded: " + remoteModule.Md5.ToLower());
-             if (!serverHash.Equals(remoteModule.Md5.ToLower())) return false;
+             if (!downloadedHash.Equals(remoteModule.Md5.ToLower())) return false;
              return true;
          }
         
