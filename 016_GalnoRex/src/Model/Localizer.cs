@@ -45,7 +45,7 @@ namespace GalnoRex.Model
         public static readonly string rsConnecting = "Connecting";
         public static readonly string rsAnalyzing = "Analyzing";
         public static readonly string rsUpdatesFound = "Updates found";
-        public static readonly string rsUnpdatesNotFound = "Updates not Found";
+        public static readonly string rsUpdatesNotFound = "Updates not Found";
         public static readonly string rsDownloading = "Downloading";
         public static readonly string rsTelbeRaUpdate = "TelbeRa update";
         public static readonly string rsTelbeRaReady = "TelbeRa is ready to update";
@@ -80,7 +80,7 @@ namespace GalnoRex.Model
             words.Add(new LocalizableWord(rsConnecting));
             words.Add(new LocalizableWord(rsAnalyzing));
             words.Add(new LocalizableWord(rsUpdatesFound));
-            words.Add(new LocalizableWord(rsUnpdatesNotFound));
+            words.Add(new LocalizableWord(rsUpdatesNotFound));
             words.Add(new LocalizableWord(rsDownloading));
             words.Add(new LocalizableWord(rsTelbeRaUpdate));
             words.Add(new LocalizableWord(rsTelbeRaReady));

@@ -56,7 +56,7 @@ namespace GalnoRex.Model
 
         public static readonly string criticalsURL = "https://download.vendor.example/download/app/AppUpdaterCommon/Criticals.txt?" + new Random().Next(1000).ToString();
 
-        public static readonly string ResoreURL = "https://webservices.vendor.example/Restore";
+        public static readonly string RestoreURL = "https://webservices.vendor.example/Restore";
 
         public static readonly string updaterAppDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Dornezo Technology\\TelbeRa\\Version " + camVers + "\\updater";
         public static readonly string regkey = "SOFTWARE\\Dornezo Technology\\TelbeRa " + camVers;

@@ -740,7 +740,7 @@ namespace GalnoRex.Model.Updater
                     DirectoryInfo diFrom = fi.Directory;
                     String modelsDir = diFrom.Parent.FullName;
                     String restorePath = modelsDir + "\\restore.bat";
-                    String restoreLink = PublicConstants.ResoreURL + "?duid=" + this.localModules.Duid;
+                    String restoreLink = PublicConstants.RestoreURL + "?duid=" + this.localModules.Duid;
                     String restoreModules = "";
                     foreach(LocalModule lm in this.localModules.Modules)
                     {
