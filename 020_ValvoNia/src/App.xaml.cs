@@ -271,8 +271,7 @@ namespace ValvoNia
         public static List<UploadingTask> GetUploadTaskList(InputParameters inputParameters)
         {
             // Settings must contain a task list; a null list would throw inside validation.
-            List<UploadingTask> uploadTaskList = ValidateUploadingFileList(inputParameters.UploadTaskList);
-            return uploadTaskList;
+            return ValidateUploadingFileList(inputParameters.UploadTaskList);
         }
 
         public static List<UploadingTask> GetUploadTaskList(string uploadingFileListPath)
@@ -370,8 +369,7 @@ namespace ValvoNia
             
             try
             {
-                string serializeOutput = JsonConvert.SerializeObject(currentUploadTaskList);
-                string newUploadText = serializeOutput.ToString();
+                string newUploadText = JsonConvert.SerializeObject(currentUploadTaskList);
                 Controller.Log.Logger.Log("write new tasks to file: " + newUploadText, Controller.Log.LogMessageLevel.Info);
                 // The whole queue is rewritten, not appended, so the file always holds one
                 // complete JSON array.

@@ -78,12 +78,7 @@ namespace ValvoNia.Model
         /// </summary>
         public override String ToString()
         {
-            String filePath = "filePath: " + FilePath;
-            String target = "target: " + Target;
-            String hash = "hash: " + Hash;
-            String delete = "delete: " + Delete.ToString();
-            String id = "Id: " + Id;
-            return filePath + "; " + target + "; " + hash + "; " + delete + "; " + id;
+            return "filePath: " + FilePath + "; target: " + Target + "; hash: " + Hash + "; delete: " + Delete.ToString() + "; Id: " + Id;
         }
     }
 }
