@@ -69,8 +69,8 @@ namespace ValvoNia.Model
                 return false;
             }
 
-            UploadingTask dT = (UploadingTask)obj;
-            return (Target.Equals(dT.Target) && FilePath.Equals(dT.FilePath) && Hash.Equals(dT.Hash));
+            UploadingTask other = (UploadingTask)obj;
+            return (Target.Equals(other.Target) && FilePath.Equals(other.FilePath) && Hash.Equals(other.Hash));
         }
 
         /// <summary>
