@@ -301,7 +301,7 @@ namespace ValvoNia
             {
                 try
                 {
-                    if (SupportedApplications.ConstainsSupportedApp(uploadTask) && File.Exists(uploadTask.FilePath))
+                    if (SupportedApplications.ContainsSupportedApp(uploadTask) && File.Exists(uploadTask.FilePath))
                     {
                         // A hash already present is kept, so tasks read back from the queue are
                         // not hashed again.

@@ -14,7 +14,7 @@ namespace ValvoNia.Model
         /// ignoring case. "jira:ABC-1" and "JIRA:X" match; null tasks and targets without a colon
         /// give false.
         /// </summary>
-        public static bool ConstainsSupportedApp(UploadingTask uploadingTask)
+        public static bool ContainsSupportedApp(UploadingTask uploadingTask)
         {
             var res = false;
 
