@@ -175,17 +175,17 @@ namespace sample_dc
 			double TmpValue = GetCurrentLevel();
 
 			// Reads Cycle, so this throws when no cycle is active.
-			switch ((int)Cycle.PlaneType)
+			switch (Cycle.PlaneType)
 			{
-				case (int)TNCPlaneType.ptYZ:
+				case TNCPlaneType.ptYZ:
 					TmpValue -= Z;
 					break;
 
-				case (int)TNCPlaneType.ptZX:
+				case TNCPlaneType.ptZX:
 					TmpValue -= Z;
 					break;
 
-				case (int)TNCPlaneType.ptXY:
+				case TNCPlaneType.ptXY:
 					TmpValue += Z;
 					break;
 			}

@@ -102,7 +102,7 @@ namespace sample_dc
                 // parameters are split by "," only.
                 Analyzer.Comments.Add(";", "");    // комментарий -- ";" ... EOL !!!!
 
-				Analyzer.Brackets.Add((ushort)'(', (ushort)')'); // скобки -- "(" ... ")"	
+				Analyzer.Brackets.Add('(', ')'); // скобки -- "(" ... ")"	
 			}
 			finally
 			{

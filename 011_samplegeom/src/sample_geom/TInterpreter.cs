@@ -149,7 +149,7 @@ namespace sample_geom
         Analyzer.Comments.Add("!", "");
         Analyzer.Comments.Add("%", "");
         Analyzer.Comments.Add(";", "");
-        Analyzer.Brackets.Add((ushort)'[', (ushort)']');
+        Analyzer.Brackets.Add('[', ']');
       }
       finally
       {
@@ -202,7 +202,7 @@ namespace sample_geom
 
       try
       {
-        switch ((TNCExecObj)BEO.ExecType)
+        switch (BEO.ExecType)
         {
         case TNCExecObj.exReg:
           BR = SS[BEO.ExecParam.ToInt32()];

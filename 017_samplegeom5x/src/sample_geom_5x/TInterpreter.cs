@@ -104,7 +104,7 @@ namespace sample_geom_5x
         }
         public FentaDor.INCT_RegisterList GetRegisters()
         {
-            return Registers as FentaDor.INCT_RegisterList;
+            return Registers;
         }
         /// <summary>
         /// The host passes its interfaces one at a time; each is kept by the type it implements.
