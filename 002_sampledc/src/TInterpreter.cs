@@ -8,7 +8,7 @@ namespace sample_dc
 {
     /// <summary>
     /// Index of each delayed command is stored as the exec param; Interprete only runs the entry
-    /// whose param is 0, so dcDoDrillingCycle must stay first.
+    /// whose param is dcDoDrillingCycle.
     /// </summary>
     public enum TDelayedCmd { dcDoDrillingCycle }
 
@@ -157,7 +157,7 @@ namespace sample_dc
 				if (obj.ExecType != TNCExecObj.exObj)
 					return;
 
-				if (((int)obj.ExecParam) != 0)
+				if ((TDelayedCmd)(int)obj.ExecParam != TDelayedCmd.dcDoDrillingCycle)
 					return;
 
 				CmdDoDrillingCycle();

@@ -258,7 +258,7 @@ namespace sample
         public void CmdSetPlane(INCT_BaseReg BR)
         {
             // An unmatched code leaves plane 0. GetLastPlane then falls back to XY for arcs.
-            TNCPlaneType plane = 0;
+            TNCPlaneType plane = TNCPlaneType.ptNone;
             switch (BR.Int)
             {
                 case 17:

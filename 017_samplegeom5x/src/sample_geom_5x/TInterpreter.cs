@@ -62,7 +62,7 @@ namespace sample_geom_5x
             Registers.Fill();
 
             AbsDimMode = true;
-            LastPlane = 0;
+            LastPlane = TNCPlaneType.ptNone;
             Feedrate = 0;
             IsMPM = true;
 
@@ -269,7 +269,7 @@ namespace sample_geom_5x
         public void CmdSetPlane(INCT_BaseReg BR)
         {
             // Codes other than 17, 18 or 19 leave Plane at 0, which GetLastPlane maps to XY.
-            TNCPlaneType Plane = 0;
+            TNCPlaneType Plane = TNCPlaneType.ptNone;
 
             switch (BR.Int)
             {

@@ -56,10 +56,10 @@ namespace sample_geom_5x
             // G words share the address "G" and are told apart by their value lists. Modal words
             // stay in effect in later blocks.
             Add("G", "", "INTERP", "Linear and circular interpolation", TNCSign.sgnNoSign, TNCPoint.pntNoPoint, 2, 0, true, false, TNCValueAvailType.vatValue, new double[] { 0, 1, 2, 3 }, true, new Command(IP.CmdInterpolation));
-            Add("G", "", "GAbsInc", "Absolute/Incremental dimension mode", 0, 0, 2, 0, false, false, 0, new double[] { 90, 91 }, true, new Command(IP.CmdAbsDimMode));
+            Add("G", "", "GAbsInc", "Absolute/Incremental dimension mode", TNCSign.sgnNoSign, TNCPoint.pntNoPoint, 2, 0, false, false, TNCValueAvailType.vatValue, new double[] { 90, 91 }, true, new Command(IP.CmdAbsDimMode));
             Add("G", "", "PLANE", "Plane Selection", TNCSign.sgnNoSign, TNCPoint.pntNoPoint, 2, 0, false, false, TNCValueAvailType.vatValue, new double[] { 17, 18, 19 }, true, new Command(IP.CmdSetPlane));
             // G53 carries no handler for a move; it only suppresses coordinate words in its block.
-            Add("G", "", "COORDSYS", "Coordinate system", 0, TNCPoint.pntNoPoint, 2, 0, false, false, 0, new double[] { 53 }, false, new Command(IP.CmdCoordSys));
+            Add("G", "", "COORDSYS", "Coordinate system", TNCSign.sgnNoSign, TNCPoint.pntNoPoint, 2, 0, false, false, TNCValueAvailType.vatValue, new double[] { 53 }, false, new Command(IP.CmdCoordSys));
             Add("X", "", "X", "X axis coordinate value", TNCSign.sgnMinus, TNCPoint.pntAlwaysPoint, 5, 3, false, false, TNCValueAvailType.vatValue, null, false, new Command(IP.CmdAxisMove));
             Add("Y", "", "Y", "Y axis coordinate value", TNCSign.sgnMinus, TNCPoint.pntAlwaysPoint, 5, 3, false, false, TNCValueAvailType.vatValue, null, false, new Command(IP.CmdAxisMove));
             Add("Z", "", "Z", "Z axis coordinate value", TNCSign.sgnMinus, TNCPoint.pntAlwaysPoint, 5, 3, false, false, TNCValueAvailType.vatValue, null, false, new Command(IP.CmdAxisMove));
