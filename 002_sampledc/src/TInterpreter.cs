@@ -306,14 +306,12 @@ namespace sample_dc
         /// Expected form is "CYCLE &lt;n&gt;(&lt;p1&gt;,&lt;p2&gt;,...)", with empty parameter
         /// slots allowed, e.g. "CYCLE 1(10,,-80)".
         /// </summary>
-        public bool IsCycle(string CurrentLine, ref int ProcessedChars)
+        public bool IsCycle(string ALine, ref int ProcessedChars)
         {
             string Ident;
             int CycleType;
             double Param;
             bool PrmOk;
-
-            string ALine = CurrentLine;
 
             int ANum = 0;
 

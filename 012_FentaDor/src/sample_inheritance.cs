@@ -222,10 +222,7 @@ namespace sample_inheritance
         /// </summary>
         public INCT_Interpreter NCT_GetInterface()
         {
-            INCT_Interpreter result;
-
-            result = new TInterpreter();
-            return result;
+            return new TInterpreter();
         }
 
         public void NCT_FreeMemory()
@@ -583,11 +580,9 @@ namespace sample_inheritance
 
         public TRegister Find(string Name)
         {
-            TRegister result;
             // Returns the first entry with that name, or null; names in Fill are unique, so the
             // order does not matter here.
-            result = Items.Find(It => (It.Name == Name));
-            return result;
+            return Items.Find(It => (It.Name == Name));
         }
 
         public void RunCommand(INCT_BaseReg BR)

@@ -30,8 +30,7 @@ namespace sample
         /// </summary>
         public TMoveAxis Find(string Name)
         {
-            var Res = Items.Find(It => It.Name == Name);
-            return Res;
+            return Items.Find(It => It.Name == Name);
         }
 
         /// <summary>

@@ -86,8 +86,7 @@ namespace sample
         /// </summary>
         public TRegister Find(string Name)
         {
-            TRegister Res = Items.Find(It => It.Name == Name);
-            return Res;
+            return Items.Find(It => It.Name == Name);
         }
 
         /// <summary>

@@ -82,11 +82,10 @@ namespace sample_geom
     /// </summary>
     public TRegister Find(string Name)
     {
-      TRegister R = Items.Find(delegate (TRegister It)
+      return Items.Find(delegate (TRegister It)
       {
         return It.Name == Name;
       });
-      return R;
     }
 
     /// <summary>

@@ -212,8 +212,7 @@ namespace sample_geom_5x
 
             try
             {
-                TNCExecObj objType = BExec.ExecType;
-                switch (objType)
+                switch (BExec.ExecType)
                 {
                     // A register word: its handler is looked up by name and run at once.
                     case TNCExecObj.exReg: // Регистр

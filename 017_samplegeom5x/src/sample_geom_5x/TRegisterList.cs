@@ -82,9 +82,7 @@ namespace sample_geom_5x
         /// </summary>
         public TRegister Find(string Name)
         {
-            TRegister myLambdaTRegisterResult = Items.Find((TRegister It) => { return It.Name == Name; });
-
-            return myLambdaTRegisterResult;
+            return Items.Find((TRegister It) => { return It.Name == Name; });
         }
         public void RunCommand(INCT_BaseReg BR)
         {
