@@ -313,24 +313,24 @@ namespace sample_dc
             double Param;
             bool PrmOk;
 
-            int ANum = 0;
+            int ANumChars = 0;
 
             #region код проверки и трансляции
             bool Result = false;
 
             // проверка идентификатора
-            if (!GetIdent(in ALine, out Ident, ref ANum))
+            if (!GetIdent(in ALine, out Ident, ref ANumChars))
                 return Result;
 
             if (String.Compare(Ident, "CYCLE", StringComparison.OrdinalIgnoreCase) != 0)
                 return Result;
 
             // определяем тип цикла
-            if (!GetInteger(in ALine, out CycleType, ref ANum))
+            if (!GetInteger(in ALine, out CycleType, ref ANumChars))
                 return Result;
 
             // выбираем открывающую скобку
-            if (!GetSym(in ALine, 1, out Ident, ref ANum))
+            if (!GetSym(in ALine, 1, out Ident, ref ANumChars))
                 return Result;
 
             if (Ident != "(")
@@ -350,13 +350,13 @@ namespace sample_dc
 				    do
                     {
                         // выбираем число
-                        PrmOk = GetDouble(ALine, out Param, ref ANum);
+                        PrmOk = GetDouble(ALine, out Param, ref ANumChars);
                         if (!PrmOk)
                             // значение параметра отсутствует
                             Param = 0;
 
                         // определяем разделитель
-                        if (!GetSym(ALine, 1, out Ident, ref ANum))
+                        if (!GetSym(ALine, 1, out Ident, ref ANumChars))
                             return Result;
 
                         if ((Ident != ",") && (Ident != ")"))
@@ -372,7 +372,7 @@ namespace sample_dc
                     AddDelayedCmd(TDelayedCmd.dcDoDrillingCycle);
             
                     // ProcessedChars is set only after the whole call is parsed and queued.
-                    ProcessedChars = ANum;
+                    ProcessedChars = ANumChars;
                     Result         = true;
 
                     #endregion
