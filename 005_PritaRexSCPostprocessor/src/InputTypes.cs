@@ -291,14 +291,14 @@ namespace PritaRex.SCPostprocessor
             {
                 AnglesInDegrees = (EncodingByte & 32) == 0;
                 MovableAxes = (EncodingByte & 16) == 0;
-                int ind = (int)(EncodingByte & 15);
+                int ind = EncodingByte & 15;
                 Convention = ((TInpRotationConvention)ind);
             }
             else
             {
                 AnglesInDegrees = (EncodingByte & 64) == 0;
                 MovableAxes = (EncodingByte & 32) == 0;
-                int ind = (int)(EncodingByte & 31);
+                int ind = EncodingByte & 31;
                 if (ind <= 17)
                 { Convention = ((TInpRotationConvention)ind); }
                 else
@@ -334,9 +334,9 @@ namespace PritaRex.SCPostprocessor
         /// range, for example 300 to byte.
         /// </summary>
         public static explicit operator byte(InpNumber n) { return Convert.ToByte(n.value); }
-        public static explicit operator InpNumber(byte n) { return new InpNumber((int)n); }
+        public static explicit operator InpNumber(byte n) { return new InpNumber(n); }
         public static explicit operator short(InpNumber n) { return Convert.ToInt16(n.value); }
-        public static explicit operator InpNumber(short n) { return new InpNumber((int)n); }
+        public static explicit operator InpNumber(short n) { return new InpNumber(n); }
         public static explicit operator uint(InpNumber n) { return Convert.ToUInt32(n.value); }
         /// <summary>
         /// Goes through a cast to int, so uint values above int.MaxValue turn negative.
