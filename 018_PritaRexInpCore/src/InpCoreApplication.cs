@@ -170,7 +170,7 @@ namespace PritaRex.InpCore
                 InpCoreSharedData.FinalizeSingletone();
             }
             InpLog.Info("InpCore application finished");
-            InpLog.UnInifialize();
+            InpLog.UnInitialize();
         }
         /// <summary>
         /// Service and debug loop: state goes Initializing, then Idle once the IPC server is ready;

@@ -148,7 +148,7 @@ namespace PritaRex.InpCore
             }
         }
 
-        internal static void UnInifialize()
+        internal static void UnInitialize()
         {
             if (file != null)
             {

@@ -285,7 +285,7 @@ namespace InpCore.Tests
             logger.Stop();
             logger.Add(new TST_LogItem { EventType = error, Msg = "after stop" });
             Assert.False(logger.LogEventIsEnabled(error));
-            InpLog.UnInifialize();
+            InpLog.UnInitialize();
 
             string text = File.ReadAllText(log);
             Assert.Contains("\"Event\": \"ERROR\"", text);
