@@ -130,7 +130,7 @@ namespace PritaRex.InpCore
             SendRequest(WriteRequest);
         }
         #endregion
-        #region ChendShapeView group
+        #region Debug session group
 
         public void StartDebugSession(string PostFileName) 
         {

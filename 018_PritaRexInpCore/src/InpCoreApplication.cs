@@ -263,7 +263,7 @@ namespace PritaRex.InpCore
         {
             return fInpCoreUIApplication.CreateInputBox();
         }
-        #region PostprocessorX
+        #region Postprocessor
         /// <summary>
         /// Also accepts a path inside a container, e.g. "C:\a\p.stfc/post.dll" is accepted when
         /// "C:\a\p.stfc" exists; the offset is the extension length without the dot.
@@ -285,8 +285,8 @@ namespace PritaRex.InpCore
                 // before the extension.
                 if (PosSrc > 0)
                 {
-                    string PostFileName1 = STDefLib.STDef.Copy(fileName, 0, PosSrc + FirstHalfOffset);
-                    res = File.Exists(PostFileName1);
+                    string ContainerFileName = STDefLib.STDef.Copy(fileName, 0, PosSrc + FirstHalfOffset);
+                    res = File.Exists(ContainerFileName);
                 }
             }
             return res;

@@ -59,11 +59,11 @@ namespace PritaRex.InpCore
             if (shell == null)
                 return resultStream;
 
-            IStream iStreamz = shell.GetContainerFileReadStream(fileName); 
+            IStream shellStream = shell.GetContainerFileReadStream(fileName); 
 
-            if (iStreamz != null)
+            if (shellStream != null)
             {
-                System.Runtime.InteropServices.ComTypes.IStream iStream = (System.Runtime.InteropServices.ComTypes.IStream)iStreamz;
+                System.Runtime.InteropServices.ComTypes.IStream iStream = (System.Runtime.InteropServices.ComTypes.IStream)shellStream;
 
                 int readCount = 0;
                 const int bufferLength = (10 * 1024) * 1024;
