@@ -127,9 +127,9 @@ namespace PritaRex.SharedMemIPC
 			int Size = ReadInt(stream);
 			if(Size > 0)
 			{
-				byte[] uft8 = new byte[CheckLength(stream, Size)];
-				stream.Read(uft8, 0, uft8.Length);
-				return Encoding.UTF8.GetString(uft8);
+				byte[] utf8 = new byte[CheckLength(stream, Size)];
+				stream.Read(utf8, 0, utf8.Length);
+				return Encoding.UTF8.GetString(utf8);
 			}
 			else
 			{
