@@ -33,7 +33,7 @@ namespace MachineMakerAPI
 
         private static bool SendAPIRequest(string request)
         {
-            bool succsess = true;
+            bool success = true;
             try
             {
                 if (request == null) throw new Exception("Request is null");
@@ -66,9 +66,9 @@ namespace MachineMakerAPI
             catch (Exception ex)
             {
                 PrintError(ex);
-                succsess = false;
+                success = false;
             }
-            return succsess;
+            return success;
         }
 
         private static void PrintError(Exception e)
