@@ -250,8 +250,7 @@ namespace PritaRex.PostprocessorsParser
                 //Присвоение
                 case SyntaxKind.SimpleAssignmentExpression:
                     {
-                        ExpressionSyntax expr = (ExpressionSyntax)CurMember;
-                        AssignmentExpressionSyntax AssignExpr = ((AssignmentExpressionSyntax)expr);
+                        AssignmentExpressionSyntax AssignExpr = (AssignmentExpressionSyntax)CurMember;
                         XElement assign = new XElement("Assignment");
 
                         // The left side must be a simple identifier. A member access such as
@@ -619,7 +618,7 @@ namespace PritaRex.PostprocessorsParser
 
                         NewParent = FieldDeclaration(
                                     VariableDeclaration(
-                                        ((BaseTypeSyntax)SimpleBaseType(ParseTypeName(Type))).Type
+                                        SimpleBaseType(ParseTypeName(Type)).Type
                                     )
                           );
 
@@ -706,11 +705,11 @@ namespace PritaRex.PostprocessorsParser
 
                         ObjectCreationExpressionSyntax rightExpr = ObjectCreationExpression(IdRightExpr, ArgList, null);
 
-                        NewAssignment = NewAssignment.ReplaceNode(((AssignmentExpressionSyntax)NewAssignment).Right, rightExpr);
+                        NewAssignment = NewAssignment.ReplaceNode(NewAssignment.Right, rightExpr);
 
                         // The statement is appended to the constructor body. Body passes the
                         // constructor itself down as the parent.
-                        parent = ((ConstructorDeclarationSyntax)parent).AddBodyStatements(ExpressionStatement((AssignmentExpressionSyntax)NewAssignment));
+                        parent = ((ConstructorDeclarationSyntax)parent).AddBodyStatements(ExpressionStatement(NewAssignment));
 
                         break;
                     }
@@ -719,7 +718,7 @@ namespace PritaRex.PostprocessorsParser
                     {
                         ArgumentListSyntax ArgList = GetArgumentList(Element);
 
-                        NewParent = ExpressionStatement((ExpressionSyntax)InvocationExpression(
+                        NewParent = ExpressionStatement(InvocationExpression(
                                                                 ParseExpression(Element.Attribute("Name").Value),
                                                                 ArgList
                                                         ));
@@ -762,7 +761,7 @@ namespace PritaRex.PostprocessorsParser
                 {
                     // The comparison is case-insensitive, so both string and String are requoted.
                     // Every other type is emitted as written in the XML.
-                    if (arg.Attribute("Type").Value.ToString().ToLower() == "string")
+                    if (arg.Attribute("Type").Value.ToLower() == "string")
                     {
 
                         // The argument text is wrapped in an IdentifierName so that raw text,
