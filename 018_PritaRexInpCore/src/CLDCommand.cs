@@ -208,7 +208,7 @@ namespace PritaRex.InpCore
       {
         if (fCmd.NodeIndex >= 0)
         {
-          int NewIndex = (int)(Index + 1);
+          int NewIndex = Index + 1;
           // Scans forward past non-motion commands; if none is found before the end of the file
           // the result is null.
           while (NewIndex < fFile.CmdCount)
@@ -232,7 +232,7 @@ namespace PritaRex.InpCore
       {
         if (fCmd.NodeIndex >= 0)
         {
-          int NewIndex = (int)(Index - 1);
+          int NewIndex = Index - 1;
           // Scans backward to the first command; the current command itself is never returned.
           while (NewIndex >= 0)
           {
@@ -275,11 +275,11 @@ namespace PritaRex.InpCore
     {
       CLDProject FCLDProject = (CLDProject)CLDFile.Project;
       uint NodeType = (uint)commandType;
-      int Findex = (int)CLDFile.Index + fileOffset;
+      int Findex = CLDFile.Index + fileOffset;
       if (Findex < 0)
         Findex = 0;
       if (fileOffset == 0)
-        cmdOffset = (int)Index + cmdOffset;
+        cmdOffset = Index + cmdOffset;
           
       for (int i = Findex; i < FCLDProject.FileCount; i++)
       {

@@ -159,12 +159,12 @@ namespace PritaRex.InpCore
                 {
                     fPostInfo = new TPostprocessorInfo(value);
                     fPostInfo.Post.SetCLDTranslator(this);
-                    TNCFilesManager.Singletone.DefaultNCFilesOwner = (INCFileOwner)value;
+                    TNCFilesManager.Singletone.DefaultNCFilesOwner = value;
                 }
                 else
                 {
                     fPostInfo = null;
-                    TNCFilesManager.Singletone.DefaultNCFilesOwner = (INCFileOwner)value;
+                    TNCFilesManager.Singletone.DefaultNCFilesOwner = value;
                 }
 
             }
