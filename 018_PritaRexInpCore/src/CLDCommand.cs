@@ -40,9 +40,7 @@ namespace PritaRex.InpCore
         // from the shell is cached as null and only logged once.
         if (ACLDFile != null && ANodeType != 0)
         {
-          IInpCLDCommandEntity FNewEntity = (ACLDFile.InpCLDFile.Project.Shell.GetEntityOfType(ANodeType) as IInpCLDCommandEntity);
-          if (FNewEntity != null)
-            result = FNewEntity;
+          result = ACLDFile.InpCLDFile.Project.Shell.GetEntityOfType(ANodeType) as IInpCLDCommandEntity;
           fEntities.Add(ANodeType, result);
         }
         if (result == null)
@@ -257,14 +255,12 @@ namespace PritaRex.InpCore
     }
     public ICLDCommand FindNextCommand(CLDCmdType commandType, int offset)
     {
-      ICLDFile FICLDFile = CLDFile;
-      return FICLDFile.FindCommand(commandType, Index + offset, FICLDFile.CmdCount - 1);
+      return CLDFile.FindCommand(commandType, Index + offset, CLDFile.CmdCount - 1);
     }
     public ICLDCommand FindNextCommand(CLDCmdType commandType)
     {
-      ICLDFile FICLDFile = CLDFile;
       // Starts after this command and searches to the last command of the same file.
-      return FICLDFile.FindCommand(commandType, Index + 1, FICLDFile.CmdCount - 1);
+      return CLDFile.FindCommand(commandType, Index + 1, CLDFile.CmdCount - 1);
     }
 
     /// <summary>
@@ -377,10 +373,7 @@ namespace PritaRex.InpCore
     {
       get
       {
-        INamedPropertiesCollection arr = NamedPropIterator.FindNode(PName, this) as INamedPropertiesCollection;
-        if (arr != null)
-          return arr;
-        return null;
+        return NamedPropIterator.FindNode(PName, this) as INamedPropertiesCollection;
       }
     }
     /// <summary>

@@ -350,10 +350,7 @@ namespace PritaRex.InpCore
         {
             get
             {
-                INamedProperty node = NamedPropIterator.FindNode(PName, this);
-                var collection = node as INamedPropertiesCollection;
-                if (collection != null) return collection;
-                return null;
+                return NamedPropIterator.FindNode(PName, this) as INamedPropertiesCollection;
             }
         }
 

@@ -49,8 +49,7 @@ namespace PritaRex.InpCore
 
        public ICAMProjectInfo CAMProjectInfo { get 
             {
-                IInpCLDProjectInfo ppi = fInpCLDProject.ProjectInfo;
-                return ppi as ICAMProjectInfo;
+                return fInpCLDProject.ProjectInfo as ICAMProjectInfo;
             } 
         }
 
@@ -311,10 +310,7 @@ namespace PritaRex.InpCore
         {
             get
             {
-                INamedProperty node = NamedPropIterator.FindNode(PName, this);
-                var collection = node as INamedPropertiesCollection;
-                if (collection != null) return collection;
-                return null;
+                return NamedPropIterator.FindNode(PName, this) as INamedPropertiesCollection;
             }
         }
 

@@ -168,8 +168,7 @@ namespace PritaRex.InpCore
 		//Реализация интерфейса IST_CustomEnumeratedWithStringValue
 		public string GetItemValueAsString(int i)
 		{
-			var item = fItems[i];
-			return item.Item2.ToString();
+			return fItems[i].Item2.ToString();
 		}
 
 		public void SetItemValueAsString(string Value)
