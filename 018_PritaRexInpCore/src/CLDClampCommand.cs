@@ -15,9 +15,9 @@ namespace PritaRex.InpCore
 
     public int ClampID { get => (int)CLD[2]; }
 
-    public bool IsOn { get => CLD[1] == 71; }
+    public bool IsOn { get => CLD[1] == CLDConst.WOn; }
 
-    public bool IsOff { get => CLD[1] == 72; }
+    public bool IsOff { get => CLD[1] == CLDConst.WOff; }
 
     public int Direction { get => (int)CLD[3]; }
   }

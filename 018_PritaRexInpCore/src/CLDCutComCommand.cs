@@ -14,7 +14,7 @@ namespace PritaRex.InpCore
       get
       {
         // CLD[1] is 71 for on and 72 for off.
-        return CLD[1] == 71;
+        return CLD[1] == CLDConst.WOn;
       }
     }
 
@@ -22,7 +22,7 @@ namespace PritaRex.InpCore
     {
       get
       {
-        return CLD[1] == 72;
+        return CLD[1] == CLDConst.WOff;
       }
     }
 
@@ -31,7 +31,7 @@ namespace PritaRex.InpCore
       get
       {
         // The kind is coded in CLD[2]: 9 is length compensation, 23 is radius.
-        return CLD[2] == 9;
+        return CLD[2] == (int)CutComOperation.CutComOperation_CompensationByWorkpiece;
       }
     }
 
@@ -39,7 +39,7 @@ namespace PritaRex.InpCore
     {
       get
       {
-        return CLD[2] == 23;
+        return CLD[2] == (int)CutComOperation.CutComOperation_CompensationBySurface;
       }
     }
 
@@ -48,7 +48,7 @@ namespace PritaRex.InpCore
       get
       {
         // The side is coded in CLD[10]: 24 is right and 8 is left; other values give neither.
-        return CLD[10] == 24;
+        return CLD[10] == CLDConst.WRgt;
       }
     }
 
@@ -56,7 +56,7 @@ namespace PritaRex.InpCore
     {
       get
       {
-        return CLD[10] == 8;
+        return CLD[10] == CLDConst.WLeft;
       }
     }
 

@@ -17,13 +17,13 @@ public class CLDEffectorCommand
   /// </summary>
   public bool IsOn
   { get
-    { return (int)CLD[2] == 0x47;
+    { return (int)CLD[2] == CLDConst.WOn;
     }
   }
 
   public bool IsOff
   { get
-    { return (int)CLD[2] == 0x48;
+    { return (int)CLD[2] == CLDConst.WOff;
     }
   }
 

@@ -29,13 +29,13 @@ public class CLDExtCycleCommand
   /// </summary>
   public bool IsOn
   { get
-    { return ((int)CLD[1]) == 0x47;
+    { return ((int)CLD[1]) == CLDConst.WOn;
     }
   }
 
   public bool IsOff
   { get
-    { return ((int)CLD[1]) == 0x48;
+    { return ((int)CLD[1]) == CLDConst.WOff;
     }
   }
 

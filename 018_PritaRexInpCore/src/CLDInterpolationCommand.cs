@@ -13,12 +13,12 @@ namespace PritaRex.InpCore
 
     public bool IsOn
     {
-      get { return CLD[1] == 71; }
+      get { return CLD[1] == CLDConst.WOn; }
     }
 
     public bool IsOff
     {
-      get { return CLD[1] == 72; }
+      get { return CLD[1] == CLDConst.WOff; }
     }
 
     public CLDInterpMode InterpMode
@@ -29,11 +29,11 @@ namespace PritaRex.InpCore
         // default, so InterpType keeps the raw code.
         switch ((int)CLD[2])
         {
-          case 9021:
+          case CLDConst.WInterpPolar:
             return CLDInterpMode.Polar;
-          case 9022:
+          case CLDConst.WInterpCylindrical:
             return CLDInterpMode.Cylindrical;
-          case 9023:
+          case CLDConst.WInterpMultiAxis:
             return CLDInterpMode.MultiAxis;
           default:
             return default(CLDInterpMode);

@@ -30,8 +30,8 @@ namespace PritaRex.InpCore
         switch (SubCode)
         {
           // Only subcodes 58 and 59 carry technology data; other subcodes give null.
-          case 58:
-          case 59:
+          case CLDConst.WTechInfo:
+          case CLDConst.WEndTechInfo:
             return this;
           default: return null;
         }
@@ -44,9 +44,9 @@ namespace PritaRex.InpCore
       {
         switch (SubCode)
         {
-          case 58:
+          case CLDConst.WTechInfo:
             return "TechInfo";
-          case 59:
+          case CLDConst.WEndTechInfo:
             return "EndTechInfo";
           default:
             // With other subcodes the key loses its name part, so the lookups below should be read

@@ -26,9 +26,9 @@ public class CLDSpindleCommand : CLDCommand
   { get
     { switch((int)CLD[1])
       {
-        case 0x47:                                                 //Start
+        case CLDConst.WOn:                                         //Start
           return CLDSpindleAction.Start;
-        case 0x48:                                                 //Stop
+        case CLDConst.WOff:                                        //Stop
           return CLDSpindleAction.Stop;
         case 0xF6:                                                 //Orient
           return CLDSpindleAction.Orient;

@@ -14,7 +14,7 @@ namespace PritaRex.InpCore
       get
       {
         // 71 opens a structure block and 72 closes it; any other code leaves both flags false.
-        return CLD[1] == 71;
+        return CLD[1] == CLDConst.WOn;
       }
     }
 
@@ -22,7 +22,7 @@ namespace PritaRex.InpCore
     {
       get
       {
-        return CLD[1] == 72;
+        return CLD[1] == CLDConst.WOff;
       }
     }
 

@@ -14,14 +14,14 @@ namespace PritaRex.InpCore
       get
       {
         // Code 71 turns axis sync on and 72 turns it off; any other value gives neither.
-        return CLD[1] == 71;
+        return CLD[1] == CLDConst.WOn;
       }
     }
     public bool IsOff
     {
       get
       {
-        return CLD[1] == 72;
+        return CLD[1] == CLDConst.WOff;
       }
     }
     public string FirstAxisID

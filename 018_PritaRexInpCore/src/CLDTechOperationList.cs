@@ -40,7 +40,7 @@ namespace PritaRex.InpCore
           if (cmd.CmdType == CLDCmdType.PPFun)
           {
             var ppFunCmd = cmd as ICLDPPFunCommand;
-            if (ppFunCmd.CLD[1] == 58)
+            if (ppFunCmd.CLD[1] == CLDConst.WTechInfo)
             {
               fPPFunCmd = ppFunCmd;
               break;

@@ -39,7 +39,7 @@ namespace PritaRex.InpCore
       get
       {
         // 71 means the brake is on; any other state value counts as off.
-        return fCmd.CLD[3 + fIndex * 2] == 71;
+        return fCmd.CLD[3 + fIndex * 2] == CLDConst.WOn;
       }
     }
   }
