@@ -178,10 +178,9 @@ namespace PritaRex.SharedMemIPC
 				return null;
 			int ByteLen = CheckLength(stream, (long) Len * ElementSize);
 			T[] Result = new T[Len];
-			Len = ByteLen;
-			byte[] bytes = new byte[Len];
+			byte[] bytes = new byte[ByteLen];
 			stream.Read(bytes, 0, bytes.Length);
-			Buffer.BlockCopy(bytes, 0, Result, 0, Len);
+			Buffer.BlockCopy(bytes, 0, Result, 0, ByteLen);
 			return Result;
         }
     }
