@@ -58,12 +58,11 @@ namespace PritaRex.STMachiningToolsImportHelper
             // matches [A,B] when B equals A.
             foreach (TPlanarCurveSpan ppc1 in pcsList1)
             {
-                TPlanarCurveSpan ppc = ppc1;
                 bool findElement = false;
                 foreach (TPlanarCurveSpan ppc2 in pcsList2)
                 {
                     // R is compared with exact double equality, with no tolerance.
-                    if (ppc.CP.Equals(ppc2.CP) && ppc.EP.Equals(ppc2.EP) && ppc.R == ppc2.R && ppc.SpanType == ppc2.SpanType)
+                    if (ppc1.CP.Equals(ppc2.CP) && ppc1.EP.Equals(ppc2.EP) && ppc1.R == ppc2.R && ppc1.SpanType == ppc2.SpanType)
                     {
                         findElement = true;
                     }
