@@ -747,15 +747,12 @@ namespace PritaRex.GeWatchDNClient
         /// </summary>
         public static void Free()
         {
-            ISTGeWatchClient gwc = null!;
-            if (VML.IsGeWatchAssigned(out gwc))
+            if (VML.IsGeWatchAssigned(out ISTGeWatchClient gwc))
             {
                 if(gwc is STGeWatchClient gwc1)
                 {
-                    gwc = null!;
                     VML.GeWatch = null;
                     gwc1.Dispose();
-                    gwc1 = null!;
                 }
             }
         }
