@@ -230,7 +230,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
     {
         get
         {
-            if ((Assembly.AssemblyMode)AssemblyContext.Assembly.Mode != Assembly.AssemblyMode.SwissTypeMachineBuilding
+            if (AssemblyContext.Assembly.Mode != Assembly.AssemblyMode.SwissTypeMachineBuilding
                 || Mechanism is EndEffector)
                 return UIContext.MechanismParametersPanel.EditTransformPanel;
             else
@@ -272,7 +272,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
     {
         get
         {
-            return ((Assembly.AssemblyMode)AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding ||
+            return (AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding ||
                    (Mechanism is EndEffector));
         }
     }
@@ -671,7 +671,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                         {
                             CompositeEndEffector compositeEndEffector = null;
                             if(endEffector is CompositeEndEffector tempEndEffector)
-                                compositeEndEffector = (CompositeEndEffector)tempEndEffector;
+                                compositeEndEffector = tempEndEffector;
                             Node node = compositeEndEffector ? compositeEndEffector.SpotAxis : endEffector.BaseNode;
                             List<ConnectionPlace> nodeCPs = node.GetOutcomingConnectionPlaces(true);
                             // Missing connection places are added until there is one per loaded

@@ -90,7 +90,7 @@ public class EditSelectedNodeParametersPanel : DynamicHeightPanel
             IsResetMode = true;
 
             // reset home pos and all lists
-            ((Component)ShortestPathRotation).gameObject.SetActive(Node.GetIncomingConnectionType() != Node.ConnectionType.Linear);
+            ShortestPathRotation.gameObject.SetActive(Node.GetIncomingConnectionType() != Node.ConnectionType.Linear);
             ControlDropdown.ClearOptions();
             ControlDropdown.AddOptions(new List<TMP_Dropdown.OptionData>()
             {

@@ -254,7 +254,7 @@ public class Floor : MonoBehaviour
         if (Ground != null)
         {
             // Divided by 10 because the default Unity plane is 10 by 10 units.
-            Ground.transform.localScale = new Vector3((float)floorRect.width / 10, 1, (float)floorRect.height / 10);
+            Ground.transform.localScale = new Vector3(floorRect.width / 10, 1, floorRect.height / 10);
             Ground.transform.localPosition = new Vector3(floorRect.center.x, 0, floorRect.center.y);
         }
     }

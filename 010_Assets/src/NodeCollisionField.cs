@@ -259,7 +259,7 @@ public class NodeCollisionField : MonoBehaviour
         {
             // Assumes every joint image has an OSDObjectPresenter; a missing one throws here,
             // unlike the collider lookup below.
-            var osdObject = item.SecondJoint.ImageGO.GetComponent<OSDObjectPresenter>() as OSDObjectPresenter;
+            var osdObject = item.SecondJoint.ImageGO.GetComponent<OSDObjectPresenter>();
             if (go == osdObject.gameObject)
             {
                 return item.SecondJoint;

@@ -258,7 +258,7 @@ public class OSDObjectPresenter : MonoBehaviour
          // Candidates must be within this limit and closer than the best so far. On equal
          // distances the earlier one in the list wins.
          var nearestDist = searchNearPointDistance;
-         var nearestSnapObject = (ISnapObject) null;
+         ISnapObject nearestSnapObject = null;
          var preparedSnapObjects = new List<ISnapObject>();
 
          preparedSnapObjects.AddRange(SnapObjects);

@@ -935,12 +935,11 @@ public class STM_EditNodesTools : MonoBehaviour
     }
 
     /// <summary>
-    /// The cast to Node makes the test use Node's own truthiness check. A block without a joint
-    /// gets no markers.
+    /// A block without a joint gets no markers.
     /// </summary>
     private void InitToolsBlockConnectionPlacesGO(ToolsBlockNode toolsBlockNode)
     {
-        if (!(Node) toolsBlockNode) return;
+        if (!toolsBlockNode) return;
         var parentNdGO = GetJointByNode(toolsBlockNode);
         if (!parentNdGO) return;
         

@@ -114,9 +114,8 @@ namespace Assets.Scripts.Controller.KinematicSolvers
                 return;
             };
             var movableConnection = targetNodePresenter.Node.GetIncomingMovableConnection();
-            // The cast selects the Connection truthiness check, so a missing connection returns
-            // early.
-            if (!(Model.Connectors.Connection)movableConnection)
+            // A missing connection returns early.
+            if (!movableConnection)
             {
                 return;
             }

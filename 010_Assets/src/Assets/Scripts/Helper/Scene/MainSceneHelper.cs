@@ -216,7 +216,7 @@ namespace Assets.Scripts.Helper.Scene
                 if (conPlacePres.VisualObject && 
                     conPlacePres.VisualObject.gameObject.name == Localization.GetEnglishStringValue(Localization.StringsKeys.Text.TextBase))
                 {
-                    if (conPlacePres && conPlacePres.GameObject && (Mechanism)robotMech)
+                    if (conPlacePres && conPlacePres.GameObject && robotMech)
                     {
                         // The place is moved to the height of the real base on every lookup. That
                         // height is the y of the real base converted from identity. x and z are

@@ -33,7 +33,7 @@ public abstract class MovableConnection : Connection
     {
         get => this.m_Min;
         // Values below -PublicConstants.Infinity are stored as that bound.
-        set => this.m_Min = (double) value < -(double) PublicConstants.Infinity
+        set => this.m_Min = value < -PublicConstants.Infinity
             ? -PublicConstants.Infinity
             : value;
     }
@@ -45,7 +45,7 @@ public abstract class MovableConnection : Connection
     {
         get => this.m_Max;
         // Values above PublicConstants.Infinity are stored as that bound.
-        set => this.m_Max = (double) value > (double) PublicConstants.Infinity
+        set => this.m_Max = value > PublicConstants.Infinity
             ? PublicConstants.Infinity
             : value;
     }
@@ -68,7 +68,7 @@ public abstract class MovableConnection : Connection
             // Fires on every assignment, even when the value is unchanged. That includes
             // ResetLimits and InitFromDonor.
             EventHandler<bool>? invertedChanged = this.InvertedChanged;
-            invertedChanged?.Invoke((object) this, value);
+            invertedChanged?.Invoke(this, value);
         }
     }
 
@@ -94,16 +94,16 @@ public abstract class MovableConnection : Connection
     public static bool TryGetNodeBaseMovableConnection(Node node, out MovableConnection? connection)
     {
         var result = false;
-        connection = (MovableConnection) null;
-        if (!(bool) node)
+        connection = null;
+        if (!node)
             return result;
         var incomingConnectionPlace = node.GetIncomingConnectionPlace();
-        if (!(bool) incomingConnectionPlace || incomingConnectionPlace.IsEmpty())
+        if (!incomingConnectionPlace || incomingConnectionPlace.IsEmpty())
             return result;
         if (incomingConnectionPlace.Connection is not 
         MovableConnection baseMovableConnection)
             return result;
-        if ((bool) (Connection) baseMovableConnection)
+        if (baseMovableConnection)
         {
             connection = baseMovableConnection;
             return true;

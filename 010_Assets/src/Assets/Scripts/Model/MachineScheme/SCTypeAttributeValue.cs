@@ -124,6 +124,6 @@ namespace Assets.Scripts.Model.MachineScheme
         /// Undefined holds null text; it equals only another null value and never equals a string
         /// or a number.
         /// </summary>
-        public static SCTypeAttributeValue Undefined = new SCTypeAttributeValue((string)null);
+        public static SCTypeAttributeValue Undefined = new SCTypeAttributeValue(null);
     }
 }

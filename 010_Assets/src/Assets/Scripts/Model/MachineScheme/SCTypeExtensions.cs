@@ -167,14 +167,14 @@ namespace Assets.Scripts.Model.MachineScheme
 
 		public static string GetChildDefaultValue(this SCType obj, string type)
 		{
-			SCType child = ((SCType)obj).GetChildByType(type);
+			SCType child = obj.GetChildByType(type);
 
 			return child == null || child.DefaultValue == null ? "" : child.DefaultValue;
 		}
 
 		public static string GetChildAttributeValue(this SCType obj, string type, SCTypeAttribute attributeName)
 		{
-			SCType child = ((SCType)obj).GetChildByType(type);
+			SCType child = obj.GetChildByType(type);
 			if (child == null)
 				return "";
 
@@ -691,7 +691,7 @@ namespace Assets.Scripts.Model.MachineScheme
 			if (GetFloatDefaultValueFromNode(machineDim, matrix, "TRotateZ", out float_result))
 				euler.z = float_result;
 
-			var resEulerAng = convertRot ? MathUtils.ConvertAnglesRightCS2LeftCS(euler) : (Vector3)euler;
+			var resEulerAng = convertRot ? MathUtils.ConvertAnglesRightCS2LeftCS(euler) : euler;
 			res = Quaternion.Euler(resEulerAng);
 			return res;
 		}

@@ -740,7 +740,7 @@ namespace Assets.Scripts.Model.Mechanisms
                 foreach (var clonedNode in ClonedNodesDictionary[templateNode])
                 {
                     var incomingMovableConnectionClone = clonedNode.GetIncomingMovableConnection();
-                    if ((MovableConnection)incomingMovableConnectionClone && (MovableConnection)incomingMovableConnection)
+                    if (incomingMovableConnectionClone && incomingMovableConnection)
                         incomingMovableConnectionClone.InitFromDonor(incomingMovableConnection);
 
                     if (updateVisual)

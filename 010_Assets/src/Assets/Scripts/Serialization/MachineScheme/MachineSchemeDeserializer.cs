@@ -231,7 +231,7 @@ namespace Assets.Scripts.Serialization.MachineScheme
             // merge.
             if (templatePath != null)
             {
-                UnityEngine.Object resTemplate = (UnityEngine.Object)Resources.Load(templatePath);
+                UnityEngine.Object resTemplate = Resources.Load(templatePath);
                 // A registered path with no matching resource leaves the parent unmerged instead
                 // of failing.
                 if (resTemplate == null)

@@ -26,9 +26,8 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
         /// <param name="conn"></param>
         public static void SaveAxisParameters(SCType addedAxisNode, Node curNode, MovableConnection conn)
         {
-            // Any missing part ends the call with nothing written; the cast is needed because the
-            // connection's truthiness test is defined on the base Connection type.
-            if (!addedAxisNode || !curNode || !curNode.AxisParameters || !(Connection)conn)
+            // Any missing part ends the call with nothing written.
+            if (!addedAxisNode || !curNode || !curNode.AxisParameters || !conn)
             {
                 return;
             }
@@ -243,7 +242,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                 var incomingConn = node.GetIncomingMovableConnection();
                 // Inversion is reset before the sign is checked, so a positive stored scale clears
                 // an earlier inversion.
-                if((Connection)incomingConn)
+                if(incomingConn)
                 {
                     incomingConn.IsInverted = false;
                 }
@@ -255,7 +254,7 @@ namespace Assets.Scripts.Serialization.MachineScheme.MachineSchemeData
                         node.AxisParameters.Scale *= -1;
                     }
 
-                    if ((Connection)incomingConn)
+                    if (incomingConn)
                     {
                         incomingConn.IsInverted = true;
                     }
