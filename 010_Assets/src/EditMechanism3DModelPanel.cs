@@ -600,7 +600,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
             {
                 if (progressbar)
                 {
-                    progressbar.Infinite = (progress == 100) ? true : false;
+                    progressbar.Infinite = progress == 100;
                     progressbar.Progress = progress;
                     progressbar.Status = status;
                 }
@@ -877,7 +877,7 @@ public class EditMechanism3DModelPanel : MonoBehaviour
                         {
                             if (progressbar)
                             {
-                                progressbar.Infinite = (progress == 100) ? true : false;
+                                progressbar.Infinite = progress == 100;
                                 progressbar.Progress = progress;
                                 progressbar.Status = status;
                             }

@@ -191,7 +191,7 @@ public class ToolBarPanel : MonoBehaviour
             UIContext.ViewModePanel.ChangeVisibilityForBtnFloorVis(true);
             UIContext.MainScene.Floor.UpdateFloorVisibility();
             // The Z axis stays fixed only in robot-cell mode.
-            SettingsContext.Instance.Settings.FixZAxis = AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding ? true : false;
+            SettingsContext.Instance.Settings.FixZAxis = AssemblyContext.Assembly.Mode == Assembly.AssemblyMode.RobotCellBuilding;
         };
         // editable name on text changed
         AssemblyName.OnTextChanged += (string value) =>

@@ -67,8 +67,7 @@ public abstract class MovableConnection : Connection
             this.m_IsInverted = value;
             // Fires on every assignment, even when the value is unchanged. That includes
             // ResetLimits and InitFromDonor.
-            EventHandler<bool>? invertedChanged = this.InvertedChanged;
-            invertedChanged?.Invoke(this, value);
+            this.InvertedChanged?.Invoke(this, value);
         }
     }
 
@@ -93,23 +92,22 @@ public abstract class MovableConnection : Connection
     /// </summary>
     public static bool TryGetNodeBaseMovableConnection(Node node, out MovableConnection? connection)
     {
-        var result = false;
         connection = null;
         if (!node)
-            return result;
+            return false;
         var incomingConnectionPlace = node.GetIncomingConnectionPlace();
         if (!incomingConnectionPlace || incomingConnectionPlace.IsEmpty())
-            return result;
+            return false;
         if (incomingConnectionPlace.Connection is not 
         MovableConnection baseMovableConnection)
-            return result;
+            return false;
         if (baseMovableConnection)
         {
             connection = baseMovableConnection;
             return true;
         }
 
-        return result;
+        return false;
     }
 
     public override void InitFromDonor(Connection donor)
