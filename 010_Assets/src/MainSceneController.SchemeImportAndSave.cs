@@ -72,17 +72,17 @@ public partial class MainSceneController : MonoBehaviour
 
             bool isSchemeContainsRobotMechanism = MachineSchemeDataConverter.IsSchemeContainsRobotMechanism(AssemblyContext.LoadSession.Schema);
             bool isSchemeContainsSwissTypeMachine = MachineSchemeData.SwissTypeMachineData.IsSchemeContainsSwissType2FBMachine(AssemblyContext.LoadSession.Schema);
-            var microscopeLicense = AssemblyContext.LoadSession.MachineCollectionItem.GetChildById("MachineMakerVersion");
+            var machineMakerVersionNode = AssemblyContext.LoadSession.MachineCollectionItem.GetChildById("MachineMakerVersion");
             
-            if (microscopeLicense != null)
+            if (machineMakerVersionNode != null)
             {
-                MLogger.Log("Finded machine maker verison param: " + microscopeLicense.DefaultValue);
+                MLogger.Log("Finded machine maker verison param: " + machineMakerVersionNode.DefaultValue);
             }
 
             //Проверяем на совместимость если схема для робота
             if (isSchemeContainsRobotMechanism)
             {
-                if (microscopeLicense == null)
+                if (machineMakerVersionNode == null)
                 {
                     errorMsg = await Localization.GetLocalizedString(Localization.StringsKeys.Message.MBUnsupportedRobotScheme);
                     goto error;
@@ -122,7 +122,7 @@ public partial class MainSceneController : MonoBehaviour
             // Checked after the mode switch, so it applies only to milling schemes that have no
             // MachineMakerVersion entry. In silent mode the import fails outright because nobody
             // can confirm.
-            if (AssemblyContext.Assembly.Mode == AssemblyMode.MillingMachineBuilding && microscopeLicense == null)
+            if (AssemblyContext.Assembly.Mode == AssemblyMode.MillingMachineBuilding && machineMakerVersionNode == null)
             {
                 // required user confirmation
                 MLogger.Log("Finded manually created machine schema", LogLevels.Warning);

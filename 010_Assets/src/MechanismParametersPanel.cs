@@ -432,8 +432,7 @@ public class MechanismParametersPanel : ParametersPanel
                             ConnectionUtils.SetConnectionDataFromOtherConnection(source.GetIncomingConnectionPlace(), nodeT.GetIncomingConnectionPlace());
                         }
                     }
-                    var zz = TemporaryMechanismPresenter.Mechanism;
-                    var tempMillMechanism = (MillingMachine)zz;
+                    var tempMillMechanism = (MillingMachine)TemporaryMechanismPresenter.Mechanism;
                     var targetMillMechanism2 = (MillingMachine)TargetMechanismPresenter.Mechanism;
                     
                     // Finds the index of the node that owns the tool or workpiece place in the

@@ -506,9 +506,9 @@ namespace Assets.Scripts.Model.OSD
         /// <param name="startIndex"></param>
         /// <returns></returns>
         private static float GetFloat32(byte[] data, int startIndex) {
-            var foo = new byte[4];
-            System.Array.Copy(data, startIndex, foo, 0, 4);
-            return System.BitConverter.ToSingle(foo, 0);
+            var floatBytes = new byte[4];
+            System.Array.Copy(data, startIndex, floatBytes, 0, 4);
+            return System.BitConverter.ToSingle(floatBytes, 0);
         }
 
         /// <summary>
@@ -554,9 +554,9 @@ namespace Assets.Scripts.Model.OSD
         public static byte[] FloatArrToBytes(double[] arr) {
             var result = new byte[arr.Length * 8]; // 1 double - 8 байтов
             for (int counter = 0; counter < arr.Length; counter++) {
-                var foo = System.BitConverter.GetBytes(arr[counter]);
-                for (int i = 0; i < foo.Length; i++) {
-                    result[counter * 8 + i] = foo[i];
+                var doubleBytes = System.BitConverter.GetBytes(arr[counter]);
+                for (int i = 0; i < doubleBytes.Length; i++) {
+                    result[counter * 8 + i] = doubleBytes[i];
                 }
             }
             return result;

@@ -532,10 +532,10 @@ namespace Assets.Scripts.Model.Presenters
 
         public List<GameObject> GetImages()
         {
-            var w = new List<GameObject>();
-            foreach (var node in NodePresenters) w.Add(node.ImageGO);
+            var images = new List<GameObject>();
+            foreach (var node in NodePresenters) images.Add(node.ImageGO);
 
-            return w;
+            return images;
         }
 
         public void RemoveLinks()
