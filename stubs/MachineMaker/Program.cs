@@ -1,4 +1,4 @@
-// Stand-in for the engine player that runs 010's scripts as MachineMaker.exe (the Unity runtime and the app's scene are not in
+// Stand-in for the engine player that runs Assembly-CSharp's scripts as MachineMaker.exe (the Unity runtime and the app's scene are not in
 // the repo). It plays the engine's part only: it builds the scene objects the scripts look up, adds the app's own components
 // (AddComponent sends Awake), calls Start, and runs frames (Update, then the continuations the scripts' async methods posted).
 // Usage: MachineMaker.exe [seconds] [#FILENAME <args file>]; with seconds, the app's pipe API server is served that long.

@@ -3,7 +3,7 @@
 // GetRegisters (its SysState is built from them), SetInterface once per service, Initialize; then
 // per program line TransLine, word analysis with DefineRegister, BeforeInterprete, Interprete for
 // every exec entry (also those added during the loop), AfterInterprete, EndOfProgram; and
-// NCT_FreeMemory at the end. A plug-in named as parent (for 012) is created, initialised and handed
+// NCT_FreeMemory at the end. A plug-in named as parent (for sample_inheritance) is created, initialised and handed
 // to the plug-in through SetInterface.
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,7 @@
 // and stores multipart uploads (POST .../UploadStatisticData, .../UploadSupportAttachment) with
 // their form fields under DataFolder. Callers reach it only through their own URL settings.
 // To serve another call, add an entry to Commands or Uploads (GET downloads: Downloads).
-// The mechanism library (010's remote library) is the packages stored as DataFolder/Mechanisms/<guid>.mmm.
+// The mechanism library (Assembly-CSharp's remote library) is the packages stored as DataFolder/Mechanisms/<guid>.mmm.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -65,7 +65,7 @@ namespace VendorWebApiStandIn
                 { "GetStatisticData", GetStatisticData },
                 { "sendSupportMessagePublic_v2", v => Reply(true, StoreMessage("sendSupportMessagePublic_v2", "SUP-", v)) },
                 { "SendPostprocessorRequestPublic", v => Reply(true, StoreMessage("SendPostprocessorRequestPublic", "PP-", v)) },
-                // The licence server calls of 014 (LicenseManagerLib's DornezoServerAPIConnector): each is
+                // The licence server calls of LicenseManagerGUI (LicenseManagerLib's DornezoServerAPIConnector): each is
                 // refused. Those with "licen" in their name (GetRemoteLicenses, GenerateSoftLicenseFile,
                 // CheckDeletedLicenses, ...) are refused by the rule in Handle before this table is read.
                 { "Authorize", v => Reply(false, null, "Sign-in refused: the licence server stand-in has no accounts") },

@@ -16,7 +16,7 @@ using Xunit;
 /// New, save and open of a scheme. "New" is the assembly-mode switch with an empty assembly; saving is
 /// MainSceneController.SaveAssembly (validation, then the mode's Save*Assembly, the folder asked through the file
 /// dialog); opening reads the file as MainSceneController.ImportFromXML does (its scene and UI steps aside).
-/// The machine templates are the app's own Resources (010_Assets/src/Assets/Resources), read through the engine stand-in.
+/// The machine templates are the app's own Resources (Assembly-CSharp/src/Assets/Resources), read through the engine stand-in.
 /// </summary>
 public class MachineSchemeTests
 {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MachineMaker.Tests
 {
-    // 010's pipe API server end, started through ApplicationContext, with its ImportGeometries requests.
+    // Assembly-CSharp's pipe API server end, started through ApplicationContext, with its ImportGeometries requests.
     public sealed class PipeServerFixture : IDisposable
     {
         public readonly BlockingCollection<string> Imports = new BlockingCollection<string>();
@@ -68,11 +68,11 @@ namespace MachineMaker.Tests
         [Fact]
         public void ImportGeometriesFrom015ReachesTheServer()
         {
-            // 015's helper in a folder of its own, beside an executable MachineMaker.exe that starts the host under Mono.
+            // MachineMakerAPI's helper in a folder of its own, beside an executable MachineMaker.exe that starts the host under Mono.
             string root = HostTests.Bin;
-            while (!Directory.Exists(Path.Combine(root, "015_Assets"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            while (!Directory.Exists(Path.Combine(root, "MachineMakerAPI"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
             string configuration = new DirectoryInfo(HostTests.Bin.TrimEnd('/')).Parent.Name;
-            string api = Path.Combine(root, "015_Assets", "bin", configuration, "net10.0");
+            string api = Path.Combine(root, "MachineMakerAPI", "bin", configuration, "net10.0");
             string dir = Path.Combine(Path.GetTempPath(), "MachineMaker.Tests." + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             foreach (string f in Directory.GetFiles(api, "MachineMakerAPI*")) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
