@@ -143,6 +143,9 @@ namespace PritaRex.SharedMemIPC
 			fRequestReadyEvent.Reset();
 			// Blocks with no timeout until the server loop is idle and waiting.
 			fServerListeningEvent.WaitOne();
+            // Must be cleared before the request is signaled, because the server waits on this
+            // event after signaling the response.
+            fRequestFinishedEvent.Reset();
 			Lock(fRequestMutex);
 			try
 			{
@@ -156,9 +159,6 @@ namespace PritaRex.SharedMemIPC
 				fRequestReadyEvent.Set();
 			}
 
-            // Must be cleared before waiting for the response, because the server waits on this
-            // event after signaling the response.
-            fRequestFinishedEvent.Reset();
 			// Waits with no timeout; a server that stops mid-request leaves this call blocked.
 			fResponseReadyEvent.WaitOne();
 			if(ReadResponse != null)
