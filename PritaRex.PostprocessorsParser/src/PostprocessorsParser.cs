@@ -160,13 +160,10 @@ namespace PritaRex.PostprocessorsParser
                         // Only the first declarator of a field is recorded. In a declaration like
                         // "A a, b;", the name b is not stored.
                         field_decl.SetAttributeValue("Name", Field.Declaration.Variables[0].Identifier);
-                        // The Type attribute is set only for simple identifier types. Predefined
-                        // or generic types leave it missing, and AddToCS needs it when it reads
-                        // the Field element back.
-                        if (Field.Declaration.Type is IdentifierNameSyntax Id)
-                        {
-                            field_decl.SetAttributeValue("Type", Id.Identifier.ValueText);
-                        }
+                        // The Type attribute keeps the type as written, predefined or generic
+                        // types included, because AddToCS needs it when it reads the Field
+                        // element back.
+                        field_decl.SetAttributeValue("Type", Field.Declaration.Type.ToString());
                         //Модификаторы
                         if (Field.Modifiers.Count > 0)
                         {
@@ -347,8 +344,9 @@ namespace PritaRex.PostprocessorsParser
                     {
                         // The compilation references only the core library, so literals resolve to
                         // keyword names such as string. Names that are not declared in this file
-                        // may give an error type, whose text is stored as is.
-                        arg.SetAttributeValue("Type", SemModel.GetTypeInfo(a.Expression).Type.ToString());
+                        // may give an error type, whose text is stored as is. A null literal or a
+                        // lambda has no type, and then no Type is written.
+                        arg.SetAttributeValue("Type", SemModel.GetTypeInfo(a.Expression).Type?.ToString());
                     }
                     // RefKindKeyword has no value when the argument has no ref, out or in, so
                     // RefKind is written only when one of them is present.
@@ -594,8 +592,13 @@ namespace PritaRex.PostprocessorsParser
                                 }
 
                                 // The new comment goes in front of the last leading trivia of the
-                                // node, so it sits just before the declaration. Last() requires
-                                // the node to already have at least one leading trivia item.
+                                // node, so it sits just before the declaration. A field without
+                                // modifiers starts with its parsed type, which has no leading
+                                // trivia, so it first gets an elastic marker to insert before.
+                                if (parent.GetLeadingTrivia().Count == 0)
+                                {
+                                    parent = parent.WithLeadingTrivia(ElasticMarker);
+                                }
                                 parent = parent.InsertTriviaBefore(parent.GetLeadingTrivia().Last(), NewCommentsList);
                             }
                         }
@@ -759,9 +762,15 @@ namespace PritaRex.PostprocessorsParser
             {
                 foreach (XElement arg in Element.Element("Arguments").Elements())
                 {
+                    // An object creation keeps its arguments in its own Arguments element, so it
+                    // is rebuilt as new Type(...) from them.
+                    if (arg.Attribute("Keyword") != null)
+                    {
+                        ArgList = ArgList.AddArguments(Argument(IdentifierName(Indent + ObjectCreationExpression(IdentifierName(arg.Attribute("Type").Value), GetArgumentList(arg), null).NormalizeWhitespace().ToString())));
+                    }
                     // The comparison is case-insensitive, so both string and String are requoted.
-                    // Every other type is emitted as written in the XML.
-                    if (arg.Attribute("Type").Value.ToLower() == "string")
+                    // Every other type, or no Type at all, is emitted as written in the XML.
+                    else if (arg.Attribute("Type")?.Value.ToLower() == "string")
                     {
 
                         // The argument text is wrapped in an IdentifierName so that raw text,

@@ -58,6 +58,38 @@ namespace PritaRex.Regs
     }
 
     [Fact]
+    public void PlainFieldsCommentsNullAndNestedArgumentsRoundTrip()
+    {
+        string dir = Directory.CreateTempSubdirectory().FullName;
+        string cs = Path.Combine(dir, "Regs.cs"), xml = Path.Combine(dir, "Regs.xml"), back = Path.Combine(dir, "Back.cs");
+        File.WriteAllText(cs, @"namespace R
+{
+    public class B : NCBlock
+    {
+        public int N;
+        /// <summary>Y word</summary>
+        NumericNCWord Y = new NumericNCWord(""Y"", null);
+        public B()
+        {
+            AddWord(new NumericNCWord(""Z"", 3, 0.5));
+        }
+    }
+}
+");
+        var p = new PostprocessorsParser();
+        Assert.True(p.ParseCS(cs));
+        p.SaveToXML(xml);
+        p = new PostprocessorsParser();
+        Assert.True(p.ParseXML(xml));
+        p.SaveToCS(back);
+        string code = File.ReadAllText(back);
+        Assert.Contains("public int N", code);
+        Assert.Contains("///<summary>Y word</summary>", code);
+        Assert.Contains("NumericNCWord Y = new NumericNCWord(\"Y\", null);", code);
+        Assert.Contains("AddWord(new NumericNCWord(\"Z\", 3, 0.5));", code);
+    }
+
+    [Fact]
     public void ArgumentsTrimQuotesAndKeepLastMode()
     {
         var a = new Arguments();
