@@ -89,7 +89,7 @@ namespace PritaRex.InpCore
 			}
 		}
 
-		public string TypeName => Props.Name;
+		public string TypeName => Props?.Name ?? "";
 
     public INamedProperty Props
     {

@@ -258,7 +258,10 @@ namespace PritaRex.InpCore
             InpCoreSharedData.Singletone.State = InpCoreState.Initializing;
             success = OpenCLDataProjectFile(CLDFileName, null);
             if (!success)
+            {
+                InpCoreSharedData.Singletone.State = InpCoreState.Idle;
                 return;
+            }
             try
             {
                 success = InitCLDProjectTranslationAsync();

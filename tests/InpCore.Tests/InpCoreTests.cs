@@ -147,6 +147,18 @@ namespace InpCore.Tests
             Assert.False(sd.IsTranslationSuccess);
         }
 
+        [Fact]
+        public void FullTranslateAsync_ProjectNotOpened_LeavesTheStateIdle()
+        {
+            InpCoreSharedData sd = Host.SharedData();
+            // A reader without a shell reads no project, as for a file the library cannot open.
+            var app = new InpCoreApplication { CLDataReader = new TelbeRaCLDataReader() };
+
+            app.FullTranslateCLDataAsync(Path.Combine(Host.TempDir(), "missing.stcp"));
+
+            Assert.Equal(InpCoreState.Idle, sd.State);
+        }
+
         // ---------------------------------------------------------------- script object model
 
         [Fact]
@@ -170,6 +182,26 @@ namespace InpCore.Tests
             Assert.Equal(20, go.EP.Y);
             Assert.Equal(500, go.Flt["Feed"]);
             Assert.Equal(CLDCmdType.LastCommand, go.Next.CmdType);
+        }
+
+        [Fact]
+        public void TechOperation_FindsItsPlaneAndHasNoTypeNameWithoutTechInfo()
+        {
+            var prj = new FakeProject();
+            prj.AddFile(TST_InpCLDFileType.ftProjectInfo);
+            FakeFile op = prj.AddFile(TST_InpCLDFileType.fttOperation);
+            op.AddCommand(cFirst);
+            op.AddCommand(1079, 59);      // a PPFun that is not the TechInfo one
+            op.AddCommand(1027, 0);       // an origin before the plane
+            op.AddCommand(99, 33);        // plane XY
+            op.AddCommand(cLast);
+            op.StartCommandNodeIndex = 0;
+            op.EndCommandNodeIndex = 4;
+
+            ICLDTechOperation to = new CLDProject(prj, null).Operations[0];
+            Assert.Equal(33.0, (double)to.PlaneCommand.CLD[1]);
+            Assert.Null(to.Props);
+            Assert.Equal("", to.TypeName);
         }
 
         // ---------------------------------------------------------------- input boxes
