@@ -2,7 +2,6 @@ using ValvoNia.Model;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -19,6 +18,10 @@ namespace ValvoNia
     public partial class App : Application
     {
         public delegate void Proc();
+
+        // Both are per user, as the queue file in the user's temp folder is.
+        private static Mutex instanceMutex;
+        private static readonly Mutex queueMutex = new Mutex(false, "ValvoNia.Queue." + Environment.UserName);
 
         /// <summary>
         /// Order matters: arguments and culture are read first, then the single-instance check
@@ -38,6 +41,9 @@ namespace ValvoNia
                 return;
             }
 
+            // The queue lock is held from the instance check until this instance's tasks are
+            // written, so a later instance cannot append before the first one resets the file.
+            LockQueue();
             if (!AlreadyStarted())
             {
                 Controller.Log.Logger.Log("Start first program instance.", Controller.Log.LogMessageLevel.Info);
@@ -54,6 +60,7 @@ namespace ValvoNia
                 // Passing null as the new list skips duplicate checking and writes this instance's
                 // validated tasks as the whole queue.
                 AddNewTaskListToCurrentTaskList(null, newUploadingFileList, currentUploadingFilePath);
+                queueMutex.ReleaseMutex();
 
                 MainWindow win = new MainWindow(newUploadingFileList);
             }
@@ -68,6 +75,7 @@ namespace ValvoNia
                 // Only tasks not already queued are appended, then the full list is rewritten, so
                 // launching twice with the same file adds it once.
                 AddNewTaskListToCurrentTaskList(newUploadingFileList, currentUploadingFileList, currentUploadingFilePath);            
+                queueMutex.ReleaseMutex();
 
                 Controller.Log.Logger.Log("Found another started copy. Close", Controller.Log.LogMessageLevel.Info);
                 // Shutdown is asynchronous in WPF, so this handler keeps running until it returns;
@@ -77,21 +85,36 @@ namespace ValvoNia
         }
 
         /// <summary>
-        /// Any other process with the same name counts as a running copy, whatever its user or
-        /// path.
+        /// The instance that shows the window holds a named mutex for its whole run, so exactly
+        /// one instance of the user takes it; any other counts as a later one.
         /// </summary>
         private bool AlreadyStarted()
         {
-            Process currentProcess = Process.GetCurrentProcess();
-            foreach (Process process in Process.GetProcessesByName(currentProcess.ProcessName))
+            instanceMutex = new Mutex(false, "ValvoNia.Instance." + Environment.UserName);
+            try
             {
-                if (process.Id != currentProcess.Id)
-                {
-                    return true;
-                }
+                return !instanceMutex.WaitOne(0);
             }
-     
-            return false;
+            catch (AbandonedMutexException)
+            {
+                // The window that held it ended without releasing it; this instance holds it now.
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Every instance of the user takes this lock to read or rewrite the queue file.
+        /// </summary>
+        static void LockQueue()
+        {
+            try
+            {
+                queueMutex.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+                // An instance ended while holding it; this one holds it now.
+            }
         }
 
         string CheckArguments(string[] args)
@@ -278,13 +301,21 @@ namespace ValvoNia
         {
             List<UploadingTask> uploadTaskList = new List<UploadingTask>();
 
-            if (File.Exists(uploadingFileListPath))
+            LockQueue();
+            try
             {
-                string uploadingFileListText = File.ReadAllText(uploadingFileListPath, Encoding.UTF8);
-                // An empty queue file, as the first instance leaves it, deserializes to null and
-                // counts as an empty queue.
-                List<UploadingTask> uploadTaskListInput = JsonConvert.DeserializeObject<List<UploadingTask>>(uploadingFileListText) ?? new List<UploadingTask>();
-                uploadTaskList = ValidateUploadingFileList(uploadTaskListInput);
+                if (File.Exists(uploadingFileListPath))
+                {
+                    string uploadingFileListText = File.ReadAllText(uploadingFileListPath, Encoding.UTF8);
+                    // An empty queue file, as the first instance leaves it, deserializes to null and
+                    // counts as an empty queue.
+                    List<UploadingTask> uploadTaskListInput = JsonConvert.DeserializeObject<List<UploadingTask>>(uploadingFileListText) ?? new List<UploadingTask>();
+                    uploadTaskList = ValidateUploadingFileList(uploadTaskListInput);
+                }
+            }
+            finally
+            {
+                queueMutex.ReleaseMutex();
             }
 
             return uploadTaskList;
