@@ -83,9 +83,10 @@ public class ConnectionPlaceItem : MonoBehaviour, IPointerDownHandler
             var options = new List<TMP_Dropdown.OptionData>();
             options.Add(new TMP_Dropdown.OptionData(await Localization.GetLocalizedString(Localization.StringsKeys.Text.TextWorkpiece)));
             // The Tool option exists only for a place on a fixed table while a main robot is
-            // selected, so the dropdown holds either two or three options and the index meaning
-            // depends on the count.
-            if (target.Owner.Owner is FixedTable && AssemblyContext.Assembly.SelectedMainRobot)
+            // selected, or for a place that already holds Tool, so the dropdown holds either two
+            // or three options and the index meaning depends on the count.
+            if (target.Owner.Owner is FixedTable && AssemblyContext.Assembly.SelectedMainRobot ||
+                target.Equipment == ConnectionPlace.ConnectableEquipment.Tool)
             {
                 options.Add(new TMP_Dropdown.OptionData(await Localization.GetLocalizedString(Localization.StringsKeys.Text.TextTool)));
             }

@@ -81,10 +81,10 @@ public class FilterItem : MonoBehaviour
     public FilterItemsPanel.FilterData FilterData { get; private set; }
 
     /// <summary>
-    /// Async void: the caller continues before localization finishes, so the width it reads may
-    /// predate the final resize.
+    /// The caller awaits it, so the width it reads afterwards includes the localized text and the
+    /// final resize.
     /// </summary>
-    public async void Init(FilterItemsPanel.FilterData filterData)
+    public async Task Init(FilterItemsPanel.FilterData filterData)
     {
         FilterData = filterData;
         

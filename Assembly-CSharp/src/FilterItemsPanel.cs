@@ -50,7 +50,7 @@ public class FilterItemsPanel : MonoBehaviour
     /// Appends row of <see cref="FilterItem"/> objects
     /// </summary>
     /// <param name="filters"><see cref="List{T}"/> of <see cref="FilterData"/> objects</param>
-    public void Init(List<FilterData> filters)
+    public async Task Init(List<FilterData> filters)
     {
         // Existing chips are destroyed immediately so row child counts are correct before new
         // chips are placed.
@@ -66,7 +66,7 @@ public class FilterItemsPanel : MonoBehaviour
         foreach (FilterData filter in filters)
         {
             var item = Instantiate(FilterItemTemplate, transform);
-            item.Init(filter);
+            await item.Init(filter);
             // Width is read after Init so the chip has its text and size; a chip that fits no row
             // stays under the panel itself.
             item.transform.SetParent(GetFreeRow(item.Width), false);

@@ -61,6 +61,7 @@ public class LeadField : MonoBehaviour
     public void Init(Lead lead)
     {
         this.lead = lead;
+        Target = transform;
 
         UpdateFields();
 
@@ -138,8 +139,7 @@ public class LeadField : MonoBehaviour
     }
 
     /// <summary>
-    /// Target is never assigned in this class, so listeners receive whatever it holds, null unless
-    /// set elsewhere.
+    /// Listeners receive the row's own transform, which Init sets as Target.
     /// </summary>
     public void Select()
     {

@@ -237,7 +237,7 @@ public class MechanismsLibraryPanel : MonoBehaviour
                 }));
             }
 
-            FilterItemsPanel.Init(filters);
+            await FilterItemsPanel.Init(filters);
         }
         else
         {

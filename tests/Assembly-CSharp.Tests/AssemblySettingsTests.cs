@@ -76,4 +76,20 @@ public class AssemblySettingsTests
         Assert.Equal(Units.MilliMeter, settings.GougeDetectionTolerance.Units);
         Assert.Equal(0.5f, settings.GougeDetectionTolerance.Value, 4);
     }
+
+    /// <summary>Clicking a row of the leads panel hands the row's own transform to the listeners.</summary>
+    [Fact]
+    public void SelectedLeadRowIsHandedOn()
+    {
+        var row = new GameObject("LeadField").AddComponent<LeadField>();
+        row.LeadName = new GameObject("Name").AddComponent<TMPro.TextMeshProUGUI>();
+        row.LeadCommand = new GameObject("Command").AddComponent<TMPro.TextMeshProUGUI>();
+        row.BtnRemove = new GameObject("BtnRemove").AddComponent<UnityEngine.UI.Button>();
+        row.Init(new ApproachLead("G0 Z100", "Approach"));
+        Transform selected = null;
+        row.OnLeadSelected += target => selected = target;
+
+        row.Select();
+        Assert.Same(row.transform, selected);
+    }
 }

@@ -101,6 +101,16 @@ public class KinematicsTests
         Assert.Equal(40, axis.NodeGO.transform.localEulerAngles.y, 3);
     }
 
+    /// <summary>Two positions compare equal (MathUtils.V3Equal) only when they lie within a hundredth of each other.</summary>
+    [Theory]
+    [InlineData(0.001f, true)]
+    [InlineData(20f, false)]
+    public void PositionsCompareEqualOnlyWhenClose(float apart, bool equal)
+    {
+        var position = new Vector3(10, 20, 30);
+        Assert.Equal(equal, position.V3Equal(position + new Vector3(apart, 0, 0)));
+    }
+
     [Fact]
     public void LinearSliderMovesTheCarriageAlongTheAxis()
     {

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Assets.Scripts.Common;
 using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Model.Mechanisms;
+using Assets.Scripts.Model.OSD;
 using Assets.Scripts.Model.Presenters;
 using Assets.Scripts.Serialization.MechanismData;
 using UnityEngine;
@@ -67,6 +68,26 @@ public class MechanismTests
         Assert.Equal("Workpiece place on the left pallet", place.Caption);
     }
 
+    /// <summary>The equipment list of a place that holds a tool shows the tool, and showing it leaves the place as it is.</summary>
+    [Fact]
+    public void ToolPlaceShowsItsTool()
+    {
+        Assert.NotNull(Host.Scene);
+        var place = new Assets.Scripts.Model.Connectors.ConnectionPlace(Mechanism.CreateMechanism(typeof(Rail1LinearAxis)).Nodes[0]);
+        place.Equipment = Assets.Scripts.Model.Connectors.ConnectionPlace.ConnectableEquipment.Tool;
+        var item = new GameObject("ConnectionPlaceItem").AddComponent<ConnectionPlaceItem>();
+        item.Text = new GameObject("Text").AddComponent<TMPro.TextMeshProUGUI>();
+        item.InputField = new GameObject("InputField").AddComponent<TMPro.TMP_InputField>();
+        item.CBConnectorType = new GameObject("CBConnectorType").AddComponent<TMPro.TMP_Dropdown>();
+        item.BtnRemove = new GameObject("BtnRemove").AddComponent<UnityEngine.UI.Button>();
+        // Start first, as when the localized option texts arrive after the engine's first frame.
+        item.gameObject.SendMessage("Start");
+        item.Init(place, true, true);
+
+        Assert.Equal("TextTool", item.CBConnectorType.options[item.CBConnectorType.value].text);
+        Assert.Equal(Assets.Scripts.Model.Connectors.ConnectionPlace.ConnectableEquipment.Tool, place.Equipment);
+    }
+
     /// <summary>An axis address taken with its first suffix too gets the next free suffix (AxesParametersHelper).</summary>
     [Fact]
     public void AxisAddressTakenWithItsSuffixGetsTheNextSuffix()
@@ -119,6 +140,35 @@ public class MechanismTests
         // A loaded mechanism takes a new GUID (Mechanism.InitAfterDeserialization).
         Assert.Equal("Tilting table", read.Caption);
         Assert.Equal(table.Nodes.Count, read.Nodes.Count);
+    }
+
+    /// <summary>Two nodes whose model files have the same name in different folders keep their own models in a package.</summary>
+    [Fact]
+    public async Task PackageKeepsModelFilesWithTheSameNameApart()
+    {
+        Assert.NotNull(Host.Scene);
+        Host.Reset();
+        var table = Mechanism.CreateMechanism(typeof(RotaryTable2Axes));
+        for (int i = 1; i <= 2; i++)
+        {
+            var images = Path.Combine(Host.TempFolder(), "Images");
+            Directory.CreateDirectory(images);
+            var part = new GameObject("part");
+            var mesh = new Mesh { vertices = new[] { Vector3.zero, new Vector3(i, 0, 0), new Vector3(0, i, 0) }, triangles = new[] { 0, 1, 2 } };
+            mesh.RecalculateNormals();
+            part.AddComponent<MeshFilter>().mesh = mesh;
+            part.AddComponent<MeshRenderer>();
+            table.Nodes[i].VisualModel.FileName = Path.Combine(images, "part.osd");
+            Assert.True(OSDWriter.Create(table.Nodes[i].VisualModel.FileName, part));
+        }
+
+        var read = await MechanismDataDeserializer.DeserializeMechanism(await SavePackage(table, Host.TempFolder()));
+        Assert.NotNull(read);
+        for (int i = 1; i <= 2; i++)
+        {
+            var v = (await OSDReader.Read(read.Nodes[i].VisualModel.FileName)).Mesh.vertices;
+            Assert.Equal(i, Vector3.Distance(v[0], v[1]), 4);
+        }
     }
 
     /// <summary>A colour picked on the open colour wheel of a node's colour field (the mechanism style panel) is taken.</summary>

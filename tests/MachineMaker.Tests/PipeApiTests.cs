@@ -2,9 +2,14 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.IO.Pipes;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using Assets.Scripts.Common;
 using Assets.Scripts.Controller.Context;
 using Assets.Scripts.Model.API;
+using UnityEngine;
+using UnityEngine.Events;
 using Xunit;
 
 namespace MachineMaker.Tests
@@ -96,6 +101,35 @@ namespace MachineMaker.Tests
             server.Send(() => Send(ignored.Replace("FILE", file)));
             server.Send(() => Send("importgeometries" + PublicConstants.ArgumentsDelimiter + file));
             Assert.Equal(file, Next());
+        }
+
+        [Fact]
+        public void ReleasingTheServerWhileItHandlesARequestEnds()
+        {
+            // The request's handling ends (and the server stream closes) as soon as the release cancels the server.
+            var release = new ManualResetEventSlim();
+            var closed = new ManualResetEventSlim();
+            UnityAction<string> hold = path => release.Wait(30000);
+            Action<string, string, LogType> onLog = (message, trace, type) => { if (message.EndsWith("End dispose")) closed.Set(); };
+            var cancellation = (CancellationTokenSource)typeof(ApplicationContext)
+                .GetField("CurrentPipeServerCancellation", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            cancellation.Token.Register(() => { release.Set(); closed.Wait(30000); });
+            string file = NewFile();
+            ApplicationContext.OnImportGeometries += hold;
+            Application.logMessageReceived += onLog;
+            try
+            {
+                server.Send(() => Send("ImportGeometries" + PublicConstants.ArgumentsDelimiter + file));
+                Assert.Equal(file, Next());
+                Task releasing = Task.Run(() => ApplicationContext.ReleaseHooks());
+                Assert.True(releasing.Wait(30000), "ReleaseHooks did not end");
+            }
+            finally
+            {
+                ApplicationContext.OnImportGeometries -= hold;
+                Application.logMessageReceived -= onLog;
+                ApplicationContext.OpenPipeAPIServerStream();
+            }
         }
 
         private static void Send(string message)

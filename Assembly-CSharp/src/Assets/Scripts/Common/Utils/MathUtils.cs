@@ -1082,7 +1082,7 @@ namespace Assets.Scripts.Common.Utils
         /// <returns></returns>
         public static bool V3Equal(this Vector3 a, Vector3 b)
         {
-            return (Vector3.SqrMagnitude(a - b) < 1000);
+            return (Vector3.SqrMagnitude(a - b) < 0.0001);
         }
 
         /// <summary>

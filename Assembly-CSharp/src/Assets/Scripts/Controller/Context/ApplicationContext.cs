@@ -314,10 +314,16 @@ namespace Assets.Scripts.Controller.Context
 
             if (CurrentPipeServerStream != null)
             {
-                // Connect has no timeout, so this blocks until some server instance of this pipe
-                // name accepts.
+                // A callback that was already handling a request when the token was cancelled
+                // creates no new server instance, so nothing may accept: wait a second at most.
                 NamedPipeClientStream cli = new NamedPipeClientStream(".", PublicConstants.PipeServerName);
-                cli.Connect();
+                try
+                {
+                    cli.Connect(1000);
+                }
+                catch (TimeoutException)
+                {
+                }
                 cli.Close();
                 if (CurrentPipeServerStream.IsConnected)
                 {

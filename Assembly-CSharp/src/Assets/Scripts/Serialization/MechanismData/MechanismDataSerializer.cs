@@ -252,18 +252,26 @@ namespace Assets.Scripts.Serialization.MechanismData
                 if (node.VisualModel.FileName != null && File.Exists(node.VisualModel.FileName))
                 {
                     string imageTempFileName = tempFilesFolder + Path.GetFileName(node.VisualModel.FileName);
+                    // Each node gets a copy of its own (it receives the node's matrix): a name
+                    // already taken by another node's copy is numbered, e.g. "part_1.osd".
+                    for (int n = 1; File.Exists(imageTempFileName); n++)
+                        imageTempFileName = tempFilesFolder + Path.GetFileNameWithoutExtension(node.VisualModel.FileName) + "_" + n + Path.GetExtension(node.VisualModel.FileName);
                     File.Copy(node.VisualModel.FileName, imageTempFileName, true);
                     copiedFilesDictionary.Add(node, imageTempFileName);
                 }
 
                 string savedFileName = node.VisualModel.FileName;
+                // The description names the file as its copy is named in the package.
+                string packedFileName = copiedFilesDictionary.TryGetValue(node, out var copiedFileName)
+                    ? Path.Combine(Path.GetDirectoryName(savedFileName), Path.GetFileName(copiedFileName))
+                    : savedFileName;
                 node.VisualModel.FileName = savedFileName!=null && savedFileName.Length > 0 &&
                                             File.Exists(savedFileName) &&
                                             Directory.GetParent(savedFileName).Parent.Name.Equals(
                                                 "temp",
                                                 StringComparison.OrdinalIgnoreCase)
-                    ? "Images\\" + Path.GetFileName(savedFileName)
-                    : MachineSchemeData.MachineNodeData.GetFileNameWithParentDir(savedFileName);
+                    ? "Images\\" + Path.GetFileName(packedFileName)
+                    : MachineSchemeData.MachineNodeData.GetFileNameWithParentDir(packedFileName);
                 presentersOldPaths.Add(node, savedFileName);
             }
 
