@@ -121,7 +121,8 @@ namespace MachineMaker.Tests
             {
                 server.Send(() => Send("ImportGeometries" + PublicConstants.ArgumentsDelimiter + file));
                 Assert.Equal(file, Next());
-                Task releasing = Task.Run(() => ApplicationContext.ReleaseHooks());
+                // As in the fixture's Dispose, the stream the handler closed may be found disposed: only a hang fails.
+                Task releasing = Task.Run(() => { try { ApplicationContext.ReleaseHooks(); } catch (ObjectDisposedException) { } });
                 Assert.True(releasing.Wait(30000), "ReleaseHooks did not end");
             }
             finally
